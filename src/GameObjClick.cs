@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class GameObjClick : MonoBehaviour
+{
+    public abstract void CallClick();
+}
