@@ -532,5 +532,9 @@ public class GameText
         return this.langMap[this.ENEMYNAME_PREFIX + EnemyId];
     }
 
+    public enum Dialog { Dialog_BattleNotOpen = 201001, Battle_AdviceMultiReward, Battle_EarnedMultiReward, Dialog_VersionUpdate, Dialog_VersionUpdateContent_01, Dialog_VersionUpdateContent_02 }
+
+    public enum UserSetting { BonusTimeLeft, BonusStartTime, LastOpenESHDay, End }
+
     public delegate void FinishAction();
 }

@@ -521,7 +521,7 @@ public class MissionUpGradeBox : MonoBehaviour
 
                 if( _isgetexp )
                 {
-                    MissionListController.Instance().LogAction( MissionActionEnum.GAINEXP , 1L );
+                    MissionListController.Instance().LogAction( MissionListController.MissionActionType.GAINEXP , 1L );
 
                     if( _isLevelUp )
                     {

@@ -210,7 +210,7 @@ public class SettingMapper : MonoBehaviour, IReadyListener
 		StartCoroutine (WebVersion ());
 	}
 	IEnumerator WebVersion(){
-		WWW www = new WWW ("http://203.0.113.10/islandkingdom/version.html");
+		WWW www = new WWW ("http://" + GameConfig.SERVER_IP + "/version.html");
 		yield return www;
 		int webVersion;
 		if (int.TryParse (www.text, out webVersion) && webVersion > CURRENT_VERSION) {

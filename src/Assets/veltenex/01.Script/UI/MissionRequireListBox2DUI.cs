@@ -486,7 +486,7 @@ public class MissionRequireListBox2DUI : MonoBehaviour
 
                 if (isAddBuildingExp)
                 {
-                    MissionListController.Instance().LogAction((int)MissionAction.Action_Complete_Mission);                    
+                    MissionListController.Instance().LogAction((int)MissionListController.MissionActionType.Action_Complete_Mission);                    
 
                     if (isLevelUpBuilding)
                     {

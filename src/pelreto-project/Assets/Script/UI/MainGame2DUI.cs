@@ -471,7 +471,7 @@ public class MainGame2DUI : MonoBehaviour
         storeBar.ShowStorageBar();
     }
 
-    public void UpdateALLStoreUICountValue(bool _anim)
+    public void UpdateALLStoreUICountValue(bool _anim = false)
     {
         UpdateStoreBoxCountValue(false);
         UpdateStoreBarCountValue();//需在UpdateStorageBox前
@@ -739,7 +739,7 @@ public class MainGame2DUI : MonoBehaviour
     {
         missionRequireBox.CallHoldMainInforBox();
     }
-    public void UpdateMissionRequireList(bool _updateUI)
+    public void UpdateMissionRequireList(bool _updateUI = false)
     {
         int  _requireCount = missionRequireBox.UpdateMissionRequireList(_updateUI, false);
         GetShopBar().UpdateRequireListIcon(_requireCount);

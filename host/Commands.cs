@@ -1,0 +1,195 @@
+// The host's typed commands: wait, click, tap, call, menu, show, quit.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class Commands
+{
+    private readonly TextWriter output;
+
+    public Commands(TextWriter output)
+    {
+        this.output = output;
+    }
+
+    // Runs one command line; false once the game has quit.
+    public bool Run(string line)
+    {
+        List<string> words = Split(line);
+        if (words.Count == 0 || words[0].StartsWith("#")) return true;
+        try
+        {
+            switch (words[0])
+            {
+                case "wait": Engine.Step(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+                case "click": Click(words[1]); break;
+                case "tap": Tap(Live(words[1])); break;
+                case "call": Call(words[1], words[2], words.Skip(3).ToList()); break;
+                case "menu": Menu(Live(words[1]), words[2]); break;
+                case "show": Show(words.Count > 1 ? Live(words[1]).gameObject : null); break;
+                case "quit": Engine.Quit(); output.WriteLine("bye"); return false;
+                default: output.WriteLine("unknown command: " + words[0]); break;
+            }
+        }
+        catch (Exception e)
+        {
+            output.WriteLine("error: " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e).Message);
+        }
+        return true;
+    }
+
+    public static List<string> Split(string line)
+    {
+        List<string> words = new List<string>();
+        int i = 0;
+        while (i < line.Length)
+        {
+            if (char.IsWhiteSpace(line[i])) { i++; continue; }
+            int end;
+            if (line[i] == '"')
+            {
+                end = line.IndexOf('"', i + 1);
+                if (end < 0) end = line.Length;
+                words.Add(line.Substring(i + 1, end - i - 1));
+                i = end + 1;
+                continue;
+            }
+            end = i;
+            while (end < line.Length && !char.IsWhiteSpace(line[end])) end++;
+            words.Add(line.Substring(i, end - i));
+            i = end;
+        }
+        return words;
+    }
+
+    public static Type GameType(string name)
+    {
+        Type type = typeof(GameStartUpManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == name || t.FullName == name);
+        if (type == null) throw new ArgumentException("no class " + name);
+        return type;
+    }
+
+    public static Component Live(string name)
+    {
+        Component live = UnityEngine.Object.FindObjectOfType(GameType(name)) as Component;
+        if (live == null) throw new ArgumentException("no live " + name);
+        return live;
+    }
+
+    private void Click(string path)
+    {
+        int dot = path.IndexOf('.');
+        Component live = Live(path.Substring(0, dot));
+        string field = path.Substring(dot + 1);
+        FieldInfo info = live.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+        if (info == null) throw new ArgumentException("no field " + path);
+        Button button = info.GetValue(live) as Button;
+        if (button == null && info.GetValue(live) is Component other) button = other.GetComponent<Button>();
+        if (button == null) throw new ArgumentException(path + " holds no Button");
+        if (!button.gameObject.activeInHierarchy || !button.interactable)
+        {
+            output.WriteLine(path + " is not pressable");
+            return;
+        }
+        button.onClick.Invoke();
+    }
+
+    private void Tap(Component live)
+    {
+        if (live is GameObjClick click)
+        {
+            click.CallClick();
+            return;
+        }
+        PointerEventData data = new PointerEventData(null);
+        foreach (MonoBehaviour behaviour in live.GetComponents<MonoBehaviour>())
+        {
+            MethodInfo mouse = behaviour.GetType().GetMethod("OnMouseDown", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            if (mouse != null) mouse.Invoke(behaviour, null);
+            else if (behaviour is IPointerClickHandler handler) handler.OnPointerClick(data);
+        }
+    }
+
+    private void Call(string name, string method, List<string> args)
+    {
+        Type type = GameType(name);
+        MethodInfo info = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
+            .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == args.Count);
+        if (info == null) throw new ArgumentException("no method " + name + "." + method + " with " + args.Count + " arguments");
+        object target = info.IsStatic ? null : Live(name);
+        ParameterInfo[] parameters = info.GetParameters();
+        object[] values = new object[args.Count];
+        for (int i = 0; i < args.Count; i++)
+        {
+            Type p = parameters[i].ParameterType;
+            values[i] = p.IsEnum ? Enum.Parse(p, args[i]) : Convert.ChangeType(args[i], p, System.Globalization.CultureInfo.InvariantCulture);
+        }
+        object result = info.Invoke(target, values);
+        if (info.ReturnType != typeof(void)) output.WriteLine(Describe(result));
+    }
+
+    private void Menu(Component live, string item)
+    {
+        foreach (MethodInfo method in live.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+        {
+            ContextMenu menu = method.GetCustomAttribute<ContextMenu>();
+            if (menu != null && menu.menuItem == item)
+            {
+                method.Invoke(live, null);
+                return;
+            }
+        }
+        throw new ArgumentException("no menu item " + item);
+    }
+
+    private static string Describe(object value)
+    {
+        if (value == null) return "null";
+        if (value is UnityEngine.Object unity) return unity.name;
+        return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    // The renderer's stand-in: what a player would see of the active hierarchy.
+    private void Show(GameObject root)
+    {
+        IEnumerable<GameObject> roots = root != null ? new[] { root } : Engine.Roots;
+        foreach (GameObject gameObject in roots)
+        {
+            if (gameObject.activeInHierarchy) Show(gameObject.transform, 0);
+        }
+    }
+
+    private void Show(Transform transform, int depth)
+    {
+        List<string> seen = new List<string>();
+        foreach (Component component in transform.GetComponents<Component>())
+        {
+            string text = Seen(component);
+            if (text != null) seen.Add(text);
+        }
+        output.WriteLine(new string(' ', depth * 2) + transform.name + (seen.Count > 0 ? ": " + string.Join(", ", seen) : ""));
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            Transform child = transform.GetChild(i);
+            if (child.gameObject.activeSelf) Show(child, depth + 1);
+        }
+    }
+
+    private static string Seen(Component component)
+    {
+        switch (component)
+        {
+            case Text text: return "text \"" + text.text + "\"";
+            case TMPro.TMP_Text tmp: return "text \"" + tmp.text + "\"";
+            case TextMesh mesh: return "text \"" + mesh.text + "\"";
+            case Image image: return "image " + (image.sprite != null ? image.sprite.name : "none") + (image.fillAmount < 1f ? " fill " + image.fillAmount.ToString("0.##") : "");
+            case SpriteRenderer sprite: return "sprite " + (sprite.sprite != null ? sprite.sprite.name : "none");
+            default: return null;
+        }
+    }
+}

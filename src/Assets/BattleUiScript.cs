@@ -1,0 +1,34 @@
+using UnityEngine;
+
+// The battle tutorial: plays the rounds of the battle room for the player and finishes the battle.
+public class BattleUiScript : MonoBehaviour
+{
+    private static BattleUiScript instance;
+
+    public static BattleUiScript GetInstance()
+    {
+        return BattleUiScript.instance;
+    }
+
+    private void Awake()
+    {
+        BattleUiScript.instance = this;
+    }
+
+    // The first round, won by the player.
+    public void StartGame()
+    {
+        Adventure2DUI.Instance().GetAdventureGamePlay().PlayRound(1, false);
+    }
+
+    // The rest of the battle, won by the player.
+    public void StartGameII()
+    {
+        Adventure2DUI.Instance().GetAdventureGamePlay().PlayRound(1, true);
+    }
+
+    public void PressFinishBattle()
+    {
+        Adventure2DUI.Instance().GetAdventureEndGameBox().Finish();
+    }
+}

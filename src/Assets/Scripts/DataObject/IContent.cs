@@ -1,0 +1,13 @@
+using System;
+
+namespace DataObject
+{
+    public interface IContent
+    {
+        string getPassword();
+        Guid getUUID();
+        long getTopicId();
+        long getEventId();
+        int getCommandId();
+    }
+}

@@ -1,0 +1,5 @@
+// Other analytics events.
+public enum UnityAnalyticsOtherDataType
+{
+    UserLevelUp = 0,
+}

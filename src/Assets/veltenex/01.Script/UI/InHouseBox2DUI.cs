@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class InHouseBox2DUI : MonoBehaviour
+{
+    [Header("Building")]
+    public Image imgBuilding;
+    public MainFont txtLevel;
+
+    [Header("Layer")]
+    public Transform tranRequireLayer;
+    public Transform tranRewardLayer;
+    public GameObject resRowObject;
+
+    [Header("State")]
+    public int floorBoxID = -1;
+    public bool canSubmit = false;
+    public List<ResTypeAndValueRowObj> requireObjs;
+    public List<ResTypeAndValueRowObj> rewardObjs;
+
+    public bool InitInHouseBox(int _fbID, bool _showReward, bool _anim)
+    {
+        floorBoxID = _fbID;
+        CleanRows();
+        canSubmit = false;
+
+        imgBuilding.gameObject.SetActive(_fbID != -1);
+        tranRequireLayer.gameObject.SetActive(_showReward);
+        tranRewardLayer.gameObject.SetActive(_showReward);
+        if (_fbID == -1)
+        {
+            txtLevel.SetText(string.Empty);
+            return false;
+        }
+
+        DataObject.UserFloorBox ufb = StaticHelper.GetFloorBox(_fbID);
+        int missionID = (int)ufb.getMissionID();
+        imgBuilding.sprite = IconLoader.GetBuildingIcon((Building.BuildingType)ufb.getBuildingID());
+        imgBuilding.SetNativeSize();
+        txtLevel.SetText(string.Format("{0}{1}", GameText.getInstance().GetOther(0), ufb.getLevel()));
+
+        if (!_showReward || missionID == -1)
+        {
+            return false;
+        }
+
+        canSubmit = true;
+        for (int i = (int)GameData_MissionData.MissionSetDataEnum.Require1Type; i <= (int)GameData_MissionData.MissionSetDataEnum.Require5Type; i += 2)
+        {
+            int resType = GameData_MissionData.GetMissionSetData(missionID, (GameData_MissionData.MissionSetDataEnum)i);
+            int resCount = GameData_MissionData.GetMissionSetData(missionID, (GameData_MissionData.MissionSetDataEnum)(i + 1));
+            if (resType == -1)
+            {
+                continue;
+            }
+
+            double ownCount = StaticHelper.GetResourceTypeCount(resType);
+            ResTypeAndValueRowObj row = AddRow(tranRequireLayer, requireObjs);
+            row.Init(resType, resCount, (long)ownCount);
+            row.LockIcon(ownCount < resCount);
+            if (_anim) row.PlayInitAnim();
+            canSubmit &= ownCount >= resCount;
+        }
+
+        for (int i = (int)GameData_MissionData.MissionSetDataEnum.Reward1Type; i <= (int)GameData_MissionData.MissionSetDataEnum.Reward3Type; i += 2)
+        {
+            int resType = GameData_MissionData.GetMissionSetData(missionID, (GameData_MissionData.MissionSetDataEnum)i);
+            int resCount = GameData_MissionData.GetMissionSetData(missionID, (GameData_MissionData.MissionSetDataEnum)(i + 1));
+            if (resType == -1)
+            {
+                continue;
+            }
+
+            ResTypeAndValueRowObj row = AddRow(tranRewardLayer, rewardObjs);
+            row.Init(resType, GameData_Building.GetResCountByLevel((int)ufb.getLevel(), resCount));
+            if (_anim) row.PlayInitAnim();
+        }
+
+        return canSubmit;
+    }
+
+    public void PlayItemAnim()
+    {
+        for (int i = 0; i < requireObjs.Count; i++)
+        {
+            requireObjs[i].PlayAnim();
+        }
+    }
+
+    private ResTypeAndValueRowObj AddRow(Transform _layer, List<ResTypeAndValueRowObj> _list)
+    {
+        GameObject obj = Instantiate(resRowObject, Vector3.zero, Quaternion.identity) as GameObject;
+        obj.name = string.Format("{0}", "_ResRow");
+        obj.transform.SetParent(_layer);
+        obj.transform.localPosition = Vector3.zero;
+        obj.transform.localEulerAngles = Vector3.zero;
+        obj.transform.localScale = Vector3.one;
+        obj.SetActive(true);
+
+        ResTypeAndValueRowObj row = obj.GetComponent<ResTypeAndValueRowObj>();
+        _list.Add(row);
+        return row;
+    }
+
+    private void CleanRows()
+    {
+        if (requireObjs != null)
+        {
+            for (int i = 0; i < requireObjs.Count; i++)
+            {
+                if (requireObjs[i] != null) Destroy(requireObjs[i].gameObject);
+            }
+        }
+        if (rewardObjs != null)
+        {
+            for (int i = 0; i < rewardObjs.Count; i++)
+            {
+                if (rewardObjs[i] != null) Destroy(rewardObjs[i].gameObject);
+            }
+        }
+        requireObjs = new List<ResTypeAndValueRowObj>();
+        rewardObjs = new List<ResTypeAndValueRowObj>();
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The plot point of a floor tile.
+public class FloorPoint : MonoBehaviour
+{
+}

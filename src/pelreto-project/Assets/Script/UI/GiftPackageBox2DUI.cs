@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GiftPackageBox2DUI : MonoBehaviour
+{
+    [Header("Layer")]
+    public Transform tranSelf;
+    public Transform tranChild;
+
+    [Header("UI")]
+    public Button btnBG;
+    public Button btnClose;
+
+    [Header("State")]
+    public int giftID = 0;
+
+    public void Init()
+    {
+        tranSelf.gameObject.SetActive(false);
+    }
+
+    public void ButtonClick(Button _btn)
+    {
+        GameManager.Instance().SetSelectedButton(_btn);
+        if (_btn == btnBG || _btn == btnClose)
+        {
+            SoundController.Instance().PlayButtonSound3();
+            Show(false, giftID);
+        }
+    }
+
+    public void CallShowFirstGiftPackageBox()
+    {
+        Show(true, 0);
+    }
+
+    public void Show(bool _show, int _giftID)
+    {
+        giftID = _giftID;
+        if (_show && !StaticHelper.IsBuyedGiftPackage(_giftID))
+        {
+            MainGame2DUI.Instance().HoldALL();
+            tranSelf.gameObject.SetActive(true);
+
+            LeanTween.pause(tranChild.gameObject);
+            LeanTween.cancel(tranChild.gameObject);
+            tranChild.localScale = new Vector3(0.9f, 0.9f, 0.9f);
+            LeanTween.scale(tranChild.gameObject, new Vector3(1.1f, 1.1f, 1.1f), 0.1f).setOnComplete(() =>
+            {
+                LeanTween.scale(tranChild.gameObject, Vector3.one, 0.1f);
+            });
+        }
+        else
+        {
+            tranSelf.gameObject.SetActive(false);
+        }
+    }
+}

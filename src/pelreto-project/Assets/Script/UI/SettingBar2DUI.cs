@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SettingBar2DUI : MonoBehaviour
+{
+    [Header("SettingBar")]
+    public Button btnSetting;
+
+    [Header("SoundBox")]
+    public Transform tranSoundBox;
+    public Transform tranChild;
+    public Button btnClose;
+    public Button btnRanking;
+    public MainFont txtRanking;
+
+    public void Init()
+    {
+        txtRanking.SetText(GameText.getInstance().GetOther(30));
+        tranSoundBox.gameObject.SetActive(false);
+    }
+
+    public void ButtonClick(Button _btn)
+    {
+        if (GameManager.Instance().HadState()) { return; }
+
+        GameManager.Instance().SetSelectedButton(_btn);
+        SoundController.Instance().PlayButtonSound();
+
+        if (_btn == btnSetting)
+        {
+            ShowSoundBox(!IsShowSoundBox());
+        }
+        else if (_btn == btnClose)
+        {
+            ShowSoundBox(false);
+        }
+        else if (_btn == btnRanking)
+        {
+            ShowSoundBox(false);
+            MainGame2DUI.Instance().HoldALL(true);
+            MainGame2DUI.Instance().ShowRankingBox();
+        }
+    }
+
+    public void ShowSoundBox(bool _show)
+    {
+        if (_show)
+        {
+            MainGame2DUI.Instance().HoldALL();
+            tranSoundBox.gameObject.SetActive(true);
+
+            LeanTween.pause(tranChild.gameObject);
+            LeanTween.cancel(tranChild.gameObject);
+            tranChild.localScale = new Vector3(0.9f, 0.9f, 0.9f);
+            LeanTween.scale(tranChild.gameObject, Vector3.one, 0.1f);
+        }
+        else
+        {
+            tranSoundBox.gameObject.SetActive(false);
+        }
+    }
+
+    private bool IsShowSoundBox()
+    {
+        return tranSoundBox.gameObject.activeSelf;
+    }
+}

@@ -1,0 +1,73 @@
+// Stand-in for Anti-Cheat Toolkit's ObscuredLong: a long kept XOR-ed with a per-instance random key.
+using System;
+
+namespace CodeStage.AntiCheat.ObscuredTypes
+{
+    [Serializable]
+    public struct ObscuredLong : IEquatable<ObscuredLong>, IFormattable
+    {
+        private long currentCryptoKey;
+        private long hiddenValue;
+
+        private ObscuredLong(long value)
+        {
+            currentCryptoKey = Random.Shared.NextInt64(1, long.MaxValue);
+            hiddenValue = value ^ currentCryptoKey;
+        }
+
+        public long GetDecrypted()
+        {
+            return hiddenValue ^ currentCryptoKey;
+        }
+
+        public static implicit operator ObscuredLong(long value)
+        {
+            return new ObscuredLong(value);
+        }
+
+        public static implicit operator long(ObscuredLong value)
+        {
+            return value.GetDecrypted();
+        }
+
+        public static ObscuredLong operator ++(ObscuredLong input)
+        {
+            return new ObscuredLong(input.GetDecrypted() + 1);
+        }
+
+        public static ObscuredLong operator --(ObscuredLong input)
+        {
+            return new ObscuredLong(input.GetDecrypted() - 1);
+        }
+
+        public bool Equals(ObscuredLong other)
+        {
+            return GetDecrypted() == other.GetDecrypted();
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is ObscuredLong other && Equals(other);
+        }
+
+        public override int GetHashCode()
+        {
+            return GetDecrypted().GetHashCode();
+        }
+
+        public override string ToString()
+        {
+            return GetDecrypted().ToString();
+        }
+
+        public string ToString(string format)
+        {
+            return GetDecrypted().ToString(format);
+        }
+
+        public string ToString(string format, IFormatProvider provider)
+        {
+            return GetDecrypted().ToString(format, provider);
+        }
+    }
+}
