@@ -126,11 +126,20 @@ public class Commands
         object[] values = new object[args.Count];
         for (int i = 0; i < args.Count; i++)
         {
-            Type p = parameters[i].ParameterType;
-            values[i] = p.IsEnum ? Enum.Parse(p, args[i]) : Convert.ChangeType(args[i], p, System.Globalization.CultureInfo.InvariantCulture);
+            values[i] = Value(args[i], parameters[i].ParameterType);
         }
         object result = info.Invoke(target, values);
         if (info.ReturnType != typeof(void)) output.WriteLine(Describe(result));
+    }
+
+    // A typed argument: enums by name, the game's obscured values through their conversion from a plain value.
+    private static object Value(string arg, Type p)
+    {
+        if (p.IsEnum) return Enum.Parse(p, arg);
+        MethodInfo cast = p.GetMethods(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(m => m.Name == "op_Implicit" && m.ReturnType == p
+            && (m.GetParameters()[0].ParameterType.IsPrimitive || m.GetParameters()[0].ParameterType == typeof(string)));
+        if (cast != null) return cast.Invoke(null, new[] { Value(arg, cast.GetParameters()[0].ParameterType) });
+        return Convert.ChangeType(arg, p, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     private void Menu(Component live, string item)
@@ -172,6 +181,8 @@ public class Commands
             string text = Seen(component);
             if (text != null) seen.Add(text);
         }
+        string look = Look(transform);
+        if (look != null) seen.Add(look);
         output.WriteLine(new string(' ', depth * 2) + transform.name + (seen.Count > 0 ? ": " + string.Join(", ", seen) : ""));
         for (int i = 0; i < transform.childCount; i++)
         {
@@ -187,9 +198,43 @@ public class Commands
             case Text text: return "text \"" + text.text + "\"";
             case TMPro.TMP_Text tmp: return "text \"" + tmp.text + "\"";
             case TextMesh mesh: return "text \"" + mesh.text + "\"";
-            case Image image: return "image " + (image.sprite != null ? image.sprite.name : "none") + (image.fillAmount < 1f ? " fill " + image.fillAmount.ToString("0.##") : "");
-            case SpriteRenderer sprite: return "sprite " + (sprite.sprite != null ? sprite.sprite.name : "none");
+            case Image image: return "image " + (image.sprite != null ? image.sprite.name : "none") + (image.fillAmount < 1f ? " fill " + image.fillAmount.ToString("0.##") : "") + Tint(image.color, image.material);
+            case SpriteRenderer sprite: return "sprite " + (sprite.sprite != null ? sprite.sprite.name : "none") + Sorting(sprite) + Tint(sprite.color, sprite.material);
+            case Renderer renderer:
+                Texture main = renderer.material.GetTexture("_MainTex"), alpha = renderer.material.GetTexture("_AlphaTex");
+                string look = Sorting(renderer) + (main != null ? " texture " + main.name : "") + (alpha != null ? " alpha " + alpha.name : "");
+                return look.Length > 0 ? "renderer" + look : null;
             default: return null;
         }
+    }
+
+    // The effects on what is drawn: sorting, a tint or alpha other than white, a flash, and the transform's move, turn and scale.
+    private static string Sorting(Renderer renderer)
+    {
+        return (renderer.sortingLayerName != "Default" ? " layer " + renderer.sortingLayerName : "") + (renderer.sortingOrder != 0 ? " order " + renderer.sortingOrder : "");
+    }
+
+    private static string Tint(Color color, Material material)
+    {
+        float flash = material.GetFloat("_FlashAmount");
+        return (color != Color.white ? " colour " + Numbers(color.r, color.g, color.b, color.a) : "") + (flash != 0f ? " flash " + Numbers(flash) : "");
+    }
+
+    private static string Look(Transform transform)
+    {
+        List<string> look = new List<string>();
+        Vector3 at = transform.localPosition, turn = transform.localEulerAngles, scale = transform.localScale;
+        string position = at.z == 0f ? Numbers(at.x, at.y) : Numbers(at.x, at.y, at.z);
+        string rotation = turn.x == 0f && turn.y == 0f ? Numbers(turn.z) : Numbers(turn.x, turn.y, turn.z);
+        string size = scale.x == scale.y && scale.y == scale.z ? Numbers(scale.x) : Numbers(scale.x, scale.y, scale.z);
+        if (position != "0,0") look.Add("at " + position);
+        if (rotation != "0" && rotation != "360") look.Add("rot " + rotation);
+        if (size != "1") look.Add("scale " + size);
+        return look.Count > 0 ? string.Join(" ", look) : null;
+    }
+
+    private static string Numbers(params float[] values)
+    {
+        return string.Join(",", values.Select(v => (Math.Round(v, 2) + 0.0).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)));
     }
 }

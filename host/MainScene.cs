@@ -28,6 +28,8 @@ public static class MainScene
         new[] { typeof(StarEmitterManager2D) },
         new[] { typeof(BigUIScript) },
         new[] { typeof(MainGame2DUI) },
+        new[] { typeof(MainCoinManager) },
+        new[] { typeof(MainDiamondManager) },
         new[] { typeof(Adventure2DUI) },
         new[] { typeof(ExlporeUI) },
         new[] { typeof(BattleUiScript) },
@@ -43,6 +45,10 @@ public static class MainScene
         if (!string.IsNullOrEmpty(server)) GameConfig.SERVER_IP = server + "/islandkingdom";
         Engine.SceneLeavesEmpty.Add(typeof(FloorBox));
         Engine.SceneLeavesEmpty.Add(typeof(ActorObject));
+        Engine.SceneLeavesEmpty.Add(typeof(MissionRequireBoxObj));
+        Engine.Filled -= Inspector;
+        Engine.Filled += Inspector;
+        FillPrefabs();
         GameObject[] objects = new GameObject[Roots.Length];
         for (int i = 0; i < Roots.Length; i++)
         {
@@ -54,10 +60,111 @@ public static class MainScene
         FillLists();
     }
 
+    // The values that the scene's inspector set on a new component.
+    private static void Inspector(Component component)
+    {
+        MainFont font = component as MainFont;
+        if (font != null) font.textType = MainFont.TextType.UnityText;
+    }
+
+    // What the prefabs held: the chicken farm's pet with its front and back sprites.
+    private static void FillPrefabs()
+    {
+        string farm = FloorObjectLoader.PATH_BUILDING + Building.BuildingType._7_FARM_1_CHICKENFARM_0_0;
+        FarmPet pet = Resources.Load<FarmPet>(farm + "/Pet");
+        pet.transform.SetParent(Resources.Load<GameObject>(farm).transform, false);
+        pet.sprites = new[] { Resources.Load<SpriteRenderer>(farm + "/Pet/Front"), Resources.Load<SpriteRenderer>(farm + "/Pet/Back") };
+        foreach (SpriteRenderer sprite in pet.sprites) sprite.transform.SetParent(pet.tranModel, false);
+    }
+
     // The lists that the scene's inspector held.
     private static void FillLists()
     {
         MainInforBox2DUI infor = UnityEngine.Object.FindObjectOfType<MainInforBox2DUI>();
+        LuckDropBox2DUI luck = MainGame2DUI.Instance().luckDropBox;
+        for (int i = 0; i < GameData_LuckDrop.GetDropList().Split('|').Length; i++) luck.tableObjs.Add(Child<ResTypeAndValueRowObj>(luck.tranRotate, "tableObj" + i));
+        luck.InitLockDropTable();
+        MainGame2DUI main = MainGame2DUI.Instance();
+        main.levelUpBox.LevelUpGemBox.SetActive(false);
+        foreach (Transform root in new Transform[] { main.openGiftBox.tranSelf, main.openAdvGiftBox.tranSelf, main.levelUpBox.tranSelf, luck.tranSelf }) Panel(root);
+        Ranking2DUI ranking = UnityEngine.Object.FindObjectOfType<Ranking2DUI>();
+        ranking.showSelfRank = true;
+        foreach (Component part in new Component[] { ranking.tranChild, ranking.btnExit, ranking.btnBG, ranking.imgLoading, ranking.txtTitle, ranking.scrollRect, ranking.tranSelfScoreBox }) part.transform.SetParent(ranking.tranMain, false);
+        ranking.tranList.SetParent(ranking.scrollRect.transform, false);
+        ranking.selfRankBox.transform.SetParent(ranking.tranSelfScoreBox, false);
+        ranking.tranMain.gameObject.SetActive(false);
+        SettingMapper mapper = SettingMapper.GetInstance();
+        mapper.VersionBox_Whole.SetParent(mapper.VersionBox, false);
+        mapper.Version_txt = new[] { Child<UnityEngine.UI.Text>(mapper.VersionBox_Whole, "txtTitle"), Child<UnityEngine.UI.Text>(mapper.VersionBox_Whole, "txtContent1"), Child<UnityEngine.UI.Text>(mapper.VersionBox_Whole, "txtContent2") };
+        mapper.VersionBox.gameObject.SetActive(false);
+        foreach (Component part in new Component[] { mapper.CR_Content, mapper.CR_Coin, mapper.CR_Confirm1, mapper.CR_Confirm2 }) part.transform.SetParent(mapper.CR_GO.transform, false);
+        mapper.CR_GO.SetActive(false);
+        UnityEngine.Object.FindObjectOfType<ActorInforBar2DUI>().resLabDiamond.resourceType = ResourceType.Gems;
+        GameMask2DUI mask = UnityEngine.Object.FindObjectOfType<GameMask2DUI>();
+        foreach (Component part in new Component[] { mask.canvasMask, mask.tranCloud, mask.tranLoadingBar }) part.transform.SetParent(mask.tranSelf, false);
+        foreach (Component part in new Component[] { mask.imgLoadingBar, mask.txtLoadingMsg }) part.transform.SetParent(mask.tranLoadingBar, false);
+        foreach (Component part in new Component[] { mapper.GoInBattleBtn_btn, mapper.GoInBattleBtn_txt, mapper.GoInBattleBtn_img, mapper.GoInBattleBtn_Icon_img }) part.transform.SetParent(mapper.GoInBattleBtn, false);
         infor.pageBoxs.AddRange(new[] { infor.actorInforList.transform, infor.buildingList.transform, infor.actorList.transform, infor.storeList.transform, infor.technologyTable.transform });
+        AdventureBattleController battle = UnityEngine.Object.FindObjectOfType<AdventureBattleController>();
+        battle.colorBGs.AddRange(new[] { Color.white, new Color(0.4f, 0.75f, 0.95f), new Color(0.3f, 0.55f, 0.75f), new Color(0.25f, 0.2f, 0.3f) });
+        for (int i = 0; i < 9; i++)
+        {
+            battle.floorBoxs.Add(Child<AdventureFloorBox>(battle.tranFloorLayer, "AdventureFloorBox" + i));
+            battle.floorBoxs[i].orderLayer = (i / 3 + i % 3 + 1) * 10;
+        }
+        foreach (AdventureFloorBox placeholder in new[] { battle.enemyFloorBox, battle.centerFloorBox, battle.selfFloorBox }) UnityEngine.Object.Destroy(placeholder.gameObject);
+        battle.enemyFloorBox = battle.floorBoxs[2];
+        battle.centerFloorBox = battle.floorBoxs[4];
+        battle.selfFloorBox = battle.floorBoxs[6];
+        AdventureInforBox2DUI advInfor = UnityEngine.Object.FindObjectOfType<AdventureInforBox2DUI>();
+        AdventureEndGame2DUI advEnd = UnityEngine.Object.FindObjectOfType<AdventureEndGame2DUI>();
+        for (int i = 0; i < 3; i++)
+        {
+            advInfor.inforList.Add(Child<AdventureInforRowObj>(advInfor.scrollRect.transform, "inforRow" + i));
+            for (int j = 0; j < 3; j++) advInfor.inforList[i].imgStars.Add(Child<UnityEngine.UI.Image>(advInfor.inforList[i].transform, "imgStar" + j));
+            advInfor.imgStars.Add(Child<UnityEngine.UI.Image>(advInfor.rectTranTopInfor, "imgStar" + i));
+            advEnd.imgStars.Add(Child<UnityEngine.UI.Image>(advEnd.tranChild, "imgStar" + i));
+        }
+        Adventure2DUI adventure = Adventure2DUI.Instance();
+        AdventureGamePlay2DUI play = adventure.advGamePlay;
+        foreach (Component part in new Component[] { play.txtRoundTitle, play.txtRound, play.txtScore, play.imgSelfItem, play.imgEnemyItem }) part.transform.SetParent(play.tranBattleRoom, false);
+        play.tranBattleRoom.gameObject.SetActive(false);
+        foreach (Transform root in new Transform[] { advInfor.rectTranSelf, adventure.adventureGetedItemBox.tranSelf, advEnd.tranSelf, play.tranSelf }) Panel(root);
+        adventure.advTopButtonList.transform.SetParent(adventure.adventureUIAnim.canvasTopBar.transform, false);
+        adventure.adventureUIAnim.canvasTopBar.gameObject.SetActive(false);
+        MissionRequireListBox2DUI require = UnityEngine.Object.FindObjectOfType<MissionRequireListBox2DUI>();
+        for (int i = 0; i < 9; i++)
+        {
+            MissionRequireBoxObj tile = Child<MissionRequireBoxObj>(require.tranRequireTable, "MissionRequireBoxObj" + i);
+            tile.boxID = i;
+            tile.sprSuccess = new[] { new Sprite { name = "RequireBox_Success" }, new Sprite { name = "RequireBar_Success" } };
+            tile.sprFail = new[] { new Sprite { name = "RequireBox_Fail" }, new Sprite { name = "RequireBar_Fail" } };
+            for (int j = 0; j < tile.transform.childCount;)
+            {
+                Transform part = tile.transform.GetChild(j);
+                if (part == tile.tranChild || part == tile.tranNull) j++;
+                else part.SetParent(part == tile.txtEmpty.transform ? tile.tranNull : tile.tranChild, false);
+            }
+            require.missionRequireBoxObjs.Add(tile);
+        }
+    }
+
+    // Puts the other parts of a panel under its root, hidden as the scene was saved.
+    private static void Panel(Transform root)
+    {
+        for (int i = 0; i < root.parent.childCount;)
+        {
+            Transform part = root.parent.GetChild(i);
+            if (part == root) i++;
+            else part.SetParent(root, false);
+        }
+        root.gameObject.SetActive(false);
+    }
+
+    private static T Child<T>(Transform parent, string name) where T : Component
+    {
+        GameObject gameObject = new GameObject(name);
+        gameObject.transform.SetParent(parent, false);
+        return gameObject.AddComponent<T>();
     }
 }

@@ -99,8 +99,6 @@ public class GameObjAdvGiftBox : GameObjClick
                 data.Init(typeValue, countValue);
 
                 gifts.Add(data);
-
-                MissionListController.Instance().LogAction(typeValue, countValue);
             }
 
             StartOpenBox();

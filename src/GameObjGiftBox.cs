@@ -66,8 +66,6 @@ public class GameObjGiftBox : GameObjClick
             data.Init(typeValue, countValue);
 
             gifts.Add(data);
-
-            MissionListController.Instance().LogAction(typeValue, countValue);
         }
 
         MainGame2DUI.Instance().OpenGiftBox(gifts, () =>

@@ -534,7 +534,7 @@ public class GameText
 
     public enum Dialog { Dialog_BattleNotOpen = 201001, Battle_AdviceMultiReward, Battle_EarnedMultiReward, Dialog_VersionUpdate, Dialog_VersionUpdateContent_01, Dialog_VersionUpdateContent_02 }
 
-    public enum UserSetting { BonusTimeLeft, BonusStartTime, LastOpenESHDay, End }
+    public enum UserSetting { BonusTimeLeft = 1000, BonusStartTime = 1010, LastOpenESHDay = 1020, End = 3 }
 
     public delegate void FinishAction();
 }

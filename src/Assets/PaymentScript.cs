@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PaymentScript : MonoBehaviour
 {
-    public enum GameProductIdentifier { TestPurchasedSuccess, Coin1, Coin2, Coin3, Gold1, Gold2, Gold3, Gold4 }
+    public enum GameProductIdentifier { TestPurchasedSuccess, Coin1, Coin2, Coin3, Gold1, Gold2, Gold3, Gold4, GiftPackage1 }
 
     private const string PRODUCT_PREFIX = "com.caltano.islandkingdom.";
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unbiased Time plug-in: the device clock.
+// Stand-in for the Unbiased Time plug-in: the device clock, moved on by the player loop's time (a host `wait` lets that time pass).
 using System;
 
 public class UnbiasedTime
@@ -7,6 +7,6 @@ public class UnbiasedTime
 
     public DateTime Now()
     {
-        return DateTime.Now;
+        return DateTime.Now.AddSeconds(UnityEngine.Engine.realTime);
     }
 }

@@ -36,5 +36,6 @@ namespace UnityEngine
         public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
         public void SetFloat(string name, float value) { floats[name] = value; }
         public void SetTexture(string name, Texture value) { textures[name] = value; }
+        public Texture GetTexture(string name) { Texture v; return textures.TryGetValue(name, out v) ? v : null; }
     }
 }

@@ -14,6 +14,8 @@ namespace UnityEngine
         static string dataPath = "./gamedata";
         public static string DataPath { get { return dataPath; } set { dataPath = value; PlayerPrefs.Unload(); } }
         public static event Action FrameEnd;
+        // Raised when a new component's serialized fields are filled: the scene's own inspector values.
+        public static event Action<Component> Filled;
         // Component types whose serialized fields the scene leaves empty (runtime state, set by the game).
         public static readonly HashSet<Type> SceneLeavesEmpty = new HashSet<Type>();
         public static GameObject[] Roots { get { return roots.Where(g => !g.destroyed).ToArray(); } }
@@ -216,6 +218,7 @@ namespace UnityEngine
         {
             if (!c.gameObject.isAsset) Register(c);
             Fill(c, c.gameObject.activeInHierarchy);
+            if (Filled != null) Filled(c);
             if (c.gameObject.activeInHierarchy) AwakeAndEnable(c);
         }
 

@@ -51,6 +51,7 @@ public class ActorController : MonoBehaviour
         {
             PlaceActor(CreateActor((int)item.Key, item.Value), item.Value);
         }
+        MainGame2DUI.Instance().UpdateActorInforBox_People(false);
         isInit = true;
     }
 

@@ -76,7 +76,7 @@ public class ErrorMsgBox : MonoBehaviour {
     [ContextMenu("ShowNoCoin")]
     public void ShowNoCoin()
     {
-        Show(true, GameText.getInstance().GetMessage(43),  IconLoader.GetResourceTypeIcon_Big(ResourceType.Gems));
+        Show(true, GameText.getInstance().GetMessage(44),  IconLoader.GetResourceTypeIcon_Big(ResourceType.Coins));
     }
 
     [ContextMenu("ShowNoFreePlayer")]

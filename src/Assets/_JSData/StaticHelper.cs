@@ -1866,6 +1866,7 @@ public class StaticHelper : MonoBehaviour {
 	//		bebug
 	//---------------------------------------------------------------
 	public static void DebugLog(string _msg) {
+		Debug.Log(_msg);
 	}
 
 	public static string GetResTypeName(int _resType) {

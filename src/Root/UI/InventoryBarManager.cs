@@ -49,6 +49,8 @@ namespace AssemblyCSharp
 
 		public void RefreshInventory()
 		{
+			currentFilled = StaticHelper.GetALLItemCount();
+			currentCap = StaticHelper.GetStorageSize();
 			AddFill(0);
 		}
 	}

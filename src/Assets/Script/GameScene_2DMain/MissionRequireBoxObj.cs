@@ -111,6 +111,7 @@ public class MissionRequireBoxObj : MonoBehaviour {
 				canSubmit = false;
 			}
 		}
+		canSubmit = canSubmit && StaticHelper.CheckFloorBox_MissionFinish(_fbID);
 		
 		imgBG.sprite = canSubmit ? sprSuccess[0] : sprFail[0];
 		imgBarBG.sprite = canSubmit ? sprSuccess[1] : sprFail[1];

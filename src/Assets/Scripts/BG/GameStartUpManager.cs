@@ -47,6 +47,7 @@ public class GameStartUpManager : MonoBehaviour
             {
                 Debug.Log("new Island...");
                 UserProfile userProfile = StaticHelper.CreateNewProfile();
+                Invoke("StartListeners", 0.2f);
             }
             else
             {

@@ -34,7 +34,7 @@ namespace DataObject
 
         public virtual void deserialize(BinaryReader2 reader)
         {
-            this.compressed = reader.ReadBoolean();
+            deserialize((BinaryReader)reader);
         }
 
         public virtual void deserialize(BinaryReader reader)

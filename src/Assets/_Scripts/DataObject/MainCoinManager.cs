@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 namespace AssemblyCSharp
 {
-	public class MainCoinManager : MonoBehaviour, IReadyListener 
+	public class MainCoinManager : MonoBehaviour, IReadyListener, IResourceListener 
 	{
 		public ParticleSystem pickCoinEffect;
 
@@ -43,6 +43,7 @@ namespace AssemblyCSharp
 		void Start ()
 		{
 			GameStartUpManager.GetInstance().SubscribeStartGame(this);
+			GameStartUpManager.GetInstance().SubscribeResourceUpdate(this);
 
 			if(!skipInstance)
 			{
@@ -55,6 +56,11 @@ namespace AssemblyCSharp
 			}
 
 			iconRT = coinIcon.GetComponent<RectTransform>();
+		}
+
+		public void UpdateResourcesLabel(ResourceType type, ObscuredDouble amount)
+		{
+			if(type == ResourceType.Coins) UpdatCoin();
 		}
 
 		public void UpdatCoin()

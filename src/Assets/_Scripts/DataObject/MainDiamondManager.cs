@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 namespace AssemblyCSharp
 {
-	public class MainDiamondManager : MonoBehaviour, IReadyListener 
+	public class MainDiamondManager : MonoBehaviour, IReadyListener, IResourceListener 
 	{
 		public SelfCountingLabel diamondLabel;
 		public Image diamondIcon;
@@ -35,6 +35,7 @@ namespace AssemblyCSharp
 		void Start ()
 		{
 			GameStartUpManager.GetInstance().SubscribeStartGame(this);
+			GameStartUpManager.GetInstance().SubscribeResourceUpdate(this);
 			if(!skipInstance)
 			{
 				instance = this;
@@ -46,6 +47,11 @@ namespace AssemblyCSharp
 			}
 
 			iconRT = diamondIcon.GetComponent<RectTransform>();
+		}
+
+		public void UpdateResourcesLabel(ResourceType type, ObscuredDouble amount)
+		{
+			if(type == ResourceType.Gems) UpdateDiamond();
 		}
 
 		public void UpdateDiamond()

@@ -54,7 +54,6 @@ public class OpenGiftBox2DUI : MonoBehaviour {
             tranSelf.gameObject.SetActive(true);
 
             PlayShowAnimation();
-            if (CallBack != null) CallBack();
             SoundController.Instance().PlaySoundWithClip(SoundController.ClipIndex.OpenTreasure, true);
         } else {
             Hold();

@@ -88,11 +88,11 @@ public class BuildBox2DUI : MonoBehaviour{
 	public void InitTimeBar(){
 
 		txtStart.SetText(GameText.getInstance().GetButton(15));
-		resVal.InitCount(GameData_WorkData.SPEED_UP_RES_TYPE, GameData_WorkData.GetSpeedUpDimaondCount( MonkeyTimer.SubTimeYMDHmsInvert(workEndTime)), -1);
 
 		var _dataObj    =   StaticHelper.GetFloorBox(floorBox.GetID());
 		workStartTime	=	_dataObj.getStartBuildTime();
 		workEndTime		=	_dataObj.getEndBuildTime();
+		resVal.InitCount(GameData_WorkData.SPEED_UP_RES_TYPE, GameData_WorkData.GetSpeedUpDimaondCount( MonkeyTimer.SubTimeYMDHmsInvert(workEndTime)), -1);
 		UpdateTimerText(MonkeyTimer.TimeFormatYYMMDDHHMMSS_TryParseExact(workEndTime, workStartTime, true));
 
 		txtPercent.SetText("0%");

@@ -13,10 +13,10 @@ public class GameData_AdventureFloorBox
     // FloorBoxID, Floor (Floor.FloorType), AdventureIndex
     public static ObscuredInt[,] AdventureFloorBoxData = new ObscuredInt[,]
     {
-        { 0, 8, 0 },
+        { 0, 2, -1 },
         { 1, 9, 1 },
         { 2, 10, 2 },
-        { 3, 2, -1 },
+        { 3, 8, 0 },
         { 4, 11, 3 },
         { 5, 2, -1 },
         { 6, 12, 4 },

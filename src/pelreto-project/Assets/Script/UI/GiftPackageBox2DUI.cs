@@ -10,6 +10,7 @@ public class GiftPackageBox2DUI : MonoBehaviour
     [Header("UI")]
     public Button btnBG;
     public Button btnClose;
+    public Button btnBuy;
 
     [Header("State")]
     public int giftID = 0;
@@ -25,6 +26,23 @@ public class GiftPackageBox2DUI : MonoBehaviour
         if (_btn == btnBG || _btn == btnClose)
         {
             SoundController.Instance().PlayButtonSound3();
+            Show(false, giftID);
+        }
+        else if (_btn == btnBuy)
+        {
+            SoundController.Instance().PlayButtonSound();
+            PaymentScript.identity().CallPayment(transform.name, "BuyGiftPackage_CallBack",
+                PaymentScript.GameProductIdentifier.GiftPackage1 + giftID, string.Empty);
+        }
+    }
+
+    public void BuyGiftPackage_CallBack(string _res)
+    {
+        string[] _resArr = _res.Split(',');
+        if (int.Parse(_resArr[0]) == 1)
+        {
+            StaticHelper.BuyGiftPackage(giftID);
+            StaticHelper.SaveUserProfile_Locally(true);
             Show(false, giftID);
         }
     }

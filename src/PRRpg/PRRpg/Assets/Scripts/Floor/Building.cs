@@ -38,9 +38,11 @@ public class Building : MonoBehaviour
     public int level = 1;
 
     private MovePointer movePointer;
+    private FloorBox floorBox;
 
     public void Init(FloorBox _floorBox, BuildingType _buildingType, int _level)
     {
+        floorBox = _floorBox;
         buildingType = _buildingType;
         SetLevel(_level);
 
@@ -80,8 +82,13 @@ public class Building : MonoBehaviour
         return audioClip;
     }
 
+    // Builders while its floor box is being built, then the work of its type.
     public ActorWorker.WorkingType GetWorkingType()
     {
+        if (floorBox != null && floorBox.IsBuilding())
+        {
+            return ActorWorker.WorkingType.Build_Building;
+        }
         switch ((FloorBox.FloorBoxType)GameData_Building.GetBuildingValue(buildingType, GameData_Building.BuildingDataEnum.FloorBoxType))
         {
             case FloorBox.FloorBoxType.TREE:

@@ -445,6 +445,16 @@ public class FloorBox : MonoBehaviour
 
     public void Clicked(RayCastCall.Caller _caller)
     {
+        if (GameController.Instance().worldArea == GameController.WorldArea.AdventureWorld)
+        {
+            if (!IsLocked() && GameData_AdventureFloorBox.GetAdventureFloorBoxValue(id, GameData_AdventureFloorBox.AdventureFloorBoxDataEnum.AdventureIndex) != -1)
+            {
+                GameManager.Instance().SetSelectionActiveFloorBox(this);
+                SoundController.Instance().PlayButtonSound();
+                Adventure2DUI.Instance().ShowAdventureInforBox(this);
+            }
+            return;
+        }
         FloorController _floorController = FloorController.Instance();
         if (_floorController.GetMoveFloorBox() != null)
         {

@@ -1,0 +1,276 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+public class BuildingTests
+{
+    private static FloorBox Box(int id)
+    {
+        return FloorController.Instance().GetFloorBox(id);
+    }
+
+    private static DataObject.UserProfile Profile()
+    {
+        return StaticHelper.GetUserProfile();
+    }
+
+    // A tap on a world object: pointer down and up on its RayCastCall.
+    private static void Touch(Component target)
+    {
+        PointerEventData data = new PointerEventData(null);
+        RayCastCall ray = target.GetComponent<RayCastCall>();
+        ray.OnPointerDown(data);
+        ray.OnPointerUp(data);
+    }
+
+    private static string[] Errors()
+    {
+        Scene.Run("wait 0.5");
+        return MainGame2DUI.Instance().errorMsgBox.tranMsgList.GetComponentsInChildren<MsgRowObj>().Select(r => r.txtMsg.GetText()).ToArray();
+    }
+
+    private static void BuyHouseOnBox1()
+    {
+        Touch(Box(1).GetFloor());
+        Scene.Run("call BuyBuildingBox2DUI SelectBuilding 3", "click BuyBuildingBox2DUI.btnBuy");
+    }
+
+    [Fact]
+    public void BuyingABuildingListsTheLevelsBuildingsSpendsThePriceAndStartsConstruction()
+    {
+        Scene.Open();
+        Touch(Box(1).GetFloor());
+        BuyBuildingBox2DUI buy = MainGame2DUI.Instance().GetMainBuildingBox().GetBuyBuildingBox();
+        Assert.Equal(new[] { 3, 5, 6 }, buy.buildingIDs);
+        Scene.Run("call BuyBuildingBox2DUI SelectBuilding 3", "click BuyBuildingBox2DUI.btnBuy", "wait 2");
+        Assert.Equal(400, (double)Profile().getUserCoins());
+        Assert.True(Box(1).IsBuilding());
+        Assert.Equal(Building.BuildingType._3_MAIN_0_HOUSE_0_0, Box(1).GetBuildingType());
+        Assert.Contains(ActorController.Instance().actors, a => a.GetWorker().workFloorBoxID == 1 && a.GetWorker().workingType == ActorWorker.WorkingType.Build_Building);
+    }
+
+    [Theory]
+    [InlineData(1, 3, 1, 44)]
+    [InlineData(3, 15, 2, 43)]
+    public void BuyingWithoutTheCoinsOrGemsShowsTheErrorAndSpendsNothing(int level, int building, int resType, int message)
+    {
+        Scene.Open();
+        Profile().setUserFloorLevel(level);
+        StaticHelper.UseResourceType(resType, (long)StaticHelper.GetResourceTypeCount(resType) - 5);
+        Touch(Box(1).GetFloor());
+        Scene.Run("call BuyBuildingBox2DUI SelectBuilding " + building, "click BuyBuildingBox2DUI.btnBuy");
+        Assert.Equal(new[] { GameText.getInstance().GetMessage(message) }, Errors());
+        Assert.Equal(5, StaticHelper.GetResourceTypeCount(resType));
+        Assert.False(Box(1).IsBuilding());
+    }
+
+    [Fact]
+    public void BuyingMoreThanTheIslandLevelAllowsIsRefused()
+    {
+        Scene.Open();
+        Touch(Box(1).GetFloor());
+        Scene.Run("call BuyBuildingBox2DUI SelectBuilding 6", "click BuyBuildingBox2DUI.btnBuy");
+        Assert.Equal(GameText.getInstance().GetMessage(28), Object.FindObjectOfType<TilpObj>().txtMsg.GetText());
+        Assert.Equal(500, (double)Profile().getUserCoins());
+        Assert.True(Box(1).IsNullBuilding());
+    }
+
+    [Fact]
+    public void ConstructionBoxShowsTheSpeedUpCostAndPayingFinishesTheBuilding()
+    {
+        Scene.Open();
+        BuyHouseOnBox1();
+        Touch(Box(1).GetFloor());
+        BuildBox2DUI build = MainGame2DUI.Instance().GetPopupFuncationBox().GetBuildBox();
+        Assert.True(build.IsShow());
+        Assert.Equal("1", build.resVal.txtValue.GetText());
+        Scene.Run("wait 5");
+        Assert.StartsWith(GameText.getInstance().GetOther(5) + " : 00:00:", build.txtTime.GetText());
+        Assert.NotEqual("0%", build.txtPercent.GetText());
+        Scene.Run("click BuildBox2DUI.btnStart");
+        Assert.Equal(19, (double)Profile().getUserDiamond());
+        Assert.False(Box(1).IsBuilding());
+        Assert.False(build.IsShow());
+    }
+
+    [Fact]
+    public void ConstructionFinishesWhenItsTimerEndsAndNotWithoutGems()
+    {
+        Scene.Open();
+        BuyHouseOnBox1();
+        Profile().setUserDiamond(0);
+        Touch(Box(1).GetFloor());
+        Scene.Run("click BuildBox2DUI.btnStart");
+        Assert.Equal(new[] { GameText.getInstance().GetMessage(43) }, Errors());
+        Assert.True(Box(1).IsBuilding());
+        Scene.Run("wait 40");
+        Assert.False(Box(1).IsBuilding());
+        Assert.True(Box(1).GetBuilding().gameObject.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(0, PopupFuncationBox.PageState.WorkingTimeBox, "0/20")]
+    [InlineData(2, PopupFuncationBox.PageState.MissionBox, "0/30")]
+    public void TappingABuildingOpensItsPopupAndPanel(int box, PopupFuncationBox.PageState page, string exp)
+    {
+        Scene.Open();
+        Touch(Box(box).GetBuilding());
+        PopupFuncationBox popup = MainGame2DUI.Instance().GetPopupFuncationBox();
+        Assert.True(popup.IsShow());
+        Assert.Equal(page, popup.pageState);
+        Assert.Equal(GameText.getInstance().GetBuilding((int)Box(box).GetBuildingType()), popup.txtName.GetText());
+        Assert.Equal(GameText.getInstance().GetOther(0) + 1, popup.txtLevel.GetText());
+        Assert.Equal(exp, popup.txtExp.GetText());
+        Assert.StartsWith(GameText.getInstance().GetOther(3) + " 1", popup.txtNextLevel.GetText());
+    }
+
+    [Fact]
+    public void WorkSendsAFreeWorkerAndFinishingDropsTheGoodsAndCreditsTheIncome()
+    {
+        Scene.Open();
+        Touch(Box(0).GetBuilding());
+        Assert.True(Box(0).IsWorking());
+        Assert.True(WorkerController.Instance().Contain(Box(0)));
+        ActorObject worker = ActorController.Instance().actors.Single(a => a.GetWorker().workFloorBoxID == 0);
+        Assert.Equal(0, (int)StaticHelper.GetActor(worker.GetID()).getWorkIn());
+        Scene.Run("wait 2");
+        Assert.Equal("1", MainGame2DUI.Instance().GetPopupFuncationBox().GetWorkingTimeBox().resVal.txtValue.GetText());
+        long income = (long)Box(0).GetData().getInCome();
+        Scene.Run("wait 30");
+        Touch(Box(0).GetBuilding());
+        Assert.False(Box(0).IsWorking());
+        Assert.Contains(StaticHelper.GetBuildingItem(0).Values, i => (int)i.getItemID() == 6011 && (long)i.getCount() == 2);
+        Assert.Contains(StaticHelper.GetBuildingItem(0).Values, i => (int)i.getItemID() == 1 && (long)i.getCount() == income);
+        Assert.Equal(income, (double)Box(0).GetData().getTotalInCome());
+        Assert.Equal(-1, (int)StaticHelper.GetActor(worker.GetID()).getWorkIn());
+        Scene.Run("wait 0.5");
+        Assert.False(WorkerController.Instance().Contain(Box(0)));
+        Assert.False(worker.GetWorker().HadWork());
+    }
+
+    [Theory]
+    [InlineData(20, 19, true)]
+    [InlineData(0, 0, false)]
+    public void WorkSpeedUpCostsTheGemsForTheTimeLeft(int gems, int left, bool ended)
+    {
+        Scene.Open();
+        Profile().setUserDiamond(gems);
+        Touch(Box(0).GetBuilding());
+        Scene.Run("wait 1", "click WorkingTimeBox.btnSpeedUp");
+        Assert.Equal(left, (double)Profile().getUserDiamond());
+        Assert.Equal(ended, Box(0).IsEndWorking());
+        Assert.Equal(!ended, Errors().Contains(GameText.getInstance().GetMessage(43)));
+    }
+
+    [Fact]
+    public void WorkWithoutItsInputsDoesNotStart()
+    {
+        Scene.Open();
+        StaticHelper.NewBuilding(6, Building.BuildingType._7_FARM_1_CHICKENFARM_0_0, false);
+        Box(6).UpdateFloorBox();
+        Touch(Box(6).GetBuilding());
+        Assert.False(Box(6).IsWorking());
+        Assert.False(WorkerController.Instance().Contain(Box(6)));
+        Assert.Equal(GameText.getInstance().GetMessage(28), Object.FindObjectOfType<TilpObj>().txtMsg.GetText());
+    }
+
+    [Fact]
+    public void ActorsWalkAlongTheFoundPathsPlayTheirActionsAndSpeak()
+    {
+        Scene.Open();
+        FloorController floor = FloorController.Instance();
+        Assert.Equal(new List<int> { 2, 3, 4 }, floor.SearchWorldPath(2, 4, true));
+        Assert.Equal(new List<int> { (int)MovePointer.Result.CANNOT_FINED_PATH }, floor.SearchWorldPath(2, 10, true));
+        Assert.Equal(new List<int> { 1, 0, 3 }, Box(2).GetMovePointer().SearchPath(1, 3));
+        ActorObject actor = ActorController.Instance().GetActor(0);
+        ActorMovePointer mover = actor.GetMover();
+        mover.SetStartFloorBox(Box(0), true, true, true);
+        mover.SetRealMoveToFloorBox(Box(4));
+        Assert.Equal(new List<int> { 0, 1, 2, 3, 4 }, floor.SearchWorldPath(0, 4, true));
+        Assert.Equal(new[] { 1, 2, 3, 4 }, mover.moveActions.Select(m => m.floorBoxIndex).Where(b => b != 0).Distinct());
+        Assert.Equal(ActorSpriteAnimation.ActionType.MOVE, actor.GetActorSpriter().GetAction());
+        bool spoke = false;
+        for (int i = 0; i < 200 && mover.GetFloorBoxIndex() != 4; i++)
+        {
+            Scene.Run("wait 0.1");
+            spoke |= ActorController.Instance().actors.Any(a => a.GetMover().TheBox.tranBox.gameObject.activeSelf);
+        }
+        Assert.Equal(4, mover.GetFloorBoxIndex());
+        for (int i = 0; i < 100 && !spoke; i++)
+        {
+            Scene.Run("wait 0.1");
+            spoke |= ActorController.Instance().actors.Any(a => a.GetMover().TheBox.tranBox.gameObject.activeSelf);
+        }
+        Assert.True(spoke);
+    }
+
+    [Fact]
+    public void LongPressOpensTheEditMenuToMoveAndFlipTheBuilding()
+    {
+        Scene.Open();
+        Box(2).GetComponent<RayCastCall>().OnPointerDown(new PointerEventData(null));
+        Scene.Run("wait 0.3");
+        Assert.True(Box(2).tranDropTimer.gameObject.activeSelf);
+        Scene.Run("wait 1");
+        Assert.True(MainGame2DUI.Instance().GetMainBuildingBox().IsShowPage(MainBuildingBox2DUI.PageState.BUILDING_UP_DOWN));
+        Scene.Run("click MainBuildingBox2DUI.btnMove");
+        Assert.Equal(GameManager.State.MOVE_BUILDING, GameManager.Instance().GetState());
+        Touch(Box(1).GetFloor());
+        Assert.Equal(GameManager.State.NULL, GameManager.Instance().GetState());
+        Assert.Equal(Building.BuildingType._3_MAIN_0_HOUSE_0_0, Box(1).GetBuildingType());
+        Assert.True(Box(2).IsNullBuilding());
+        bool flipped = Box(1).IsFliped();
+        Box(1).Clicked(RayCastCall.Caller.STATE_FLIP);
+        Assert.NotEqual(flipped, Box(1).IsFliped());
+        Assert.Equal(flipped ? 1f : -1f, Box(1).GetBuilding().transform.localScale.x);
+    }
+
+    [Fact]
+    public void AWorkingBuildingNeitherOpensTheEditMenuNorTakesAMovedBuilding()
+    {
+        Scene.Open();
+        Touch(Box(0).GetBuilding());
+        Box(0).LongClicked();
+        Assert.False(MainGame2DUI.Instance().GetMainBuildingBox().IsShow());
+        FloorController.Instance().SetMoveFloorBox(Box(2));
+        Touch(Box(0).GetFloor());
+        Assert.Equal(GameManager.State.NULL, GameManager.Instance().GetState());
+        Assert.Equal(Building.BuildingType._5_TREE_0_LUMBERCAMP_0_0, Box(0).GetBuildingType());
+        Assert.Equal(Building.BuildingType._3_MAIN_0_HOUSE_0_0, Box(2).GetBuildingType());
+    }
+
+    [Theory]
+    [InlineData(500, false)]
+    [InlineData(100, true)]
+    public void UnlockingAFloorBoxCostsCoinsAndShowsTheBoxesBehindIt(int coins, bool locked)
+    {
+        Scene.Open();
+        Profile().setUserCoins(coins);
+        Touch(Box(10).GetFloor());
+        Scene.Run("click ExpandBox2DUI.btnExpand");
+        Assert.Equal(locked, Box(10).IsLocked());
+        Assert.Equal(!locked, Box(15).gameObject.activeSelf);
+        Assert.Equal(locked ? 100 : 0, (double)Profile().getUserCoins());
+        Assert.Equal(locked, Errors().Contains(GameText.getInstance().GetMessage(44)));
+    }
+
+    [Fact]
+    public void FloorTilesCarryTheirModelsAndAFarmPetWandersTheFarm()
+    {
+        Scene.Open();
+        Assert.Equal(Floor.FloorType.Floor1, Box(6).GetFloor().GetFloorType());
+        StaticHelper.NewBuilding(6, Building.BuildingType._7_FARM_1_CHICKENFARM_0_0, false);
+        Box(6).UpdateFloorBox();
+        FarmPet pet = Box(6).GetBuilding().GetComponentInChildren<FarmPet>();
+        Assert.Same(Box(6), pet.floorBox);
+        bool moved = false;
+        for (int i = 0; i < 300 && !moved; i++)
+        {
+            Scene.Run("wait 0.1");
+            moved = pet.IsMoving() && pet.moveActions.All(m => m.floorBoxIndex == 6);
+        }
+        Assert.True(moved);
+    }
+}

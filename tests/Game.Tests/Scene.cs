@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+// Opens the host's main scene on a fresh data folder and runs host commands, as a player would.
+public static class Scene
+{
+    public static string Open(string data = null)
+    {
+        Engine.Reset();
+        data = data ?? Path.Combine(Path.GetTempPath(), "island-" + Guid.NewGuid().ToString("N"));
+        MainScene.Open(data, null);
+        Engine.Step(5f);
+        return data;
+    }
+
+    // Runs host command lines and returns what they printed (Debug.Log included).
+    public static string Run(params string[] lines)
+    {
+        StringWriter output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            Commands commands = new Commands(output);
+            foreach (string line in lines) commands.Run(line);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+}
