@@ -74,9 +74,12 @@ public class Commands
         return type;
     }
 
+    // A live component: the first of a class, or the game's component on the live object of that name (e.g. FloorBox3).
     public static Component Live(string name)
     {
-        Component live = UnityEngine.Object.FindObjectOfType(GameType(name)) as Component;
+        Type type = typeof(GameStartUpManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == name || t.FullName == name);
+        Component live = type != null ? UnityEngine.Object.FindObjectOfType(type) as Component
+            : UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.name == name && b.gameObject.activeInHierarchy && b.GetType().Assembly == typeof(GameStartUpManager).Assembly);
         if (live == null) throw new ArgumentException("no live " + name);
         return live;
     }
@@ -110,24 +113,39 @@ public class Commands
         foreach (MonoBehaviour behaviour in live.GetComponents<MonoBehaviour>())
         {
             MethodInfo mouse = behaviour.GetType().GetMethod("OnMouseDown", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-            if (mouse != null) mouse.Invoke(behaviour, null);
-            else if (behaviour is IPointerClickHandler handler) handler.OnPointerClick(data);
+            if (mouse != null)
+            {
+                mouse.Invoke(behaviour, null);
+                continue;
+            }
+            // A touch: down, up, then the click.
+            if (behaviour is IPointerDownHandler down) down.OnPointerDown(data);
+            if (behaviour is IPointerUpHandler up) up.OnPointerUp(data);
+            if (behaviour is IPointerClickHandler handler) handler.OnPointerClick(data);
         }
     }
 
     private void Call(string name, string method, List<string> args)
     {
-        Type type = GameType(name);
-        MethodInfo info = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
-            .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == args.Count);
-        if (info == null) throw new ArgumentException("no method " + name + "." + method + " with " + args.Count + " arguments");
-        object target = info.IsStatic ? null : Live(name);
-        ParameterInfo[] parameters = info.GetParameters();
-        object[] values = new object[args.Count];
-        for (int i = 0; i < args.Count; i++)
+        Component named = typeof(GameStartUpManager).Assembly.GetTypes().Any(t => t.Name == name || t.FullName == name) ? null : Live(name);
+        Type type = named != null ? named.GetType() : GameType(name);
+        // The first overload that takes the arguments; a number goes to a number before an enum.
+        MethodInfo info = null;
+        object[] values = null;
+        foreach (MethodInfo m in type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
+            .Where(m => m.Name == method && m.GetParameters().Length == args.Count)
+            .OrderBy(m => m.GetParameters().Count(p => p.ParameterType.IsEnum)))
         {
-            values[i] = Value(args[i], parameters[i].ParameterType);
+            try
+            {
+                values = m.GetParameters().Select((p, i) => Value(args[i], p.ParameterType)).ToArray();
+                info = m;
+                break;
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is InvalidCastException || e is OverflowException || e is TargetInvocationException) { }
         }
+        if (info == null) throw new ArgumentException("no method " + name + "." + method + " taking " + string.Join(" ", args));
+        object target = info.IsStatic ? null : named ?? Live(name);
         object result = info.Invoke(target, values);
         if (info.ReturnType != typeof(void)) output.WriteLine(Describe(result));
     }

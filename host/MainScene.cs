@@ -74,6 +74,7 @@ public static class MainScene
         FarmPet pet = Resources.Load<FarmPet>(farm + "/Pet");
         pet.transform.SetParent(Resources.Load<GameObject>(farm).transform, false);
         pet.sprites = new[] { Resources.Load<SpriteRenderer>(farm + "/Pet/Front"), Resources.Load<SpriteRenderer>(farm + "/Pet/Back") };
+        pet.tranModel.SetParent(pet.tranChild, false);
         foreach (SpriteRenderer sprite in pet.sprites) sprite.transform.SetParent(pet.tranModel, false);
     }
 
@@ -87,6 +88,7 @@ public static class MainScene
         MainGame2DUI main = MainGame2DUI.Instance();
         main.levelUpBox.LevelUpGemBox.SetActive(false);
         foreach (Transform root in new Transform[] { main.openGiftBox.tranSelf, main.openAdvGiftBox.tranSelf, main.levelUpBox.tranSelf, luck.tranSelf }) Panel(root);
+        main.levelUpBox.LevelUpGemBox.transform.SetParent(main.levelUpBox.transform, false);
         Ranking2DUI ranking = UnityEngine.Object.FindObjectOfType<Ranking2DUI>();
         ranking.showSelfRank = true;
         foreach (Component part in new Component[] { ranking.tranChild, ranking.btnExit, ranking.btnBG, ranking.imgLoading, ranking.txtTitle, ranking.scrollRect, ranking.tranSelfScoreBox }) part.transform.SetParent(ranking.tranMain, false);
@@ -99,6 +101,8 @@ public static class MainScene
         mapper.VersionBox.gameObject.SetActive(false);
         foreach (Component part in new Component[] { mapper.CR_Content, mapper.CR_Coin, mapper.CR_Confirm1, mapper.CR_Confirm2 }) part.transform.SetParent(mapper.CR_GO.transform, false);
         mapper.CR_GO.SetActive(false);
+        mapper.CR_Confirm1.onClick.AddListener(mapper.ConfirmGetBonus_CR);
+        mapper.CR_Confirm2.onClick.AddListener(mapper.CloseMultiReward);
         UnityEngine.Object.FindObjectOfType<ActorInforBar2DUI>().resLabDiamond.resourceType = ResourceType.Gems;
         GameMask2DUI mask = UnityEngine.Object.FindObjectOfType<GameMask2DUI>();
         foreach (Component part in new Component[] { mask.canvasMask, mask.tranCloud, mask.tranLoadingBar }) part.transform.SetParent(mask.tranSelf, false);

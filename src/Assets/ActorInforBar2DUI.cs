@@ -227,7 +227,6 @@ public class ActorInforBar2DUI : MonoBehaviour
 			switch ((PaymentScript.GameProductIdentifier)(int.Parse(_resArr[1]))) {
 			case PaymentScript.GameProductIdentifier.TestPurchasedSuccess:
 				_value = GameData_CoinDiamond.GetSellCoinValue(0, GameData_CoinDiamond.SellCoinEnum.Count);
-				StaticHelper.addUserProfileValue_Gem(_value);
 				break;
 			case PaymentScript.GameProductIdentifier.Coin1:
 				_value = GameData_CoinDiamond.GetSellCoinValue(0, GameData_CoinDiamond.SellCoinEnum.Count);

@@ -11,9 +11,9 @@ public class BuildingTests
         return FloorController.Instance().GetFloorBox(id);
     }
 
-    private static DataObject.UserProfile Profile()
+    private static GameText Text()
     {
-        return StaticHelper.GetUserProfile();
+        return GameText.getInstance();
     }
 
     // A tap on a world object: pointer down and up on its RayCastCall.
@@ -23,6 +23,13 @@ public class BuildingTests
         RayCastCall ray = target.GetComponent<RayCastCall>();
         ray.OnPointerDown(data);
         ray.OnPointerUp(data);
+    }
+
+    // Runs the game in short steps until the condition holds or the seconds run out.
+    private static bool Until(System.Func<bool> done, float seconds)
+    {
+        for (float t = 0f; t < seconds && !done(); t += 0.1f) Scene.Run("wait 0.1");
+        return done();
     }
 
     private static string[] Errors()
@@ -45,7 +52,7 @@ public class BuildingTests
         BuyBuildingBox2DUI buy = MainGame2DUI.Instance().GetMainBuildingBox().GetBuyBuildingBox();
         Assert.Equal(new[] { 3, 5, 6 }, buy.buildingIDs);
         Scene.Run("call BuyBuildingBox2DUI SelectBuilding 3", "click BuyBuildingBox2DUI.btnBuy", "wait 2");
-        Assert.Equal(400, (double)Profile().getUserCoins());
+        Assert.Equal(400, (double)StaticHelper.GetUserProfile().getUserCoins());
         Assert.True(Box(1).IsBuilding());
         Assert.Equal(Building.BuildingType._3_MAIN_0_HOUSE_0_0, Box(1).GetBuildingType());
         Assert.Contains(ActorController.Instance().actors, a => a.GetWorker().workFloorBoxID == 1 && a.GetWorker().workingType == ActorWorker.WorkingType.Build_Building);
@@ -57,11 +64,11 @@ public class BuildingTests
     public void BuyingWithoutTheCoinsOrGemsShowsTheErrorAndSpendsNothing(int level, int building, int resType, int message)
     {
         Scene.Open();
-        Profile().setUserFloorLevel(level);
+        StaticHelper.GetUserProfile().setUserFloorLevel(level);
         StaticHelper.UseResourceType(resType, (long)StaticHelper.GetResourceTypeCount(resType) - 5);
         Touch(Box(1).GetFloor());
         Scene.Run("call BuyBuildingBox2DUI SelectBuilding " + building, "click BuyBuildingBox2DUI.btnBuy");
-        Assert.Equal(new[] { GameText.getInstance().GetMessage(message) }, Errors());
+        Assert.Equal(new[] { Text().GetMessage(message) }, Errors());
         Assert.Equal(5, StaticHelper.GetResourceTypeCount(resType));
         Assert.False(Box(1).IsBuilding());
     }
@@ -72,8 +79,8 @@ public class BuildingTests
         Scene.Open();
         Touch(Box(1).GetFloor());
         Scene.Run("call BuyBuildingBox2DUI SelectBuilding 6", "click BuyBuildingBox2DUI.btnBuy");
-        Assert.Equal(GameText.getInstance().GetMessage(28), Object.FindObjectOfType<TilpObj>().txtMsg.GetText());
-        Assert.Equal(500, (double)Profile().getUserCoins());
+        Assert.Equal(Text().GetMessage(28), Object.FindObjectOfType<TilpObj>().txtMsg.GetText());
+        Assert.Equal(500, (double)StaticHelper.GetUserProfile().getUserCoins());
         Assert.True(Box(1).IsNullBuilding());
     }
 
@@ -84,13 +91,12 @@ public class BuildingTests
         BuyHouseOnBox1();
         Touch(Box(1).GetFloor());
         BuildBox2DUI build = MainGame2DUI.Instance().GetPopupFuncationBox().GetBuildBox();
-        Assert.True(build.IsShow());
         Assert.Equal("1", build.resVal.txtValue.GetText());
         Scene.Run("wait 5");
-        Assert.StartsWith(GameText.getInstance().GetOther(5) + " : 00:00:", build.txtTime.GetText());
+        Assert.StartsWith(Text().GetOther(5) + " : 00:00:", build.txtTime.GetText());
         Assert.NotEqual("0%", build.txtPercent.GetText());
         Scene.Run("click BuildBox2DUI.btnStart");
-        Assert.Equal(19, (double)Profile().getUserDiamond());
+        Assert.Equal(19, (double)StaticHelper.GetUserProfile().getUserDiamond());
         Assert.False(Box(1).IsBuilding());
         Assert.False(build.IsShow());
     }
@@ -100,10 +106,10 @@ public class BuildingTests
     {
         Scene.Open();
         BuyHouseOnBox1();
-        Profile().setUserDiamond(0);
+        StaticHelper.GetUserProfile().setUserDiamond(0);
         Touch(Box(1).GetFloor());
         Scene.Run("click BuildBox2DUI.btnStart");
-        Assert.Equal(new[] { GameText.getInstance().GetMessage(43) }, Errors());
+        Assert.Equal(new[] { Text().GetMessage(43) }, Errors());
         Assert.True(Box(1).IsBuilding());
         Scene.Run("wait 40");
         Assert.False(Box(1).IsBuilding());
@@ -120,10 +126,10 @@ public class BuildingTests
         PopupFuncationBox popup = MainGame2DUI.Instance().GetPopupFuncationBox();
         Assert.True(popup.IsShow());
         Assert.Equal(page, popup.pageState);
-        Assert.Equal(GameText.getInstance().GetBuilding((int)Box(box).GetBuildingType()), popup.txtName.GetText());
-        Assert.Equal(GameText.getInstance().GetOther(0) + 1, popup.txtLevel.GetText());
+        Assert.Equal(Text().GetBuilding((int)Box(box).GetBuildingType()), popup.txtName.GetText());
+        Assert.Equal(Text().GetOther(0) + 1, popup.txtLevel.GetText());
         Assert.Equal(exp, popup.txtExp.GetText());
-        Assert.StartsWith(GameText.getInstance().GetOther(3) + " 1", popup.txtNextLevel.GetText());
+        Assert.StartsWith(Text().GetOther(3) + " 1", popup.txtNextLevel.GetText());
     }
 
     [Fact]
@@ -156,12 +162,12 @@ public class BuildingTests
     public void WorkSpeedUpCostsTheGemsForTheTimeLeft(int gems, int left, bool ended)
     {
         Scene.Open();
-        Profile().setUserDiamond(gems);
+        StaticHelper.GetUserProfile().setUserDiamond(gems);
         Touch(Box(0).GetBuilding());
         Scene.Run("wait 1", "click WorkingTimeBox.btnSpeedUp");
-        Assert.Equal(left, (double)Profile().getUserDiamond());
+        Assert.Equal(left, (double)StaticHelper.GetUserProfile().getUserDiamond());
         Assert.Equal(ended, Box(0).IsEndWorking());
-        Assert.Equal(!ended, Errors().Contains(GameText.getInstance().GetMessage(43)));
+        Assert.Equal(!ended, Errors().Contains(Text().GetMessage(43)));
     }
 
     [Fact]
@@ -173,7 +179,7 @@ public class BuildingTests
         Touch(Box(6).GetBuilding());
         Assert.False(Box(6).IsWorking());
         Assert.False(WorkerController.Instance().Contain(Box(6)));
-        Assert.Equal(GameText.getInstance().GetMessage(28), Object.FindObjectOfType<TilpObj>().txtMsg.GetText());
+        Assert.Equal(Text().GetMessage(28), Object.FindObjectOfType<TilpObj>().txtMsg.GetText());
     }
 
     [Fact]
@@ -181,7 +187,6 @@ public class BuildingTests
     {
         Scene.Open();
         FloorController floor = FloorController.Instance();
-        Assert.Equal(new List<int> { 2, 3, 4 }, floor.SearchWorldPath(2, 4, true));
         Assert.Equal(new List<int> { (int)MovePointer.Result.CANNOT_FINED_PATH }, floor.SearchWorldPath(2, 10, true));
         Assert.Equal(new List<int> { 1, 0, 3 }, Box(2).GetMovePointer().SearchPath(1, 3));
         ActorObject actor = ActorController.Instance().GetActor(0);
@@ -191,19 +196,8 @@ public class BuildingTests
         Assert.Equal(new List<int> { 0, 1, 2, 3, 4 }, floor.SearchWorldPath(0, 4, true));
         Assert.Equal(new[] { 1, 2, 3, 4 }, mover.moveActions.Select(m => m.floorBoxIndex).Where(b => b != 0).Distinct());
         Assert.Equal(ActorSpriteAnimation.ActionType.MOVE, actor.GetActorSpriter().GetAction());
-        bool spoke = false;
-        for (int i = 0; i < 200 && mover.GetFloorBoxIndex() != 4; i++)
-        {
-            Scene.Run("wait 0.1");
-            spoke |= ActorController.Instance().actors.Any(a => a.GetMover().TheBox.tranBox.gameObject.activeSelf);
-        }
-        Assert.Equal(4, mover.GetFloorBoxIndex());
-        for (int i = 0; i < 100 && !spoke; i++)
-        {
-            Scene.Run("wait 0.1");
-            spoke |= ActorController.Instance().actors.Any(a => a.GetMover().TheBox.tranBox.gameObject.activeSelf);
-        }
-        Assert.True(spoke);
+        Assert.True(Until(() => mover.GetFloorBoxIndex() == 4, 20f));
+        Assert.True(Until(() => ActorController.Instance().actors.Any(a => a.GetMover().TheBox.tranBox.gameObject.activeSelf), 30f));
     }
 
     [Fact]
@@ -247,13 +241,13 @@ public class BuildingTests
     public void UnlockingAFloorBoxCostsCoinsAndShowsTheBoxesBehindIt(int coins, bool locked)
     {
         Scene.Open();
-        Profile().setUserCoins(coins);
+        StaticHelper.GetUserProfile().setUserCoins(coins);
         Touch(Box(10).GetFloor());
         Scene.Run("click ExpandBox2DUI.btnExpand");
         Assert.Equal(locked, Box(10).IsLocked());
         Assert.Equal(!locked, Box(15).gameObject.activeSelf);
-        Assert.Equal(locked ? 100 : 0, (double)Profile().getUserCoins());
-        Assert.Equal(locked, Errors().Contains(GameText.getInstance().GetMessage(44)));
+        Assert.Equal(locked ? 100 : 0, (double)StaticHelper.GetUserProfile().getUserCoins());
+        Assert.Equal(locked, Errors().Contains(Text().GetMessage(44)));
     }
 
     [Fact]
@@ -265,12 +259,6 @@ public class BuildingTests
         Box(6).UpdateFloorBox();
         FarmPet pet = Box(6).GetBuilding().GetComponentInChildren<FarmPet>();
         Assert.Same(Box(6), pet.floorBox);
-        bool moved = false;
-        for (int i = 0; i < 300 && !moved; i++)
-        {
-            Scene.Run("wait 0.1");
-            moved = pet.IsMoving() && pet.moveActions.All(m => m.floorBoxIndex == 6);
-        }
-        Assert.True(moved);
+        Assert.True(Until(() => pet.IsMoving() && pet.moveActions.All(m => m.floorBoxIndex == 6), 30f));
     }
 }

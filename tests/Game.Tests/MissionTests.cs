@@ -110,6 +110,7 @@ public class MissionTests
         Assert.Equal(other, List.floorBox.GetID());
         Scene.Run("click MissionRequireListBox2DUI.btnSubmit", "wait 1");
         Assert.Equal(0, StaticHelper.GetUserItem(11));
+        Assert.NotEqual(-1, (int)StaticHelper.GetFloorBox(other).getMissionID());
         Assert.Equal(-1, MonkeyTimer.GetTimeYMDHMSLong().CompareTo(StaticHelper.GetFloorBox(other).getNextMissionTime()));
         Assert.Equal(2, List.missionRequireBoxObjs[0].GetFloorBoxID());
         Assert.False(List.missionRequireBoxObjs[1].tranChild.gameObject.activeSelf);
@@ -163,6 +164,7 @@ public class MissionTests
         Assert.True(StaticHelper.GetMission(1).getFinish());
         MissionList2DUI bar = MainGame2DUI.Instance().GetMissionBar();
         Assert.Equal("2", bar.txtFinishCount.GetText());
+        Assert.True(bar.tranFinishIcon.gameObject.activeSelf);
         Scene.Run("click MissionList2DUI.btnMission", "wait 1");
         Button gift = bar.rowObjs.Find(row => row.name == "0").GetComponent<Button>();
         Assert.True(gift.enabled);

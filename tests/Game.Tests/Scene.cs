@@ -5,6 +5,12 @@ using UnityEngine;
 // Opens the host's main scene on a fresh data folder and runs host commands, as a player would.
 public static class Scene
 {
+    // No test calls the fixed address in the code: the server setting points at this machine.
+    static Scene()
+    {
+        GameConfig.SERVER_IP = "127.0.0.1:8080/islandkingdom";
+    }
+
     public static string Open(string data = null)
     {
         Engine.Reset();

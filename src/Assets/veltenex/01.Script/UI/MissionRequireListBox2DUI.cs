@@ -501,6 +501,7 @@ public class MissionRequireListBox2DUI : MonoBehaviour
                 MainGame2DUI.Instance().UpdateALLStoreUICountValue(false);
 
                 // @ MISSION BOX
+                CheckMission();
                 MainGame2DUI.Instance().UpdateMissionRequireList(true);
 
                 SoundController.Instance().PlaySoundWithClip(SoundController.ClipIndex.GetRes, true);
