@@ -74,9 +74,17 @@ public class Commands
         return type;
     }
 
-    // A live component: the first of a class, or the game's component on the live object of that name (e.g. FloorBox3).
+    // A live component: the first of a class, the game's component on the live object of that name (e.g. FloorBox3),
+    // or an object of that name inside another (MissionList2DUI/0).
     public static Component Live(string name)
     {
+        int slash = name.LastIndexOf('/');
+        if (slash > 0)
+        {
+            Transform found = Live(name.Substring(0, slash)).GetComponentsInChildren<Transform>().FirstOrDefault(t => t.name == name.Substring(slash + 1));
+            if (found == null) throw new ArgumentException("no live " + name);
+            return found;
+        }
         Type type = typeof(GameStartUpManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == name || t.FullName == name);
         Component live = type != null ? UnityEngine.Object.FindObjectOfType(type) as Component
             : UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.name == name && b.gameObject.activeInHierarchy && b.GetType().Assembly == typeof(GameStartUpManager).Assembly);
@@ -87,14 +95,17 @@ public class Commands
     private void Click(string path)
     {
         int dot = path.IndexOf('.');
-        Component live = Live(path.Substring(0, dot));
-        string field = path.Substring(dot + 1);
-        FieldInfo info = live.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-        if (info == null) throw new ArgumentException("no field " + path);
-        Button button = info.GetValue(live) as Button;
-        if (button == null && info.GetValue(live) is Component other) button = other.GetComponent<Button>();
+        Component live = Live(dot < 0 ? path : path.Substring(0, dot));
+        Button button = live.GetComponent<Button>();
+        if (dot >= 0)
+        {
+            FieldInfo info = live.GetType().GetField(path.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            if (info == null) throw new ArgumentException("no field " + path);
+            button = info.GetValue(live) as Button;
+            if (button == null && info.GetValue(live) is Component other) button = other.GetComponent<Button>();
+        }
         if (button == null) throw new ArgumentException(path + " holds no Button");
-        if (!button.gameObject.activeInHierarchy || !button.interactable)
+        if (!button.gameObject.activeInHierarchy || !button.interactable || !button.enabled)
         {
             output.WriteLine(path + " is not pressable");
             return;
