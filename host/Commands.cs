@@ -144,12 +144,12 @@ public class Commands
         MethodInfo info = null;
         object[] values = null;
         foreach (MethodInfo m in type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
-            .Where(m => m.Name == method && m.GetParameters().Length == args.Count)
+            .Where(m => m.Name == method && m.GetParameters().Length >= args.Count && m.GetParameters().Count(p => !p.IsOptional) <= args.Count)
             .OrderBy(m => m.GetParameters().Count(p => p.ParameterType.IsEnum)))
         {
             try
             {
-                values = m.GetParameters().Select((p, i) => Value(args[i], p.ParameterType)).ToArray();
+                values = m.GetParameters().Select((p, i) => i < args.Count ? Value(args[i], p.ParameterType) : p.DefaultValue).ToArray();
                 info = m;
                 break;
             }
@@ -161,10 +161,14 @@ public class Commands
         if (info.ReturnType != typeof(void)) output.WriteLine(Describe(result));
     }
 
-    // A typed argument: enums by name, the game's obscured values through their conversion from a plain value.
+    // A typed argument: enums by name, objects by the name of a live one, the game's obscured values through
+    // their conversion from a plain value.
     private static object Value(string arg, Type p)
     {
         if (p.IsEnum) return Enum.Parse(p, arg);
+        if (p == typeof(GameObject)) return Live(arg).gameObject;
+        if (typeof(Transform).IsAssignableFrom(p)) return Live(arg).transform;
+        if (typeof(Component).IsAssignableFrom(p)) return Live(arg).gameObject.GetComponent(p);
         MethodInfo cast = p.GetMethods(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(m => m.Name == "op_Implicit" && m.ReturnType == p
             && (m.GetParameters()[0].ParameterType.IsPrimitive || m.GetParameters()[0].ParameterType == typeof(string)));
         if (cast != null) return cast.Invoke(null, new[] { Value(arg, cast.GetParameters()[0].ParameterType) });

@@ -30,6 +30,7 @@ public static class MainScene
         new[] { typeof(MainGame2DUI) },
         new[] { typeof(MainCoinManager) },
         new[] { typeof(MainDiamondManager) },
+        new[] { typeof(IconEmitter) },
         new[] { typeof(Adventure2DUI) },
         new[] { typeof(ExlporeUI) },
         new[] { typeof(BattleUiScript) },
@@ -103,7 +104,10 @@ public static class MainScene
         mapper.CR_GO.SetActive(false);
         mapper.CR_Confirm1.onClick.AddListener(mapper.ConfirmGetBonus_CR);
         mapper.CR_Confirm2.onClick.AddListener(mapper.CloseMultiReward);
-        UnityEngine.Object.FindObjectOfType<ActorInforBar2DUI>().resLabDiamond.resourceType = ResourceType.Gems;
+        MelsatixTutorScript.GetInstance().TheBtn.onClick.AddListener(MelsatixTutorScript.GetInstance().PressNext);
+        ActorInforBar2DUI bar = UnityEngine.Object.FindObjectOfType<ActorInforBar2DUI>();
+        bar.resLabDiamond.resourceType = ResourceType.Gems;
+        IconEmitter.GetInstance().Target = new[] { bar.GetExpTailPoint().gameObject, bar.resLabCoin.gameObject, bar.resLabDiamond.gameObject, bar.GetCenterPoint().gameObject };
         GameMask2DUI mask = UnityEngine.Object.FindObjectOfType<GameMask2DUI>();
         foreach (Component part in new Component[] { mask.canvasMask, mask.tranCloud, mask.tranLoadingBar }) part.transform.SetParent(mask.tranSelf, false);
         foreach (Component part in new Component[] { mask.imgLoadingBar, mask.txtLoadingMsg }) part.transform.SetParent(mask.tranLoadingBar, false);

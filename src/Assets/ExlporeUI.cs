@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -44,6 +45,7 @@ public class ExlporeUI : MonoBehaviour
     public void PressInMode()
     {
         GameController.Instance().SetWorldArea(GameController.WorldArea.AdventureWorld);
+        TutorNext(() => Adventure2DUI.Instance().adventureUIAnim.canvasTopBar.alpha >= 1f);
     }
 
     public void OpenFieldInfo(int _fieldID)
@@ -59,5 +61,24 @@ public class ExlporeUI : MonoBehaviour
         AdventureInforBox2DUI inforBox = Adventure2DUI.Instance().GetAdventureInforBox();
         inforBox.GoToBattle();
         inforBox.Hold();
+        TutorNext(() => Adventure2DUI.Instance().GetAdventureGamePlay().tranBattleRoom.gameObject.activeSelf);
+    }
+
+    // While the tutorial runs, it goes on to its next step once the action has finished.
+    private void TutorNext(System.Func<bool> _done)
+    {
+        if (MelsatixTutorScript.GetInstance().gameObject.activeSelf)
+        {
+            StartCoroutine(IEnumTutorNext(_done));
+        }
+    }
+
+    IEnumerator IEnumTutorNext(System.Func<bool> _done)
+    {
+        do
+        {
+            yield return null;
+        } while (!_done());
+        MelsatixTutorScript.GetInstance().PressNext();
     }
 }

@@ -10,7 +10,7 @@ public class AdventureTests
 
     private static long Arms() { return Enumerable.Range(25, 4).Sum(a => StaticHelper.GetUserItem(a)); }
     private static string[] Tips() { return Object.FindObjectsOfType<TilpObj>().Select(t => t.txtMsg.GetText()).ToArray(); }
-    private static void Tutor(int presses, string wait) { Scene.Run(Enumerable.Repeat("call MelsatixTutorScript PressNext", presses).Append(wait).ToArray()); }
+    private static void Tutor(int presses, string wait) { Scene.Run(Enumerable.Repeat("click MelsatixTutorScript.TheBtn", presses).Append(wait).ToArray()); }
 
     // Explores with that many swords and taps a map box.
     private static void TapBox(int box, int swords)
@@ -193,19 +193,21 @@ public class AdventureTests
         MelsatixTutorScript tutor = MelsatixTutorScript.GetInstance();
         Assert.True(tutor.gameObject.activeSelf);
         Assert.Equal("Welcome, explorer! Beyond the sea lie lands full of treasure.", tutor.theWord.text);
-        Tutor(3, "wait 1");
-        Assert.Equal(GameController.WorldArea.AdventureWorld, GameController.Instance().worldArea);
+        Tutor(3, "wait 0");
         Assert.False(tutor.TheBtn.interactable);
-        Tutor(4, "wait 1");
+        Tutor(1, "wait 1");
+        Assert.Equal(GameController.WorldArea.AdventureWorld, GameController.Instance().worldArea);
+        Assert.Equal("Each field holds a battle. Tap a field to look at it.", tutor.theWord.text);
+        Tutor(4, "wait 2");
         Assert.Equal(0, Ui().GetAdventureInforBox().GetAdventureID());
-        Assert.True(Shown(tutor.TutorFinger.tranChild));
-        Tutor(1, "wait 2");
-        Tutor(2, "wait 1");
+        Assert.True(Shown(Ui().GetAdventureGamePlay().tranBattleRoom));
+        Tutor(1, "wait 1");
         Assert.Equal(1, Battle().GetSelfScore());
-        Tutor(2, "wait 3");
+        Tutor(1, "wait 3");
         Assert.True(Shown(Ui().GetAdventureEndGameBox().tranSelf));
         Assert.Equal(3, (int)StaticHelper.GetAdventure(0).getStar());
-        Tutor(2, "wait 1");
+        Assert.True(Shown(tutor.TutorFinger.tranChild));
+        Tutor(1, "wait 1");
         Assert.Equal(GameController.WorldArea.AdventureWorld, GameController.Instance().worldArea);
         Tutor(5, "wait 0");
         Assert.False(tutor.gameObject.activeSelf);

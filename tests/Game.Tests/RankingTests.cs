@@ -19,7 +19,7 @@ public class RankingTests
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            GameConfig.SERVER_IP = "127.0.0.1:" + Port + "/islandkingdom";
+            Scene.Server = "127.0.0.1:" + Port;
             process = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GameServer.dll") + "\" " + Port + " " + version)
             {
                 RedirectStandardOutput = true,

@@ -116,10 +116,8 @@ public class RewardTests
         Main.PlayResourceTypeEmitter((int)ResourceType.Coins, 100, Sit);
         Assert.Equal(600, Coins);
         Assert.Contains("_Icon1: image Sprites/Icon/ResourceType/Coins_Icon, text \"+100\"", Scene.Run("wait 0.2", "show IconEmitter2DUI"));
-        IconEmitter emitter = new GameObject("IconEmitter").AddComponent<IconEmitter>();
-        emitter.Target = new[] { Bar.GetExpTailPoint().gameObject, Bar.resLabCoin.gameObject, Bar.resLabDiamond.gameObject, Bar.GetCenterPoint().gameObject };
-        Scene.Run("wait 0.1");
-        emitter.Edmit_Diamond(Sit.gameObject, 5, 1, 0.4f, 1, true);
+        IconEmitter emitter = IconEmitter.GetInstance();
+        Scene.Run("call IconEmitter Edmit_Diamond FloorBox0 5 1 0.4 1 true");
         Assert.Equal(25, Gems);
         Text icon = emitter.PfParent.GetComponentInChildren<SelfCountingLabel_Text>().GetComponent<Text>();
         Assert.Equal("+0", icon.text);

@@ -5,17 +5,14 @@ using UnityEngine;
 // Opens the host's main scene on a fresh data folder and runs host commands, as a player would.
 public static class Scene
 {
-    // No test calls the fixed address in the code: the server setting points at this machine.
-    static Scene()
-    {
-        GameConfig.SERVER_IP = "127.0.0.1:8080/islandkingdom";
-    }
+    // The game server the scene points at: this machine, never the fixed address in the code.
+    public static string Server = "127.0.0.1:8080";
 
     public static string Open(string data = null)
     {
         Engine.Reset();
         data = data ?? Path.Combine(Path.GetTempPath(), "island-" + Guid.NewGuid().ToString("N"));
-        MainScene.Open(data, null);
+        MainScene.Open(data, Server);
         Engine.Step(5f);
         return data;
     }

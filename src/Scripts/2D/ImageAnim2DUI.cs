@@ -10,7 +10,6 @@ public class ImageAnim2DUI : MonoBehaviour
     public float frameTime = 0.1f;
 
     [Header("State")]
-    public bool isPlaying = false;
     public int frameIndex = 0;
 
     private IEnumerator ienumAnim;
@@ -19,7 +18,6 @@ public class ImageAnim2DUI : MonoBehaviour
     {
         StopAction();
 
-        isPlaying = true;
         ienumAnim = IEnumAnim();
         StartCoroutine(ienumAnim);
     }
@@ -32,7 +30,6 @@ public class ImageAnim2DUI : MonoBehaviour
             ienumAnim = null;
         }
 
-        isPlaying = false;
         SetFrame(0);
     }
 

@@ -1,14 +1,12 @@
 using System;
 using System.Globalization;
 using UnityEngine;
-using UnityEngine.UI;
 using AssemblyCSharp;
 
 // One row of the world ranking, from the server's "rank,uid,name,level,score".
 public class RankBoxObj : MonoBehaviour {
 
     [Header("UI")]
-    public Image        imgBG;
     public MainFont     txtRank;
     public MainFont     txtName;
     public MainFont     txtLevel;
@@ -16,11 +14,9 @@ public class RankBoxObj : MonoBehaviour {
     public Transform    tranSelfMark;
 
     [Header("State")]
-    public int          index;
     public string       uid;
 
     public void Init(int _index, string _data) {
-        index               = _index;
         string[] d          = _data.Split(',');
         tranSelfMark.gameObject.SetActive(false);
 

@@ -11,11 +11,7 @@ public class AdventureInforRowObj : MonoBehaviour {
     public ResTypeAndValueRowObj resReward;
     public Transform tranGeted;
 
-    [Header("State")]
-    public int star;
-
     public void Init(int _star, int _win, int _resType, int _resCount, bool _geted) {
-        star = _star;
         for (int i = 0; i < imgStars.Count; i++) {
             imgStars[i].gameObject.SetActive(_star > i);
         }

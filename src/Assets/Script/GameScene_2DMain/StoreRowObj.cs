@@ -14,7 +14,6 @@ public class StoreRowObj : MonoBehaviour {
 
 	[Header("State")]
 	public int resType = -1;
-	public long count;
 
 	public void ButtonClick(Button _btn) {
 		GameManager.Instance().SetSelectedButton(_btn);
@@ -25,7 +24,6 @@ public class StoreRowObj : MonoBehaviour {
 
 	public void Init(int _resType, long _count, bool _canSell) {
 		resType = _resType;
-		count = _count;
 
 		imgIcon.sprite = IconLoader.GetResourceTypeIcon(_resType);
 		txtName.SetText(StaticHelper.GetResTypeName(_resType));

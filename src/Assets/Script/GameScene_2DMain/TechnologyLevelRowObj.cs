@@ -5,11 +5,7 @@ public class TechnologyLevelRowObj : MonoBehaviour {
 
 	public MainFont txtLevel;
 
-	[Header("State")]
-	public int level;
-
 	public void Init(int _level) {
-		level = _level;
 		txtLevel.SetText(string.Format("{0} {1}", GameText.getInstance().GetOther(3), _level));
 	}
 }

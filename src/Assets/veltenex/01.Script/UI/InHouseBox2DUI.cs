@@ -14,14 +14,12 @@ public class InHouseBox2DUI : MonoBehaviour
     public GameObject resRowObject;
 
     [Header("State")]
-    public int floorBoxID = -1;
     public bool canSubmit = false;
     public List<ResTypeAndValueRowObj> requireObjs;
     public List<ResTypeAndValueRowObj> rewardObjs;
 
     public bool InitInHouseBox(int _fbID, bool _showReward, bool _anim)
     {
-        floorBoxID = _fbID;
         CleanRows();
         canSubmit = false;
 

@@ -33,7 +33,6 @@ public class MainBuildingBox2DUI : MonoBehaviour
     public float outOffScreenY = -400f;
 
     [Header("State")]
-    public PageType pageType = PageType.NULL;
     public PageState pageState = PageState.FLOOR;
     private FloorBox floorBox;
     public List<int> newBuildings = new List<int>();
@@ -88,7 +87,6 @@ public class MainBuildingBox2DUI : MonoBehaviour
 
     public void Show(bool _show, PageType _pageType, PageState _pageState, FloorBox _floorBox)
     {
-        pageType = _pageType;
         pageState = _pageState;
         floorBox = _floorBox;
 
