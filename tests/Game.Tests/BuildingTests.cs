@@ -261,4 +261,18 @@ public class BuildingTests
         Assert.Same(Box(6), pet.floorBox);
         Assert.True(Until(() => pet.IsMoving() && pet.moveActions.All(m => m.floorBoxIndex == 6), 30f));
     }
+
+    [Fact]
+    public void AJobWithEveryVillagerBusyStaysQueuedWithoutWorkers()
+    {
+        Scene.Open();
+        string output = Scene.Run("call StaticHelper addUserProfileValue_Coin 100000");
+        foreach (int id in new[] { 1, 3, 5, 6, 8 })
+        {
+            output += Scene.Run("call StaticHelper NewBuilding " + id + " _3_MAIN_0_HOUSE_0_0 True", "call FloorBox" + id + " UpdateFloorBox False");
+        }
+        Assert.DoesNotContain("error", output);
+        Assert.Contains(Box(8), WorkerController.Instance().jobs);
+        Assert.DoesNotContain(ActorController.Instance().actors, a => a.GetWorker().workFloorBoxID == 8);
+    }
 }

@@ -139,6 +139,7 @@ public class ActorController : MonoBehaviour
         return Resources.Load(PATH_ACTOR + _actorType.ToString(), typeof(GameObject)) as GameObject;
     }
 
+    // The nearest free actor; when all are busy, the nearest one, whose worker the job's AddWorker refuses.
     public ActorObject GetFreeActor(FloorBox _floorBox)
     {
         ActorObject _freeActor = null;
@@ -146,11 +147,8 @@ public class ActorController : MonoBehaviour
         for (int i = 0; i < actors.Count; i++)
         {
             DataObject.UserActor _user = StaticHelper.GetActor(actors[i].GetID());
-            if (actors[i].GetWorker().HadWork() || _user == null || (int)_user.getWorkIn() != -1 || _user.getFightCoin() > 0)
-            {
-                continue;
-            }
-            float _d = Vector2.Distance(actors[i].GetMover().GetTransform().position, _floorBox.GetFirstPoint().position);
+            bool _busy = actors[i].GetWorker().HadWork() || _user == null || (int)_user.getWorkIn() != -1 || _user.getFightCoin() > 0;
+            float _d = Vector2.Distance(actors[i].GetMover().GetTransform().position, _floorBox.GetFirstPoint().position) + (_busy ? 1e6f : 0f);
             if (_d < _distance)
             {
                 _distance = _d;

@@ -93,6 +93,7 @@ public class ActorWorker : MonoBehaviour
         _mover.BoxSetRest();
         _mover.StartIdleDelayMoveAgain(1f);
         MainGame2DUI.Instance().UpdateActorInforBox_People(false);
+        WorkerController.Instance().StartJob();
     }
 
     #region War

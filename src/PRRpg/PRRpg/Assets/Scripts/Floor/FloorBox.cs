@@ -371,7 +371,7 @@ public class FloorBox : MonoBehaviour
 
     public bool AddWorker(ActorWorker _worker)
     {
-        if (_worker == null || FullWorker() || workers.Contains(_worker))
+        if (_worker == null || _worker.HadWork() || FullWorker() || workers.Contains(_worker))
         {
             return false;
         }
