@@ -42,7 +42,7 @@ public static class MainScene
 
     public static void Open(string dataPath, string server)
     {
-        Engine.DataPath = dataPath;
+        Engine.DataPath = System.IO.Path.GetFullPath(dataPath);
         if (!string.IsNullOrEmpty(server)) GameConfig.SERVER_IP = server + "/islandkingdom";
         Engine.SceneLeavesEmpty.Add(typeof(FloorBox));
         Engine.SceneLeavesEmpty.Add(typeof(ActorObject));

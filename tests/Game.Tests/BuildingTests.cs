@@ -275,4 +275,17 @@ public class BuildingTests
         Assert.Contains(Box(8), WorkerController.Instance().jobs);
         Assert.DoesNotContain(ActorController.Instance().actors, a => a.GetWorker().workFloorBoxID == 8);
     }
+
+    [Fact]
+    public void MovingABuildingTakesItsDroppedItemsAlongAndTheyArePickedOnce()
+    {
+        Scene.Open();
+        StaticHelper.Building_AddItem(2, 6011, 3);
+        MainGame2DUI.Instance().AddItemObjInScreen(Box(2), 6011, 3, false);
+        FloorController.Instance().SetMoveFloorBox(Box(2));
+        Touch(Box(1).GetFloor());
+        Scene.Run("tap GameObjItem", "wait 1");
+        Assert.Empty(StaticHelper.GetBuildingItem(1));
+        Assert.Equal(3, StaticHelper.GetUserItem(11));
+    }
 }

@@ -173,12 +173,26 @@ public class FloorController : MonoBehaviour
         {
             return false;
         }
+        GameObjItem[] _fromItems = _from.GetActorLayer().GetComponentsInChildren<GameObjItem>();
+        GameObjItem[] _targetItems = _target.GetActorLayer().GetComponentsInChildren<GameObjItem>();
         StaticHelper.MoveBuildingTo(_from.GetID(), _target.GetID());
+        // the dropped items are saved with the building: their objects go along
+        MoveItems(_fromItems, _target);
+        MoveItems(_targetItems, _from);
         _from.UpdateFloorBox();
         _target.UpdateFloorBox();
         StaticHelper.SaveUserProfile_Locally();
         GameManager.Instance().SetSelectionActiveFloorBox(_target);
         return true;
+    }
+
+    private void MoveItems(GameObjItem[] _items, FloorBox _to)
+    {
+        foreach (GameObjItem _item in _items)
+        {
+            _item.floorBoxID = _to.GetID();
+            _item.transform.SetParent(_to.GetActorLayer(), false);
+        }
     }
 
     #endregion
