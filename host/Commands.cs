@@ -96,7 +96,7 @@ public class Commands
     {
         int dot = path.IndexOf('.');
         Component live = Live(dot < 0 ? path : path.Substring(0, dot));
-        Button button = live.GetComponent<Button>();
+        Button button = live.GetComponents<Button>().FirstOrDefault();
         if (dot >= 0)
         {
             FieldInfo info = live.GetType().GetField(path.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
