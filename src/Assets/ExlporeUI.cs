@@ -65,7 +65,7 @@ public class ExlporeUI : MonoBehaviour
     }
 
     // While the tutorial runs, it goes on to its next step once the action has finished.
-    private void TutorNext(System.Func<bool> _done)
+    public void TutorNext(System.Func<bool> _done)
     {
         if (MelsatixTutorScript.GetInstance().gameObject.activeSelf)
         {
