@@ -67,9 +67,15 @@ public class Commands
         return words;
     }
 
+    // The game's class of that name, or null.
+    private static Type FindType(string name)
+    {
+        return typeof(GameStartUpManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == name || t.FullName == name);
+    }
+
     public static Type GameType(string name)
     {
-        Type type = typeof(GameStartUpManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == name || t.FullName == name);
+        Type type = FindType(name);
         if (type == null) throw new ArgumentException("no class " + name);
         return type;
     }
@@ -85,7 +91,7 @@ public class Commands
             if (found == null) throw new ArgumentException("no live " + name);
             return found;
         }
-        Type type = typeof(GameStartUpManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == name || t.FullName == name);
+        Type type = FindType(name);
         Component live = type != null ? UnityEngine.Object.FindObjectOfType(type) as Component
             : UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.name == name && b.gameObject.activeInHierarchy && b.GetType().Assembly == typeof(GameStartUpManager).Assembly);
         if (live == null) throw new ArgumentException("no live " + name);
@@ -138,7 +144,7 @@ public class Commands
 
     private void Call(string name, string method, List<string> args)
     {
-        Component named = typeof(GameStartUpManager).Assembly.GetTypes().Any(t => t.Name == name || t.FullName == name) ? null : Live(name);
+        Component named = FindType(name) != null ? null : Live(name);
         Type type = named != null ? named.GetType() : GameType(name);
         // The first overload that takes the arguments; a number goes to a number before an enum.
         MethodInfo info = null;
