@@ -1,4 +1,4 @@
-// The host's typed commands: wait, click, tap, call, menu, show, quit.
+// The host's typed commands: wait, click, tap, call, menu, add, set, show, quit.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -31,6 +31,8 @@ public class Commands
                 case "tap": Tap(Live(words[1])); break;
                 case "call": Call(words[1], words[2], words.Skip(3).ToList()); break;
                 case "menu": Menu(Live(words[1]), words[2]); break;
+                case "add": Live(words[2]).gameObject.AddComponent(GameType(words[1])); break;
+                case "set": Set(words[1], words[2]); break;
                 case "show": Show(words.Count > 1 ? Live(words[1]).gameObject : null); break;
                 case "quit": Engine.Quit(); output.WriteLine("bye"); return false;
                 default: output.WriteLine("unknown command: " + words[0]); break;
@@ -105,8 +107,7 @@ public class Commands
         Button button = live.GetComponents<Button>().FirstOrDefault();
         if (dot >= 0)
         {
-            FieldInfo info = live.GetType().GetField(path.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-            if (info == null) throw new ArgumentException("no field " + path);
+            FieldInfo info = Field(live, path, dot);
             button = info.GetValue(live) as Button;
             if (button == null && info.GetValue(live) is Component other) button = other.GetComponent<Button>();
         }
@@ -193,6 +194,23 @@ public class Commands
             }
         }
         throw new ArgumentException("no menu item " + item);
+    }
+
+    // An inspector value: a field of the live component, set before its Start.
+    private static void Set(string path, string value)
+    {
+        int dot = path.IndexOf('.');
+        Component live = Live(path.Substring(0, dot));
+        FieldInfo info = Field(live, path, dot);
+        info.SetValue(live, Value(value, info.FieldType));
+    }
+
+    // The field after the dot of Component.field.
+    private static FieldInfo Field(Component live, string path, int dot)
+    {
+        FieldInfo info = live.GetType().GetField(path.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+        if (info == null) throw new ArgumentException("no field " + path);
+        return info;
     }
 
     private static string Describe(object value)

@@ -26,11 +26,8 @@ public class EffectTests
     [InlineData(typeof(SelfFadingScaleImage), "colour 1,1,1,0.")]
     public void SelfEffectsChangeTheirObjectOverFrames(Type type, string seen)
     {
-        Engine.Reset();
-        Component effect = Make("effect", typeof(Image), typeof(SpriteRenderer)).AddComponent(type);
-        if (effect is SelfRepeatMoveUI move) move.max_Y = 10f;
-        if (effect is SelfREpeatMoveUI_3D move3D) move3D.max_Y = 10f;
-        string before = Scene.Run("show " + type.Name);
+        Scene.Open();
+        string before = Scene.Run("add " + type.Name + " StarEmitterManager2D/starIcon", type.GetField("max_Y") != null ? "set " + type.Name + ".max_Y 10" : "", "show " + type.Name);
         string after = Scene.Run("wait 0.3", "show " + type.Name);
         Assert.DoesNotContain(seen, before);
         Assert.Contains(seen, after);

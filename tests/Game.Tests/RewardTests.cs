@@ -148,11 +148,8 @@ public class RewardTests
         }
         Assert.False(star.gameObject.activeSelf);
         Assert.InRange(highest, 570f, 630f);
-        SpendCashIcon spend = new GameObject("spend").AddComponent<SpendCashIcon>();
-        spend.ShowSpendInfo(-80);
-        Assert.Equal("-80", spend.textCanvas.text);
-        Scene.Run("wait 1");
-        Assert.True(spend == null);
+        Assert.Contains("textCanvas: text \"-80\"", Scene.Run("add SpendCashIcon ActorInforBar2DUI/canvasCoinBar", "call SpendCashIcon ShowSpendInfo -80", "show SpendCashIcon"));
+        Assert.Contains("no live SpendCashIcon", Scene.Run("wait 1", "show SpendCashIcon"));
     }
 
     [Fact]
