@@ -168,11 +168,17 @@ public class Commands
         if (info.ReturnType != typeof(void)) output.WriteLine(Describe(result));
     }
 
-    // A typed argument: enums by name, objects by the name of a live one, the game's obscured values through
-    // their conversion from a plain value.
+    // A typed argument: enums by name, objects by the name of a live one, a list of them split by commas, the
+    // game's obscured values through their conversion from a plain value.
     private static object Value(string arg, Type p)
     {
         if (p.IsEnum) return Enum.Parse(p, arg);
+        if (p.IsGenericType && p.GetGenericTypeDefinition() == typeof(List<>))
+        {
+            System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(p);
+            foreach (string one in arg.Split(',')) list.Add(Value(one, p.GetGenericArguments()[0]));
+            return list;
+        }
         if (p == typeof(GameObject)) return Live(arg).gameObject;
         if (typeof(Transform).IsAssignableFrom(p)) return Live(arg).transform;
         if (typeof(Component).IsAssignableFrom(p)) return Live(arg).gameObject.GetComponent(p);

@@ -114,12 +114,9 @@ public class EffectTests
     public void StateUISizeFollowsTheCameraZoom()
     {
         Scene.Open();
-        GameObject state = Make("state", typeof(StateUISize));
-        Transform sign = new GameObject("sign").transform;
-        sign.SetParent(state.transform);
-        state.GetComponent<StateUISize>().tranOther.Add(sign);
-        Assert.Contains("  sign\n", Scene.Run("wait 0.1", "show StateUISize").Replace("\r", ""));
-        Assert.Contains("sign: scale 2,2,1", Scene.Run("call CameraMove SetCameraSizeWithMaxSize", "wait 0.1", "show StateUISize"));
+        string shown = Scene.Run("add StateUISize StarEmitterManager2D/starIcon", "set StateUISize.tranOther StateUISize/tranSgin", "wait 0.1", "show StateUISize");
+        Assert.Contains("  tranSgin\n", shown.Replace("\r", ""));
+        Assert.Contains("tranSgin: scale 2,2,1", Scene.Run("call CameraMove SetCameraSizeWithMaxSize", "wait 0.1", "show StateUISize"));
     }
 
     [Fact]
