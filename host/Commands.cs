@@ -31,7 +31,7 @@ public class Commands
                 case "tap": Tap(Live(words[1])); break;
                 case "call": Call(words[1], words[2], words.Skip(3).ToList()); break;
                 case "menu": Menu(Live(words[1]), words[2]); break;
-                case "add": Live(words[2]).gameObject.AddComponent(GameType(words[1])); break;
+                case "add": Live(words[2]).gameObject.AddComponent(FindType(words[1]) ?? typeof(Component).Assembly.GetType("UnityEngine." + words[1]) ?? GameType(words[1])); break;
                 case "set": Set(words[1], words[2]); break;
                 case "show": Show(words.Count > 1 ? Live(words[1]).gameObject : null); break;
                 case "quit": Engine.Quit(); output.WriteLine("bye"); return false;
@@ -168,8 +168,8 @@ public class Commands
         if (info.ReturnType != typeof(void)) output.WriteLine(Describe(result));
     }
 
-    // A typed argument: enums by name, objects by the name of a live one, a list of them split by commas, the
-    // game's obscured values through their conversion from a plain value.
+    // A typed argument: enums by name, objects by the name of a live one, a list of them split by commas, an asset
+    // by its Resources path, the game's obscured values through their conversion from a plain value.
     private static object Value(string arg, Type p)
     {
         if (p.IsEnum) return Enum.Parse(p, arg);
@@ -182,6 +182,7 @@ public class Commands
         if (p == typeof(GameObject)) return Live(arg).gameObject;
         if (typeof(Transform).IsAssignableFrom(p)) return Live(arg).transform;
         if (typeof(Component).IsAssignableFrom(p)) return Live(arg).gameObject.GetComponent(p);
+        if (typeof(UnityEngine.Object).IsAssignableFrom(p)) return Resources.Load(arg, p);
         MethodInfo cast = p.GetMethods(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(m => m.Name == "op_Implicit" && m.ReturnType == p
             && (m.GetParameters()[0].ParameterType.IsPrimitive || m.GetParameters()[0].ParameterType == typeof(string)));
         if (cast != null) return cast.Invoke(null, new[] { Value(arg, cast.GetParameters()[0].ParameterType) });

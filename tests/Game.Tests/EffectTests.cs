@@ -136,13 +136,10 @@ public class EffectTests
     [Fact]
     public void ActorModelPutsItsMeshesOnTheObjectLayerWithTheActorTextures()
     {
-        Engine.Reset();
-        GameObject actor = Make("actor", typeof(ActorModel));
-        Make("body", typeof(MeshRenderer)).transform.SetParent(actor.transform);
-        Scene.Run("menu ActorModel InitRenderer");
-        actor.GetComponent<ActorModel>().SetMeshRendererTexture(IconLoader.GetActorMaterialTexture(0), IconLoader.GetActorMaterialAlphaTexture(0));
-        string shown = Scene.Run("show ActorModel");
-        Assert.Contains("body: renderer layer Object2D texture " + IconLoader.GetActorMaterialTexture(0).name + " alpha " + IconLoader.GetActorMaterialAlphaTexture(0).name, shown);
+        Scene.Open();
+        string shown = Scene.Run("add MeshRenderer ActorController/Actor_2/Box", "add ActorModel ActorController/Actor_2", "menu ActorModel InitRenderer",
+            "call ActorModel SetMeshRendererTexture Sprites/ActorMaterial/0 Sprites/ActorMaterial/0alpha", "show ActorModel");
+        Assert.Contains("Box: renderer layer Object2D texture " + IconLoader.GetActorMaterialTexture(0).name + " alpha " + IconLoader.GetActorMaterialAlphaTexture(0).name, shown);
     }
 
     [Fact]
