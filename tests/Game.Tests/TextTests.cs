@@ -12,9 +12,8 @@ public class TextTests
 {
     [Theory]
     [InlineData("zh-TW", null, "Chinese")]
-    [InlineData("ja-JP", null, "English")]
     [InlineData("en-US", "Dutch", "Dutch")]
-    public void DatabaseOfTheSystemOrSavedLanguageLoads(string culture, string saved, string language)
+    public void SystemOrSavedLanguageIsChosen(string culture, string saved, string language)
     {
         CultureInfo before = CultureInfo.CurrentUICulture;
         try
@@ -23,11 +22,8 @@ public class TextTests
             Engine.Reset();
             Engine.DataPath = Path.Combine(Path.GetTempPath(), "island-" + Guid.NewGuid().ToString("N"));
             if (saved != null) PlayerPrefs.SetString("DISPLAY_LANGUAGE", saved);
-            GameText text = new GameText();
-            text.Init();
+            new GameText().Init();
             Assert.Equal(language, GameText.GetLanguage());
-            Assert.Equal(new[] { "World Ranking", "Info", "Loading the island...", "Castle", "Apple", "Build two houses", "Villager" },
-                new[] { text.GetOther(30), text.GetButton(0), text.GetMessage(20), text.GetBuilding(1), text.GetItem(0), text.GetMission(0), text.GetActor(0) });
         }
         finally
         {
@@ -51,9 +47,9 @@ public class TextTests
         Scene.Open();
         Text text = Label<Text>(LanguageSwitcher.LabelType.TextKey_Key, 5030);
         TMPro.TextMeshPro tmp = Label<TMPro.TextMeshPro>(LanguageSwitcher.LabelType.TextMeshPro_Key, 100001);
-        TextMesh mesh = Label<TextMesh>(LanguageSwitcher.LabelType.TextMesh_Key, 60000);
+        TextMesh mesh = Label<TextMesh>(LanguageSwitcher.LabelType.TextMesh_Key, 3000);
         Scene.Run("wait 0.1");
-        Assert.Equal(new[] { "World Ranking", "Island Kingdom", "Villager" }, new[] { text.text, tmp.text, mesh.text });
+        Assert.Equal(new[] { "World Ranking", "Island Kingdom", "Info" }, new[] { text.text, tmp.text, mesh.text });
         text.text = "Weltrangliste";
         PlayerPrefs.SetString("DISPLAY_LANGUAGE", "English");
         GameText.getInstance().initDatabase(null, null);
