@@ -28,7 +28,7 @@ public class Commands
             {
                 case "wait": Engine.Step(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
                 case "click": Click(words[1]); break;
-                case "tap": Tap(Live(words[1])); break;
+                case "tap": Tap(Live(words[1]), words.Count > 2 ? float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture) : 0f); break;
                 case "call": Call(words[1], words[2], words.Skip(3).ToList()); break;
                 case "menu": Menu(Live(words[1]), words[2]); break;
                 case "add": Live(words[2]).gameObject.AddComponent(FindType(words[1]) ?? typeof(Component).Assembly.GetType("UnityEngine." + words[1]) ?? GameType(words[1])); break;
@@ -120,7 +120,7 @@ public class Commands
         button.onClick.Invoke();
     }
 
-    private void Tap(Component live)
+    private void Tap(Component live, float hold)
     {
         if (live is GameObjClick click)
         {
@@ -136,8 +136,9 @@ public class Commands
                 mouse.Invoke(behaviour, null);
                 continue;
             }
-            // A touch: down, up, then the click.
+            // A touch: down, held for those seconds of the player loop, up, then the click.
             if (behaviour is IPointerDownHandler down) down.OnPointerDown(data);
+            if (hold > 0f) Engine.Step(hold);
             if (behaviour is IPointerUpHandler up) up.OnPointerUp(data);
             if (behaviour is IPointerClickHandler handler) handler.OnPointerClick(data);
         }

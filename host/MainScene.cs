@@ -88,7 +88,9 @@ public static class MainScene
         luck.InitLockDropTable();
         MainGame2DUI main = MainGame2DUI.Instance();
         main.levelUpBox.LevelUpGemBox.SetActive(false);
-        foreach (Transform root in new Transform[] { main.openGiftBox.tranSelf, main.openAdvGiftBox.tranSelf, main.levelUpBox.tranSelf, luck.tranSelf }) Panel(root);
+        foreach (Transform root in new Transform[] { main.openGiftBox.tranSelf, main.openAdvGiftBox.tranSelf, main.levelUpBox.tranSelf, luck.tranSelf, main.giftPackageBox.tranSelf, main.reviewBox.tranSelf, main.settingBar.tranSoundBox, main.mainBuildingBox.buyBuildingBox.tranSelf }) Panel(root);
+        main.settingBar.btnSetting.transform.SetParent(main.settingBar.transform, false);
+        foreach (Component part in new Component[] { main.mainBuildingBox.btnMove, main.mainBuildingBox.btnFlip, main.mainBuildingBox.btnBack }) part.transform.SetParent(main.mainBuildingBox.tranEditPage, false);
         main.levelUpBox.LevelUpGemBox.transform.SetParent(main.levelUpBox.transform, false);
         Ranking2DUI ranking = UnityEngine.Object.FindObjectOfType<Ranking2DUI>();
         ranking.showSelfRank = true;
@@ -112,6 +114,7 @@ public static class MainScene
         foreach (Component part in new Component[] { mask.canvasMask, mask.tranCloud, mask.tranLoadingBar }) part.transform.SetParent(mask.tranSelf, false);
         foreach (Component part in new Component[] { mask.imgLoadingBar, mask.txtLoadingMsg }) part.transform.SetParent(mask.tranLoadingBar, false);
         foreach (Component part in new Component[] { mapper.GoInBattleBtn_btn, mapper.GoInBattleBtn_txt, mapper.GoInBattleBtn_img, mapper.GoInBattleBtn_Icon_img }) part.transform.SetParent(mapper.GoInBattleBtn, false);
+        mapper.GoInBattleBtn_btn.onClick.AddListener(ExlporeUI.GetInstance().PressInMode);
         infor.pageBoxs.AddRange(new[] { infor.actorInforList.transform, infor.buildingList.transform, infor.actorList.transform, infor.storeList.transform, infor.technologyTable.transform });
         AdventureBattleController battle = UnityEngine.Object.FindObjectOfType<AdventureBattleController>();
         battle.colorBGs.AddRange(new[] { Color.white, new Color(0.4f, 0.75f, 0.95f), new Color(0.3f, 0.55f, 0.75f), new Color(0.25f, 0.2f, 0.3f) });

@@ -1,14 +1,10 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 
 // The explore (adventure) entrance: goes into the adventure map, opens a field's information and its fight; the tutorial drives it.
 public class ExlporeUI : MonoBehaviour
 {
     private static ExlporeUI instance;
-
-    public Button btnInMode;
-    public MainFont txtInMode;
 
     public static ExlporeUI GetInstance()
     {
@@ -20,19 +16,8 @@ public class ExlporeUI : MonoBehaviour
         ExlporeUI.instance = this;
     }
 
-    public void ButtonClick(Button _btn)
-    {
-        GameManager.Instance().SetSelectedButton(_btn);
-        if (_btn == btnInMode)
-        {
-            SoundController.Instance().PlayButtonSound();
-            PressInMode();
-        }
-    }
-
     public void LangChange()
     {
-        txtInMode.SetText(GameText.getInstance().GetButton(52));
     }
 
     // Lays out the adventure land (kept in the profile) before the tutorial enters it.

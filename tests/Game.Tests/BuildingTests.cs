@@ -48,6 +48,7 @@ public class BuildingTests
     public void BuyingABuildingListsTheLevelsBuildingsSpendsThePriceAndStartsConstruction()
     {
         Scene.Open();
+        Assert.Contains("not pressable", Scene.Run("click BuyBuildingBox2DUI.btnBuy"));
         Touch(Box(1).GetFloor());
         BuyBuildingBox2DUI buy = MainGame2DUI.Instance().GetMainBuildingBox().GetBuyBuildingBox();
         Assert.Equal(new[] { 3, 5, 6 }, buy.buildingIDs);
@@ -215,8 +216,10 @@ public class BuildingTests
         Assert.Equal(GameManager.State.NULL, GameManager.Instance().GetState());
         Assert.Equal(Building.BuildingType._3_MAIN_0_HOUSE_0_0, Box(1).GetBuildingType());
         Assert.True(Box(2).IsNullBuilding());
+        Scene.Run("tap FloorBox1 0.5");
+        Assert.False(MainGame2DUI.Instance().GetMainBuildingBox().IsShowPage(MainBuildingBox2DUI.PageState.BUILDING_UP_DOWN));
         bool flipped = Box(1).IsFliped();
-        Box(1).Clicked(RayCastCall.Caller.STATE_FLIP);
+        Scene.Run("tap FloorBox1 1.2", "click MainBuildingBox2DUI.btnFlip");
         Assert.NotEqual(flipped, Box(1).IsFliped());
         Assert.Equal(flipped ? 1f : -1f, Box(1).GetBuilding().transform.localScale.x);
     }
@@ -226,8 +229,9 @@ public class BuildingTests
     {
         Scene.Open();
         Touch(Box(0).GetBuilding());
-        Box(0).LongClicked();
+        Scene.Run("tap FloorBox0 1.2");
         Assert.False(MainGame2DUI.Instance().GetMainBuildingBox().IsShow());
+        Assert.Contains("not pressable", Scene.Run("click MainBuildingBox2DUI.btnFlip"));
         FloorController.Instance().SetMoveFloorBox(Box(2));
         Touch(Box(0).GetFloor());
         Assert.Equal(GameManager.State.NULL, GameManager.Instance().GetState());

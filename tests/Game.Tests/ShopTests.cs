@@ -61,6 +61,7 @@ public class ShopTests
         string data = Scene.Open();
         GiftPackageBox2DUI gift = MainGame2DUI.Instance().GetGiftPackageBox();
         Assert.False(Shown(gift.tranSelf));
+        Assert.Contains("not pressable", Scene.Run("click GiftPackageBox2DUI.btnBuy"));
         Scene.Run("click ErrorMsgBox.btnYes", "wait 1", "click ErrorMsgBox.btnYes", "wait 1", "click ErrorMsgBox.btnYes", "wait 1");
         Assert.True(Shown(gift.tranSelf));
 
@@ -91,6 +92,7 @@ public class ShopTests
     public void ReviewBoxOpensTheStoreAndIsNotShownAgain()
     {
         Scene.Open();
+        Assert.Contains("not pressable", Scene.Run("click ReviewBox2DUI.btnYes"));
         string output = Scene.Run("call MainGame2DUI ShowReviewBox", "click ReviewBox2DUI.btnYes", "call MainGame2DUI ShowReviewBox");
         Assert.Contains("OpenURL", output);
         Assert.False(Shown(MainGame2DUI.Instance().reviewBox.tranSelf));
@@ -103,7 +105,7 @@ public class ShopTests
         MainGame2DUI main = MainGame2DUI.Instance();
         Scene.Run("click GiftPackageBox2DUI.btnClose", "click SettingBar2DUI.btnSetting");
         Assert.True(Shown(main.GetSettingBar().tranSoundBox));
-        Scene.Run("click SettingBar2DUI.btnClose");
+        Assert.Contains("not pressable", Scene.Run("click SettingBar2DUI.btnClose", "click SettingBar2DUI.btnRanking"));
         Assert.False(Shown(main.GetSettingBar().tranSoundBox));
 
         for (int item = 1; item <= 29; item++) StaticHelper.addUserProfileValue_Item(item, 2L);

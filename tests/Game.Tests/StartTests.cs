@@ -106,6 +106,8 @@ public class StartTests
         Assert.Equal(shown, setting.GoInBattleBtn.gameObject.activeSelf);
         if (shown) Assert.Equal(active, setting.GoInBattleBtn_btn.interactable);
         if (shown) Assert.Equal(!active, setting.GoInBattleBtn_txt.gameObject.activeSelf);
+        Scene.Run("click SettingMapper.GoInBattleBtn_btn", "wait 1");
+        Assert.Equal(active ? GameController.WorldArea.AdventureWorld : GameController.WorldArea.MainWorld, GameController.Instance().worldArea);
     }
 
     [Fact]

@@ -27,6 +27,7 @@ public class MainBuildingBox2DUI : MonoBehaviour
 
     [Header("EditBox")]
     public Button btnMove;
+    public Button btnFlip;
     public Button btnBack;
 
     [Header("Setting")]
@@ -73,6 +74,10 @@ public class MainBuildingBox2DUI : MonoBehaviour
         else if (_btn == btnMove)
         {
             FloorController.Instance().SetMoveFloorBox(floorBox);
+        }
+        else if (_btn == btnFlip)
+        {
+            floorBox.Clicked(RayCastCall.Caller.STATE_FLIP);
         }
         else if (_btn == btnBack)
         {
