@@ -91,6 +91,7 @@ public static class MainScene
         foreach (Transform root in new Transform[] { main.openGiftBox.tranSelf, main.openAdvGiftBox.tranSelf, main.levelUpBox.tranSelf, luck.tranSelf, main.giftPackageBox.tranSelf, main.reviewBox.tranSelf, main.settingBar.tranSoundBox, main.mainBuildingBox.buyBuildingBox.tranSelf }) Panel(root);
         main.settingBar.btnSetting.transform.SetParent(main.settingBar.transform, false);
         foreach (Component part in new Component[] { main.mainBuildingBox.btnMove, main.mainBuildingBox.btnFlip, main.mainBuildingBox.btnBack }) part.transform.SetParent(main.mainBuildingBox.tranEditPage, false);
+        foreach (Component part in new Component[] { main.mainBuildingBox.btnMission, main.mainBuildingBox.btnWorking, main.mainBuildingBox.btnEdit }) part.transform.SetParent(main.mainBuildingBox.tranHadBuildingPage, false);
         main.levelUpBox.LevelUpGemBox.transform.SetParent(main.levelUpBox.transform, false);
         Ranking2DUI ranking = UnityEngine.Object.FindObjectOfType<Ranking2DUI>();
         ranking.showSelfRank = true;
