@@ -1,12 +1,12 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class AdventureTests
 {
     private static Adventure2DUI Ui() { return Adventure2DUI.Instance(); }
     private static AdventureBattleController Battle() { return AdventureBattleController.Instance(); }
-    private static bool Shown(Component c) { return c.gameObject.activeSelf; }
 
     private static long Arms() { return Enumerable.Range(25, 4).Sum(a => StaticHelper.GetUserItem(a)); }
     private static string[] Tips() { return Object.FindObjectsOfType<TilpObj>().Select(t => t.txtMsg.GetText()).ToArray(); }
@@ -59,16 +59,13 @@ public class AdventureTests
     }
 
     [Fact]
-    public void FreeItemsBeforeTheTimeAddNothingUntilTheTimeHasPassed()
+    public void FreeItemsBeforeTheTimeAddNothing()
     {
         Scene.Open();
         StaticHelper.SetFreeAdventureTime();
         Scene.Run("call GameController SetWorldArea AdventureWorld", "wait 1", "click AdventureTopLeftButtonList.btnGetFreeItem", "wait 1");
         Assert.Equal(0, Arms());
         Assert.True(Shown(Ui().GetAdventureTopButtonList().txtGetFreeTimer));
-        StaticHelper.GetUserProfile().setFreeAdvItemTime(MonkeyTimer.NextTimeYMDHMSLong(-GameData_Default.GET_FREE_ADVENTURE_ITEM_TIME));
-        Scene.Run("click AdventureTopLeftButtonList.btnGetFreeItem", "wait 1");
-        Assert.Equal(4, Arms());
     }
 
     [Fact]

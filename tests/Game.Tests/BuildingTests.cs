@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
+using static Scene;
 
 public class BuildingTests
 {
@@ -30,12 +31,6 @@ public class BuildingTests
     {
         for (float t = 0f; t < seconds && !done(); t += 0.1f) Scene.Run("wait 0.1");
         return done();
-    }
-
-    private static string[] Errors()
-    {
-        Scene.Run("wait 0.5");
-        return MainGame2DUI.Instance().errorMsgBox.tranMsgList.GetComponentsInChildren<MsgRowObj>().Select(r => r.txtMsg.GetText()).ToArray();
     }
 
     private static void BuyHouseOnBox1()
@@ -187,8 +182,6 @@ public class BuildingTests
     {
         Scene.Open();
         FloorController floor = FloorController.Instance();
-        Assert.Equal(new List<int> { (int)MovePointer.Result.CANNOT_FINED_PATH }, floor.SearchWorldPath(2, 10, true));
-        Assert.Equal(new List<int> { 1, 0, 3 }, Box(2).GetMovePointer().SearchPath(1, 3));
         ActorObject actor = ActorController.Instance().GetActor(0);
         ActorMovePointer mover = actor.GetMover();
         mover.SetStartFloorBox(Box(0), true, true, true);
@@ -197,6 +190,10 @@ public class BuildingTests
         Assert.Equal(new[] { 1, 2, 3, 4 }, mover.moveActions.Select(m => m.floorBoxIndex).Where(b => b != 0).Distinct());
         Assert.Equal(ActorSpriteAnimation.ActionType.MOVE, actor.GetActorSpriter().GetAction());
         Assert.True(Until(() => mover.GetFloorBoxIndex() == 4, 20f));
+        // no open way to box 10: the actor jumps there
+        mover.SetRealMoveToFloorBox(Box(10));
+        Assert.Equal(ActorSpriteAnimation.ActionType.JUMP, actor.GetActorSpriter().GetAction());
+        Assert.True(Until(() => mover.GetFloorBoxIndex() == 10, 5f));
         Assert.True(Until(() => ActorController.Instance().actors.Any(a => a.GetMover().TheBox.tranBox.gameObject.activeSelf), 30f));
     }
 

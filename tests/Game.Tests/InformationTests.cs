@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class InformationTests
 {
@@ -12,12 +13,6 @@ public class InformationTests
     private static GameText Text()
     {
         return GameText.getInstance();
-    }
-
-    private static string[] MessageRows()
-    {
-        Scene.Run("wait 0.5");
-        return MainGame2DUI.Instance().errorMsgBox.tranMsgList.GetComponentsInChildren<MsgRowObj>().Select(r => r.txtMsg.GetText()).ToArray();
     }
 
     [Fact]
@@ -73,7 +68,7 @@ public class InformationTests
         Scene.Run("click ActorInforBar2DUI.btnStorage", "click ShowStorageBox2DUI.btnBuyStorage");
         Assert.Equal(1, (int)StaticHelper.GetUserProfile().getUserDiamond());
         Assert.Equal(size, StaticHelper.GetStorageSize());
-        Assert.Equal(new[] { Text().GetMessage(43) }, MessageRows());
+        Assert.Equal(new[] { Text().GetMessage(43) }, Errors());
     }
 
     [Theory]
@@ -86,7 +81,7 @@ public class InformationTests
         Sprite icon = IconLoader.GetResourceTypeIcon_Big(ResourceType.Coins);
         MainGame2DUI.Instance().ShowErrorMsgBox("One[NEWLINE]Two", icon, () => called += "yes", () => called += "no", () => called += "close");
         ErrorMsgBox box = MainGame2DUI.Instance().errorMsgBox;
-        Assert.Equal(new[] { "One", "Two" }, MessageRows());
+        Assert.Equal(new[] { "One", "Two" }, Errors());
         Assert.True(box.imgIcon.enabled);
         Assert.Same(icon, box.imgIcon.sprite);
         Scene.Run("click ErrorMsgBox." + button, "wait 1");
@@ -101,7 +96,7 @@ public class InformationTests
         MainGame2DUI.Instance().ShowErrorMsgBox("Plain");
         Assert.False(MainGame2DUI.Instance().errorMsgBox.imgIcon.enabled);
         Scene.Run("menu ErrorMsgBox \"ShowNoCoin\"");
-        Assert.Equal(new[] { Text().GetMessage(44) }, MessageRows());
+        Assert.Equal(new[] { Text().GetMessage(44) }, Errors());
         Assert.Equal(IconLoader.GetResourceTypeIcon_Big(ResourceType.Coins).name, MainGame2DUI.Instance().errorMsgBox.imgIcon.sprite.name);
     }
 

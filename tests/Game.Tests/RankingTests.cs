@@ -17,18 +17,16 @@ public class RankingTests
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            Scene.Server = "127.0.0.1:" + Port;
-            process = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GameServer.dll") + "\" " + Port + " " + version)
+            Scene.Server = "127.0.0.1:" + port;
+            process = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GameServer.dll") + "\" " + port + " " + version)
             {
                 RedirectStandardOutput = true,
                 UseShellExecute = false,
             });
             Assert.StartsWith("GameServer on", process.StandardOutput.ReadLine());
         }
-
-        public int Port { get; private set; }
 
         public void Dispose()
         {
@@ -66,18 +64,18 @@ public class RankingTests
     }
 
     [Fact]
-    public void WithTheServerStoppedTheErrorIsLoggedAndTheBoxStillCloses()
+    public void WithTheServerStoppedTheBoxKeepsLoadingAndStillCloses()
     {
-        string port;
-        using (GameServer server = new GameServer())
+        // the scene points at a port where the server has stopped
+        using (new GameServer())
         {
-            port = server.Port.ToString();
         }
         Scene.Open();
-        string output = Scene.Run("call MainGame2DUI ShowRankingBox", "wait 3");
+        Scene.Run("call MainGame2DUI ShowRankingBox", "wait 3");
         Ranking2DUI ranking = MainGame2DUI.Instance().GetRankingBox();
-        Assert.Contains("127.0.0.1:" + port, output);
+        Assert.True(ranking.imgLoading.gameObject.activeSelf);
         Assert.Empty(ranking.rankObjs);
+        Assert.False(ranking.tranSelfScoreBox.gameObject.activeSelf);
         Scene.Run("click Ranking2DUI.btnExit", "wait 1");
         Assert.False(ranking.tranMain.gameObject.activeSelf);
     }

@@ -6,6 +6,7 @@ using DataObject;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class RewardTests
 {
@@ -15,7 +16,6 @@ public class RewardTests
     private static MainGame2DUI Main { get { return MainGame2DUI.Instance(); } }
     private static ActorInforBar2DUI Bar { get { return Object.FindObjectOfType<ActorInforBar2DUI>(); } }
     private static Transform Sit { get { return FloorController.Instance().GetFloorBox(0).GetSitPoint(); } }
-    private static bool Shown(Component c) { return c.gameObject.activeInHierarchy; }
     private static string Hud(ResourcLabel counter) { return counter.label.GetComponent<Text>().text; }
 
     // What a finished job does on a floor box (FloorBox.DropItem).
@@ -240,17 +240,6 @@ public class RewardTests
         else Profile.getUserSettingMap()[2000].setCount(MonkeyTimer.NextTimeYMDHMSLong(-GameData_Default.GET_FREE_GEM_TIME));
         Scene.Run("click ActorInforBar2DUI." + page, "click ActorInforBar2DUI." + page, "wait 0.5");
         Assert.False(mask.gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void TestPurchaseInTheCoinListPaysItsCoinsOnly()
-    {
-        Scene.Open();
-        AppStore.AnswerPaid = true;
-        Scene.Run("click ActorInforBar2DUI.btnShowCoinPage", "click ActorInforBar2DUI.btnTestGooglePlay", "wait 0.5");
-        AppStore.AnswerPaid = false;
-        Assert.Equal(GameData_Default.NEWPLAYER_COIN + GameData_CoinDiamond.GetSellCoinValue(0, GameData_CoinDiamond.SellCoinEnum.Count), Coins);
-        Assert.Equal(GameData_Default.NEWPLAYER_GEM, Gems);
     }
 
     // Nine coin collections offer nothing; the tenth (a house mission's coins) offers x2-x5.

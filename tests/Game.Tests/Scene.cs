@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 // Opens the host's main scene on a fresh data folder and runs host commands, as a player would.
@@ -33,5 +34,14 @@ public static class Scene
             Console.SetOut(console);
         }
         return output.ToString();
+    }
+
+    public static bool Shown(Component c) { return c.gameObject.activeInHierarchy; }
+
+    // The rows of the message box, half a second on.
+    public static string[] Errors()
+    {
+        Run("wait 0.5");
+        return MainGame2DUI.Instance().errorMsgBox.tranMsgList.GetComponentsInChildren<MsgRowObj>().Select(r => r.txtMsg.GetText()).ToArray();
     }
 }

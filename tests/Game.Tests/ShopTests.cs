@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class ShopTests
 {
@@ -15,11 +16,6 @@ public class ShopTests
     {
         AppStore.AnswerPaid = true;
         try { buy(); } finally { AppStore.AnswerPaid = false; }
-    }
-
-    private static bool Shown(Transform box)
-    {
-        return box.gameObject.activeSelf;
     }
 
     private static string Message()

@@ -1866,7 +1866,6 @@ public class StaticHelper : MonoBehaviour {
 	//		bebug
 	//---------------------------------------------------------------
 	public static void DebugLog(string _msg) {
-		Debug.Log(_msg);
 	}
 
 	public static string GetResTypeName(int _resType) {

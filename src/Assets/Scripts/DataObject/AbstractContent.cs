@@ -34,7 +34,7 @@ namespace DataObject
 
         public virtual void deserialize(BinaryReader2 reader)
         {
-            deserialize((BinaryReader)reader);
+            this.compressed = reader.ReadBoolean();
         }
 
         public virtual void deserialize(BinaryReader reader)
