@@ -36,7 +36,8 @@ public class ActorSubInforBar2DUI : MonoBehaviour
         }
     }
 
-    private void PlayAnim(Transform _tran)
+    // A quick bump of _tran (StorageInforBox2DUI's box too).
+    public static void PlayAnim(Transform _tran)
     {
         LeanTween.cancel(_tran.gameObject);
         _tran.localScale = Vector3.one;

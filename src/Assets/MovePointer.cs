@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 // The walk points of one floor tile (child MovePoints named by their id) and the paths between them.
@@ -81,13 +82,19 @@ public class MovePointer : MonoBehaviour
     public List<int> SearchPath(int _start, int _end)
     {
         InitPoint();
+        if (_start != _end && (!movePoints.ContainsKey(_start) || !movePoints.ContainsKey(_end)))
+        {
+            return new List<int> { (int)Result.CANNOT_FINED_PATH };
+        }
+        return SearchPath(_start, _end, _id => (movePoints[_id].nextPoints ?? new List<MovePoint>()).Select(_point => _point.pointID).Where(movePoints.ContainsKey));
+    }
+
+    // Breadth-first: the ids from _start to _end, each step one of _nexts(id); FloorController walks its boxes with it too.
+    public static List<int> SearchPath(int _start, int _end, System.Func<int, IEnumerable<int>> _nexts)
+    {
         if (_start == _end)
         {
             return new List<int> { (int)Result.SAME_PATH };
-        }
-        if (!movePoints.ContainsKey(_start) || !movePoints.ContainsKey(_end))
-        {
-            return new List<int> { (int)Result.CANNOT_FINED_PATH };
         }
 
         Dictionary<int, int> _from = new Dictionary<int, int>();
@@ -96,17 +103,12 @@ public class MovePointer : MonoBehaviour
         _open.Enqueue(_start);
         while (_open.Count > 0 && !_from.ContainsKey(_end))
         {
-            MovePoint _point = movePoints[_open.Dequeue()];
-            if (_point.nextPoints == null)
+            int _id = _open.Dequeue();
+            foreach (int _next in _nexts(_id))
             {
-                continue;
-            }
-            for (int i = 0; i < _point.nextPoints.Count; i++)
-            {
-                int _next = _point.nextPoints[i].pointID;
-                if (!_from.ContainsKey(_next) && movePoints.ContainsKey(_next))
+                if (!_from.ContainsKey(_next))
                 {
-                    _from[_next] = _point.pointID;
+                    _from[_next] = _id;
                     _open.Enqueue(_next);
                 }
             }

@@ -26,12 +26,7 @@ public class StorageInforBox2DUI : MonoBehaviour
 
         if (_anim)
         {
-            LeanTween.cancel(tranBox.gameObject);
-            tranBox.localScale = Vector3.one;
-            LeanTween.scale(tranBox.gameObject, new Vector3(1.1f, 1.1f, 1.1f), 0.05f).setOnComplete(() =>
-            {
-                LeanTween.scale(tranBox.gameObject, Vector3.one, 0.05f);
-            });
+            ActorSubInforBar2DUI.PlayAnim(tranBox);
         }
     }
 

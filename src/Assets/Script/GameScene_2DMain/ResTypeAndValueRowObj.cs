@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using AssemblyCSharp;
@@ -63,5 +64,30 @@ public class ResTypeAndValueRowObj : MonoBehaviour {
 		LeanTween.scale(tranChild.gameObject, new Vector3(1.2f, 1.2f, 1.2f), 0.1f).setOnComplete(() => {
 			LeanTween.scale(tranChild.gameObject, Vector3.one, 0.1f);
 		});
+	}
+
+	// A new row of _layer made from _rowObj, added to _rows (the boxes that list resources make theirs with it).
+	public static ResTypeAndValueRowObj AddRow(GameObject _rowObj, Transform _layer, List<ResTypeAndValueRowObj> _rows, object _name) {
+		GameObject obj = Instantiate(_rowObj, Vector3.zero, Quaternion.identity) as GameObject;
+		obj.name = string.Format("{0}", _name);
+		obj.transform.SetParent(_layer);
+		obj.transform.localPosition = Vector3.zero;
+		obj.transform.localEulerAngles = Vector3.zero;
+		obj.transform.localScale = Vector3.one;
+		obj.SetActive(true);
+
+		ResTypeAndValueRowObj row = obj.GetComponent<ResTypeAndValueRowObj>();
+		_rows.Add(row);
+		return row;
+	}
+
+	// Destroys the rows; answers an empty list.
+	public static List<ResTypeAndValueRowObj> CleanRows(List<ResTypeAndValueRowObj> _rows) {
+		if(_rows != null) {
+			for(int i = 0; i < _rows.Count; i++) {
+				if(_rows[i] != null) Destroy(_rows[i].gameObject);
+			}
+		}
+		return new List<ResTypeAndValueRowObj>();
 	}
 }

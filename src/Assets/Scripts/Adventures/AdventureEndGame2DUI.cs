@@ -86,28 +86,13 @@ public class AdventureEndGame2DUI : MonoBehaviour {
     }
 
     private void AddReward(int _resType, int _count) {
-        GameObject obj = Instantiate(rowObj, Vector3.zero, Quaternion.identity) as GameObject;
-        obj.name = string.Format("{0}", _resType);
-        obj.transform.SetParent(tranRewardLayer);
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localEulerAngles = Vector3.zero;
-        obj.transform.localScale = Vector3.one;
-        obj.SetActive(true);
-
-        ResTypeAndValueRowObj row = obj.GetComponent<ResTypeAndValueRowObj>();
+        ResTypeAndValueRowObj row = ResTypeAndValueRowObj.AddRow(rowObj, tranRewardLayer, rewardObjs, _resType);
         row.Init(_resType, _count);
         row.PlayInitAnim();
-        rewardObjs.Add(row);
     }
 
     private void CleanReward() {
-        if (rewardObjs != null) {
-            for (int i = 0; i < rewardObjs.Count; i++) {
-                if (rewardObjs[i] != null) Destroy(rewardObjs[i].gameObject);
-            }
-        }
-
-        rewardObjs = new List<ResTypeAndValueRowObj>();
+        rewardObjs = ResTypeAndValueRowObj.CleanRows(rewardObjs);
     }
 
     private void PlayShowAnimation() {

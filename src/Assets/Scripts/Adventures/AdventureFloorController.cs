@@ -40,18 +40,7 @@ public class AdventureFloorController : MonoBehaviour {
         int count = GameData_AdventureFloorBox.AdventureFloorBoxData.GetLength(0);
         int row = (count + column - 1) / column;
         for (int i = 0; i < count; i++) {
-            int r = i / column;
-            int c = i % column;
-            float x = (c - (column - 1) * 0.5f) - (r - (row - 1) * 0.5f);
-            float y = (c - (column - 1) * 0.5f) + (r - (row - 1) * 0.5f);
-
-            GameObject obj = Instantiate(objFloorBox, tranFloorLayer);
-            obj.transform.localPosition = new Vector3(x * boxWidth * 0.5f, -y * boxHeight * 0.5f, 0);
-            obj.SetActive(true);
-
-            FloorBox floorBox = obj.GetComponent<FloorBox>();
-            floorBox.Init(i, (r + c + 1) * 10, GetExploreFloorBox(i), true);
-            floorBoxs.Add(floorBox);
+            floorBoxs.Add(FloorController.CreateFloorBox(objFloorBox, tranFloorLayer, i, row, column, boxWidth, boxHeight, GetExploreFloorBox(i)));
         }
     }
 

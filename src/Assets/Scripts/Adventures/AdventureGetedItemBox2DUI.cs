@@ -40,16 +40,7 @@ public class AdventureGetedItemBox2DUI : MonoBehaviour {
 
             ResTypeAndValueRowObj row = itemObjs.Find(x => x.resType == itemID);
             if (row == null) {
-                GameObject obj = Instantiate(rowObj, Vector3.zero, Quaternion.identity) as GameObject;
-                obj.name = string.Format("{0}", itemID);
-                obj.transform.SetParent(tranItemLayer);
-                obj.transform.localPosition = Vector3.zero;
-                obj.transform.localEulerAngles = Vector3.zero;
-                obj.transform.localScale = Vector3.one;
-                obj.SetActive(true);
-
-                row = obj.GetComponent<ResTypeAndValueRowObj>();
-                itemObjs.Add(row);
+                row = ResTypeAndValueRowObj.AddRow(rowObj, tranItemLayer, itemObjs, itemID);
             } else {
                 count += row.count;
             }
@@ -72,13 +63,7 @@ public class AdventureGetedItemBox2DUI : MonoBehaviour {
     }
 
     private void CleanItem() {
-        if (itemObjs != null) {
-            for (int i = 0; i < itemObjs.Count; i++) {
-                if (itemObjs[i] != null) Destroy(itemObjs[i].gameObject);
-            }
-        }
-
-        itemObjs = new List<ResTypeAndValueRowObj>();
+        itemObjs = ResTypeAndValueRowObj.CleanRows(itemObjs);
     }
 
     private void PlayShowAnimation() {

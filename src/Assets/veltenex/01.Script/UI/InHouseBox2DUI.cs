@@ -54,7 +54,7 @@ public class InHouseBox2DUI : MonoBehaviour
             }
 
             double ownCount = StaticHelper.GetResourceTypeCount(resType);
-            ResTypeAndValueRowObj row = AddRow(tranRequireLayer, requireObjs);
+            ResTypeAndValueRowObj row = ResTypeAndValueRowObj.AddRow(resRowObject, tranRequireLayer, requireObjs, "_ResRow");
             row.Init(resType, resCount, (long)ownCount);
             row.LockIcon(ownCount < resCount);
             if (_anim) row.PlayInitAnim();
@@ -70,7 +70,7 @@ public class InHouseBox2DUI : MonoBehaviour
                 continue;
             }
 
-            ResTypeAndValueRowObj row = AddRow(tranRewardLayer, rewardObjs);
+            ResTypeAndValueRowObj row = ResTypeAndValueRowObj.AddRow(resRowObject, tranRewardLayer, rewardObjs, "_ResRow");
             row.Init(resType, GameData_Building.GetResCountByLevel((int)ufb.getLevel(), resCount));
             if (_anim) row.PlayInitAnim();
         }
@@ -86,38 +86,9 @@ public class InHouseBox2DUI : MonoBehaviour
         }
     }
 
-    private ResTypeAndValueRowObj AddRow(Transform _layer, List<ResTypeAndValueRowObj> _list)
-    {
-        GameObject obj = Instantiate(resRowObject, Vector3.zero, Quaternion.identity) as GameObject;
-        obj.name = string.Format("{0}", "_ResRow");
-        obj.transform.SetParent(_layer);
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localEulerAngles = Vector3.zero;
-        obj.transform.localScale = Vector3.one;
-        obj.SetActive(true);
-
-        ResTypeAndValueRowObj row = obj.GetComponent<ResTypeAndValueRowObj>();
-        _list.Add(row);
-        return row;
-    }
-
     private void CleanRows()
     {
-        if (requireObjs != null)
-        {
-            for (int i = 0; i < requireObjs.Count; i++)
-            {
-                if (requireObjs[i] != null) Destroy(requireObjs[i].gameObject);
-            }
-        }
-        if (rewardObjs != null)
-        {
-            for (int i = 0; i < rewardObjs.Count; i++)
-            {
-                if (rewardObjs[i] != null) Destroy(rewardObjs[i].gameObject);
-            }
-        }
-        requireObjs = new List<ResTypeAndValueRowObj>();
-        rewardObjs = new List<ResTypeAndValueRowObj>();
+        requireObjs = ResTypeAndValueRowObj.CleanRows(requireObjs);
+        rewardObjs = ResTypeAndValueRowObj.CleanRows(rewardObjs);
     }
 }

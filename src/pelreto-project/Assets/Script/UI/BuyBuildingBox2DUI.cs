@@ -181,30 +181,14 @@ public class BuyBuildingBox2DUI : MonoBehaviour
         for (int i = 0; i < buildingIDs.Count; i++)
         {
             int id = buildingIDs[i];
-            GameObject obj = Instantiate(rowObj, Vector3.zero, Quaternion.identity) as GameObject;
-            obj.name = string.Format("{0}", id);
-            obj.transform.SetParent(tranContent);
-            obj.transform.localPosition = Vector3.zero;
-            obj.transform.localEulerAngles = Vector3.zero;
-            obj.transform.localScale = Vector3.one;
-            obj.SetActive(true);
-
-            obj.GetComponent<Button>().onClick.AddListener(() => SelectBuilding(id));
-            rowObjs.Add(obj.GetComponent<ResTypeAndValueRowObj>());
+            ResTypeAndValueRowObj.AddRow(rowObj, tranContent, rowObjs, id).GetComponent<Button>().onClick.AddListener(() => SelectBuilding(id));
         }
         UpdateNewBuildingIcon();
     }
 
     private void CleanRowList()
     {
-        if (rowObjs != null)
-        {
-            for (int i = 0; i < rowObjs.Count; i++)
-            {
-                if (rowObjs[i] != null) Destroy(rowObjs[i].gameObject);
-            }
-        }
-        rowObjs = new List<ResTypeAndValueRowObj>();
+        rowObjs = ResTypeAndValueRowObj.CleanRows(rowObjs);
         buildingIDs = new List<int>();
     }
 }

@@ -65,7 +65,7 @@ public class FloorController : MonoBehaviour
                 _warData = StaticHelper.GetWarFloorBox(i);
                 _warData.setDisplay(true);
             }
-            CreateFloorBox(i, _warData);
+            floorBoxs[i] = CreateFloorBox(objFloorBox, tranFloorLayer, i, gridRow, gridColumn, boxWidth, boxHeight, _warData);
             if (i % gridColumn == gridColumn - 1)
             {
                 yield return null;
@@ -84,20 +84,21 @@ public class FloorController : MonoBehaviour
         isCreating = false;
     }
 
-    private void CreateFloorBox(int _id, DataObject.UserFloorBox _warData)
+    // The box _id of a _rows x _columns grid, laid out as a diamond around the layer's centre (AdventureFloorController's map too).
+    public static FloorBox CreateFloorBox(GameObject _prefab, Transform _layer, int _id, int _rows, int _columns, float _width, float _height, DataObject.UserFloorBox _data)
     {
-        int _row = _id / gridColumn;
-        int _col = _id % gridColumn;
-        float _x = (_col - (gridColumn - 1) * 0.5f) - (_row - (gridRow - 1) * 0.5f);
-        float _y = (_col - (gridColumn - 1) * 0.5f) + (_row - (gridRow - 1) * 0.5f);
+        int _row = _id / _columns;
+        int _col = _id % _columns;
+        float _x = (_col - (_columns - 1) * 0.5f) - (_row - (_rows - 1) * 0.5f);
+        float _y = (_col - (_columns - 1) * 0.5f) + (_row - (_rows - 1) * 0.5f);
 
-        GameObject _obj = Instantiate(objFloorBox, tranFloorLayer);
-        _obj.transform.localPosition = new Vector3(_x * boxWidth * 0.5f, -_y * boxHeight * 0.5f, 0);
+        GameObject _obj = Instantiate(_prefab, _layer);
+        _obj.transform.localPosition = new Vector3(_x * _width * 0.5f, -_y * _height * 0.5f, 0);
         _obj.SetActive(true);
 
         FloorBox _floorBox = _obj.GetComponent<FloorBox>();
-        floorBoxs[_id] = _floorBox;
-        _floorBox.Init(_id, (_row + _col + 1) * 10, _warData, true);
+        _floorBox.Init(_id, (_row + _col + 1) * 10, _data, true);
+        return _floorBox;
     }
 
     private void ClearFloorBox()
@@ -202,43 +203,7 @@ public class FloorController : MonoBehaviour
     // Box ids from _start to _end over side-by-side boxes (open boxes only when _onlyUnLock).
     public List<int> SearchWorldPath(int _start, int _end, bool _onlyUnLock)
     {
-        if (_start == _end)
-        {
-            return new List<int> { (int)MovePointer.Result.SAME_PATH };
-        }
-
-        Dictionary<int, int> _from = new Dictionary<int, int>();
-        Queue<int> _open = new Queue<int>();
-        _from[_start] = _start;
-        _open.Enqueue(_start);
-        while (_open.Count > 0 && !_from.ContainsKey(_end))
-        {
-            int _id = _open.Dequeue();
-            List<FloorBox> _sides = GetSideFloorBox(_id, !_onlyUnLock);
-            for (int i = 0; i < _sides.Count; i++)
-            {
-                int _next = _sides[i].GetID();
-                if (!_from.ContainsKey(_next))
-                {
-                    _from[_next] = _id;
-                    _open.Enqueue(_next);
-                }
-            }
-        }
-
-        if (!_from.ContainsKey(_end))
-        {
-            return new List<int> { (int)MovePointer.Result.CANNOT_FINED_PATH };
-        }
-
-        List<int> _path = new List<int>();
-        for (int _id = _end; _id != _start; _id = _from[_id])
-        {
-            _path.Add(_id);
-        }
-        _path.Add(_start);
-        _path.Reverse();
-        return _path;
+        return MovePointer.SearchPath(_start, _end, _id => GetSideFloorBox(_id, !_onlyUnLock).ConvertAll(_side => _side.GetID()));
     }
 
     public MovePoint.MoveType GetNextFloorBoxMoveType(int _prevID, int _nextID)
