@@ -20,6 +20,10 @@ public class GameItemController : MonoBehaviour
 
     public void AddItemObjInScreen(Transform _creater, FloorBox _floorBox, int _resType, long _count, bool _anim = true)
     {
+        if (_resType <= -1)
+        {
+            return;
+        }
         GameObjItem _item = CreateObj(objItem, _creater, _floorBox).GetComponent<GameObjItem>();
         _item.tranSelf = _item.transform;
         _item.Init(_floorBox.GetID(), _resType, _count, _anim);

@@ -114,6 +114,7 @@ public class BuildingTests
         Scene.Run("wait 40");
         Assert.False(Box(1).IsBuilding());
         Assert.True(Box(1).GetBuilding().gameObject.activeSelf);
+        Assert.Equal("6/6", MainGame2DUI.Instance().actorInforBar.txtPeopleCount.GetText());
     }
 
     [Theory]

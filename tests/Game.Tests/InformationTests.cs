@@ -34,6 +34,7 @@ public class InformationTests
         Scene.Run("click MainInforBox2DUI.btnBuilding", "wait 1");
         Assert.False(infor.IsShow_IslandInforPage());
         Assert.Equal(4, infor.buildingList.buildingBoxObjs.Count);
+        Assert.Equal(Text().GetOther(15) + " : " + StaticHelper.GetBuildingCount(), infor.buildingList.txtBuldingCount.GetText());
         Assert.Equal(Text().GetOther(0) + 1, infor.buildingList.buildingBoxObjs[0].txtLevel.GetText());
 
         Scene.Run("click MainInforBox2DUI.btnActor", "wait 1");

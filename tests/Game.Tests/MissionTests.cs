@@ -42,12 +42,15 @@ public class MissionTests
         Assert.Equal(0, StaticHelper.GetUserItem(11));
         Assert.Equal(2, (int)House.getLevel());
         Assert.Contains(House.getUserItem().Values, item => (int)item.getItemID() == 1 && (long)item.getCount() == 50);
+        Assert.Single(FloorController.Instance().GetFloorBox(2).GetComponentsInChildren<GameObjItem>());
         OpenHouse();
         Assert.False(box.inMissionTime);
         Assert.StartsWith("Next request", box.txtTime.GetText());
-        Scene.Run("wait 50");
+        // the items of any first-level request are in store when the wait ends
+        Scene.Run("call StaticHelper addUserProfileValue_Item 11 2", "call StaticHelper addUserProfileValue_Item 1 3", "wait 50");
         Assert.True(box.inMissionTime);
         Assert.True(box.btnSubmit.gameObject.activeSelf);
+        Assert.Equal("1", MainGame2DUI.Instance().GetShopBar().txtRequireCount.GetText());
     }
 
     [Fact]

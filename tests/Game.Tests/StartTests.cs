@@ -28,6 +28,23 @@ public class StartTests
         Assert.Contains("text \"Lv.1\"", shown);
         Assert.Contains("label: text \"" + GameData_Default.NEWPLAYER_COIN + "\"", shown);
         Assert.Contains("label: text \"" + GameData_Default.NEWPLAYER_GEM + "\"", shown);
+        ActorInforBar2DUI bar = MainGame2DUI.Instance().actorInforBar;
+        Assert.Equal(Profile.getUserActor().Count + "/" + Profile.getUserActor().Count, bar.txtPeopleCount.GetText());
+        Assert.Equal(StaticHelper.GetCivilCount().ToString(), bar.subInforBox.txtCivil.GetText());
+        Assert.Equal("0/" + StaticHelper.GetMaxDefenceCount(), bar.subInforBox.txtDef.GetText());
+        Assert.Equal("0/" + StaticHelper.GetStorageSize(), bar.storageBox.txtCount.GetText());
+        Assert.Equal("0/" + StaticHelper.GetStorageSize(), MainGame2DUI.Instance().GetStoreBar().txtCount.GetText());
+
+        // the HUD follows each change
+        string refused = Scene.Run("call StaticHelper addUserProfileValue_Coin 250", "call StaticHelper addUserProfileValue_Gem 5",
+            "call StaticHelper UserProfileValue_UseCoin 100", "call StaticHelper UserProfileValue_UseGem 1000",
+            "call MainGame2DUI PlayResourceTypeEmitter 3 25 FloorBox2", "wait 2");
+        Assert.Contains("False", refused);
+        Assert.Equal("650", MainCoinManager.GetInstance().coinLabel.GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("25", MainDiamondManager.GetInstance().diamondLabel.GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("650", bar.resLabCoin.label.GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("25", bar.resLabDiamond.label.GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(0.5f, bar.imgExpBar.fillAmount, 3);
     }
 
     [Fact]
@@ -54,27 +71,6 @@ public class StartTests
         Scene.Open(data);
 
         Assert.Equal(name, StaticHelper.GetIslandName());
-    }
-
-    [Fact]
-    public void HudFollowsEveryChange()
-    {
-        Scene.Open();
-        ActorInforBar2DUI bar = MainGame2DUI.Instance().actorInforBar;
-        string refused = Scene.Run("wait 3", "call StaticHelper addUserProfileValue_Coin 250", "call StaticHelper addUserProfileValue_Gem 5",
-            "call StaticHelper UserProfileValue_UseCoin 100", "call StaticHelper UserProfileValue_UseGem 1000",
-            "call StaticHelper addUserProfileValue_IslandExp 25", "call MainGame2DUI UpdateActorInforBox true", "wait 2");
-
-        Assert.Contains("False", refused);
-        Assert.Equal("650", MainCoinManager.GetInstance().coinLabel.GetComponent<UnityEngine.UI.Text>().text);
-        Assert.Equal("25", MainDiamondManager.GetInstance().diamondLabel.GetComponent<UnityEngine.UI.Text>().text);
-        Assert.Equal("650", bar.resLabCoin.label.GetComponent<UnityEngine.UI.Text>().text);
-        Assert.Equal("25", bar.resLabDiamond.label.GetComponent<UnityEngine.UI.Text>().text);
-        Assert.Equal(StaticHelper.GetIslandName(), bar.txtName.GetText());
-        Assert.Equal("Lv.1", bar.txtLevel.GetText());
-        Assert.Equal(0.5f, bar.imgExpBar.fillAmount, 3);
-        Assert.Equal(Profile.getUserActor().Count + "/" + Profile.getUserActor().Count, bar.txtPeopleCount.GetText());
-        Assert.Equal("0/" + StaticHelper.GetStorageSize(), bar.storageBox.txtCount.GetText());
     }
 
     [Fact]

@@ -39,6 +39,7 @@ public class ActorController : MonoBehaviour
             if (_user != null)
             {
                 PlaceActor(CreateActor(i, _user), _user);
+                MainGame2DUI.Instance().UpdateActorInforBox_People(false);
             }
         }
     }
@@ -51,7 +52,8 @@ public class ActorController : MonoBehaviour
         {
             PlaceActor(CreateActor((int)item.Key, item.Value), item.Value);
         }
-        MainGame2DUI.Instance().UpdateActorInforBox_People(false);
+        MainGame2DUI.Instance().UpdateActorInforBox(false);
+        MainGame2DUI.Instance().UpdateALLStoreUICountValue(false);
         isInit = true;
     }
 

@@ -98,7 +98,7 @@ public class AdventureFloorController : MonoBehaviour {
     public int GetLayerValue() {
         int layer = 0;
         for (int i = 0; i < floorBoxs.Count; i++) {
-            if (floorBoxs[i].CanEdit()) {
+            if (floorBoxs[i].GetData().getDisplay()) {
                 layer = Mathf.Max(layer, floorBoxs[i].GetID() / column + 1);
             }
         }

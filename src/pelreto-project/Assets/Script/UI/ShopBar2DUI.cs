@@ -63,7 +63,7 @@ public class ShopBar2DUI : MonoBehaviour
         for (int i = 0; i < floorController.GetFloorBoxCount(); i++)
         {
             FloorBox fb = floorController.GetFloorBox(i);
-            if (fb != null && fb.CanEdit() && !fb.IsLocked() && fb.IsNullBuilding())
+            if (fb != null && fb.GetData().getDisplay() && !fb.IsLocked() && fb.IsNullBuilding())
             {
                 return fb;
             }

@@ -667,7 +667,13 @@ public class FloorBox : MonoBehaviour
     // Shows the mission icon once the house has a mission and its wait time is over.
     public void CheckMission()
     {
-        tranMissionIcon.gameObject.SetActive(CanMissionRequire() && MonkeyTimer.GetTimeYMDHMSLong() >= GetData().getNextMissionTime());
+        bool _show = CanMissionRequire() && MonkeyTimer.GetTimeYMDHMSLong() >= GetData().getNextMissionTime();
+        bool _shown = tranMissionIcon.gameObject.activeSelf;
+        tranMissionIcon.gameObject.SetActive(_show);
+        if (_show && !_shown)
+        {
+            MainGame2DUI.Instance().UpdateMissionRequireList();
+        }
     }
 
     #endregion
@@ -767,7 +773,7 @@ public class FloorBox : MonoBehaviour
 
     public bool CanEdit()
     {
-        return GetData().getDisplay();
+        return GetData().getDisplay() && !IsNullBuilding();
     }
 
     public bool IsNullBuilding()

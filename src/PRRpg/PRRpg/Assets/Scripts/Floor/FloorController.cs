@@ -169,7 +169,7 @@ public class FloorController : MonoBehaviour
         GameManager.Instance().SetState(GameManager.State.NULL);
         MainGame2DUI.Instance().HoldMainBuildingBox();
 
-        if (_target == _from || !_target.CanEdit() || _target.IsLocked() || _target.IsBuilding() || _target.IsWorking())
+        if (_target == _from || !_target.GetData().getDisplay() || _target.IsLocked() || _target.IsBuilding() || _target.IsWorking())
         {
             return false;
         }
@@ -281,7 +281,7 @@ public class FloorController : MonoBehaviour
 
     private bool CanWalk(FloorBox _floorBox, bool _includeLock)
     {
-        return _floorBox.CanEdit() && (_includeLock || !_floorBox.IsLocked());
+        return _floorBox.GetData().getDisplay() && (_includeLock || !_floorBox.IsLocked());
     }
 
     #endregion
@@ -354,7 +354,7 @@ public class FloorController : MonoBehaviour
         int _layer = 0;
         foreach (FloorBox _floorBox in floorBoxs.Values)
         {
-            if (_floorBox.CanEdit())
+            if (_floorBox.GetData().getDisplay())
             {
                 _layer = Mathf.Max(_layer, GetRow(_floorBox.GetID()) + 1);
             }
