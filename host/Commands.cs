@@ -31,7 +31,7 @@ public class Commands
                 case "tap": Tap(Live(words[1])); break;
                 case "call": Call(words[1], words[2], words.Skip(3).ToList()); break;
                 case "menu": Menu(Live(words[1]), words[2]); break;
-                case "add": Live(words[2]).gameObject.AddComponent(FindType(words[1]) ?? typeof(Component).Assembly.GetType("UnityEngine." + words[1]) ?? GameType(words[1])); break;
+                case "add": Add(FindType(words[1]) ?? typeof(Component).Assembly.GetType("UnityEngine." + words[1]) ?? GameType(words[1]), Live(words[2]).gameObject); break;
                 case "set": Set(words[1], words[2]); break;
                 case "show": Show(words.Count > 1 ? Live(words[1]).gameObject : null); break;
                 case "quit": Engine.Quit(); output.WriteLine("bye"); return false;
@@ -201,6 +201,20 @@ public class Commands
             }
         }
         throw new ArgumentException("no menu item " + item);
+    }
+
+    // The editor's Add Component: the new component's reference fields stay empty until set gives them values.
+    private static void Add(Type type, GameObject gameObject)
+    {
+        Engine.FillsReferences = false;
+        try
+        {
+            gameObject.AddComponent(type);
+        }
+        finally
+        {
+            Engine.FillsReferences = true;
+        }
     }
 
     // An inspector value: a field of the live component, set before its Start.

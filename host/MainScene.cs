@@ -43,7 +43,7 @@ public static class MainScene
     public static void Open(string dataPath, string server)
     {
         Engine.DataPath = System.IO.Path.GetFullPath(dataPath);
-        if (!string.IsNullOrEmpty(server)) GameConfig.SERVER_IP = server + "/islandkingdom";
+        GameConfig.SERVER_IP = (string.IsNullOrEmpty(server) ? "127.0.0.1:8080" : server) + "/islandkingdom";
         Engine.SceneLeavesEmpty.Add(typeof(FloorBox));
         Engine.SceneLeavesEmpty.Add(typeof(ActorObject));
         Engine.SceneLeavesEmpty.Add(typeof(MissionRequireBoxObj));

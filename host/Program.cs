@@ -6,7 +6,7 @@ public static class Program
     public static void Main(string[] args)
     {
         string data = "./gamedata";
-        string server = Environment.GetEnvironmentVariable("GAME_SERVER") ?? "127.0.0.1:8080";
+        string server = Environment.GetEnvironmentVariable("GAME_SERVER");
         for (int i = 0; i + 1 < args.Length; i++)
         {
             if (args[i] == "--data") data = args[++i];

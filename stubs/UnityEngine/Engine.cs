@@ -18,6 +18,8 @@ namespace UnityEngine
         public static event Action<Component> Filled;
         // Component types whose serialized fields the scene leaves empty (runtime state, set by the game).
         public static readonly HashSet<Type> SceneLeavesEmpty = new HashSet<Type>();
+        // False while the editor's Add Component runs: a new component's reference fields stay empty.
+        public static bool FillsReferences = true;
         public static GameObject[] Roots { get { return roots.Where(g => !g.destroyed).ToArray(); } }
 
         internal static double time, realTime;
@@ -387,6 +389,7 @@ namespace UnityEngine
             if (ft == typeof(string)) return "";
             if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
             if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
+            if (!FillsReferences) return null;
             if (ft == typeof(GameObject)) return NewPlaceholder(owner, name);
             if (ft.IsAbstract) return null;
             if (typeof(Transform).IsAssignableFrom(ft)) return NewPlaceholder(owner, name).transform;

@@ -11,6 +11,7 @@ namespace UnityEngine
         internal bool activeFlag = true;
         internal bool isAsset;
         public bool isPlaceholder;
+        internal readonly int madeInFrame = Engine.frameCount;
 
         public GameObject(string name) : this(name, false) { }
         internal GameObject(string name, bool asset)
@@ -60,7 +61,8 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            if (isPlaceholder && !destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return AddComponent(type);
+            // A blank placeholder gains an engine part whenever asked, a game script only in the frame it was made, as its loader asks.
+            if (isPlaceholder && !destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && (Engine.IsStub(type) || madeInFrame == Engine.frameCount)) return AddComponent(type);
             return null;
         }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }

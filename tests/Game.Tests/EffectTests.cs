@@ -39,14 +39,12 @@ public class EffectTests
     [InlineData(typeof(UIClickEffectIII))]
     public void ClickEffectsShrinkOnPressSwellOnClickAndSettle(Type type)
     {
-        Engine.Reset();
-        GameObject button = Make("button", typeof(Image), typeof(Button), type);
-        Scene.Run("wait 0.1");
-        button.GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(null));
-        Assert.Contains("scale 0.9", Scene.Run("show " + type.Name));
-        button.GetComponent<Button>().onClick.Invoke();
-        Assert.Contains("scale 1.2", Scene.Run("show " + type.Name));
-        Assert.DoesNotContain("scale", Scene.Run("wait 1", "show " + type.Name));
+        Scene.Open();
+        Scene.Run("add " + type.Name + " ActorInforBar2DUI/btnStorage", "wait 0.1");
+        Commands.Live("ActorInforBar2DUI/btnStorage").GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(null));
+        Assert.Contains("btnStorage: image none, scale 0.9", Scene.Run("show ActorInforBar2DUI/btnStorage"));
+        Assert.Contains("btnStorage: image none, scale 1.2", Scene.Run("click ActorInforBar2DUI.btnStorage", "show ActorInforBar2DUI/btnStorage"));
+        Assert.DoesNotContain("scale", Scene.Run("wait 1", "show ActorInforBar2DUI/btnStorage"));
     }
 
     [Fact]
@@ -114,9 +112,9 @@ public class EffectTests
     public void StateUISizeFollowsTheCameraZoom()
     {
         Scene.Open();
-        string shown = Scene.Run("add StateUISize StarEmitterManager2D/starIcon", "set StateUISize.tranOther StateUISize/tranSgin", "wait 0.1", "show StateUISize");
-        Assert.Contains("  tranSgin\n", shown.Replace("\r", ""));
-        Assert.Contains("tranSgin: scale 2,2,1", Scene.Run("call CameraMove SetCameraSizeWithMaxSize", "wait 0.1", "show StateUISize"));
+        string shown = Scene.Run("add StateUISize StarEmitterManager2D/starIcon", "set StateUISize.tranOther StarEmitterManager2D/starIcon", "wait 0.1", "show StateUISize");
+        Assert.Contains("starIcon: image none\n", shown.Replace("\r", ""));
+        Assert.Contains("starIcon: image none, scale 2,2,1", Scene.Run("call CameraMove SetCameraSizeWithMaxSize", "wait 0.1", "show StateUISize"));
     }
 
     [Fact]

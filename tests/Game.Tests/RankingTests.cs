@@ -80,6 +80,9 @@ public class RankingTests
         Assert.Empty(ranking.rankObjs);
         Scene.Run("click Ranking2DUI.btnExit", "wait 1");
         Assert.False(ranking.tranMain.gameObject.activeSelf);
+        Scene.Server = "";
+        Scene.Open();
+        Assert.Equal("127.0.0.1:8080/islandkingdom", GameConfig.SERVER_IP);
     }
 
     [Theory]

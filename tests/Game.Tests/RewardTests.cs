@@ -148,7 +148,8 @@ public class RewardTests
         }
         Assert.False(star.gameObject.activeSelf);
         Assert.InRange(highest, 570f, 630f);
-        Assert.Contains("textCanvas: text \"-80\"", Scene.Run("add SpendCashIcon ActorInforBar2DUI/canvasCoinBar", "call SpendCashIcon ShowSpendInfo -80", "show SpendCashIcon"));
+        Assert.Contains("canvasCoinBar: text \"-80\"", Scene.Run("add SpendCashIcon ActorInforBar2DUI/canvasCoinBar", "set SpendCashIcon.cashCanvas ActorInforBar2DUI/canvasCoinBar",
+            "set SpendCashIcon.textCanvas ActorInforBar2DUI/canvasCoinBar", "call SpendCashIcon ShowSpendInfo -80", "show SpendCashIcon"));
         Assert.Contains("no live SpendCashIcon", Scene.Run("wait 1", "show SpendCashIcon"));
     }
 

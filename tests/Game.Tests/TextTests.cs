@@ -57,8 +57,8 @@ public class TextTests
         text.text = "Weltrangliste";
         PlayerPrefs.SetString("DISPLAY_LANGUAGE", "English");
         GameText.getInstance().initDatabase(null, null);
-        LangSwManager.Instance.AllList.AddRange(new Component[] { text, tmp, mesh }.Select(l => l.GetComponent<LanguageSwitcher>()));
-        Scene.Run("call LangSwManager RefreshAll");
+        Scene.Run("menu LangSwManager \"Find All LanguageSwitcher\"", "call LangSwManager RefreshAll");
+        Assert.Equal(new Component[] { text, tmp, mesh }.Select(l => l.GetComponent<LanguageSwitcher>()), LangSwManager.Instance.AllList);
         Assert.Equal("World Ranking", text.text);
     }
 

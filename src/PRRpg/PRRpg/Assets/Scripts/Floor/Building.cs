@@ -37,7 +37,7 @@ public class Building : MonoBehaviour
     public BuildingType buildingType;
     public int level = 1;
 
-    private MovePointer movePointer;
+    public MovePointer movePointer;
     private FloorBox floorBox;
 
     public void Init(FloorBox _floorBox, BuildingType _buildingType, int _level)

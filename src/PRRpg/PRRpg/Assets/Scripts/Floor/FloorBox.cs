@@ -37,7 +37,7 @@ public class FloorBox : MonoBehaviour
     public Transform tranActor;
 
     [Header("Icon")]
-    public Transform tranWorkingIcon;
+    public WorkingIcon workingIcon;
     public Transform tranMissionIcon;
     public Transform tranLuckDropIcon;
     public Transform tranArrow;
@@ -66,7 +66,7 @@ public class FloorBox : MonoBehaviour
         warData = _warData;
         name = string.Format("FloorBox{0}", id);
 
-        tranWorkingIcon.gameObject.SetActive(false);
+        workingIcon.gameObject.SetActive(false);
         tranMissionIcon.gameObject.SetActive(false);
         ShowLuckDropIcon(false);
         ShowArrow(false);
@@ -224,10 +224,10 @@ public class FloorBox : MonoBehaviour
         if (_type != workType)
         {
             workType = _type;
-            tranWorkingIcon.gameObject.SetActive(_type != BuildingWorkType.NULL);
+            workingIcon.gameObject.SetActive(_type != BuildingWorkType.NULL);
             if (_type != BuildingWorkType.NULL)
             {
-                tranWorkingIcon.GetComponent<WorkingIcon>().SetWorkType(_type);
+                workingIcon.SetWorkType(_type);
             }
         }
     }
