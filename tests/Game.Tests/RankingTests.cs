@@ -78,6 +78,9 @@ public class RankingTests
         Assert.False(ranking.tranSelfScoreBox.gameObject.activeSelf);
         Scene.Run("click Ranking2DUI.btnExit", "wait 1");
         Assert.False(ranking.tranMain.gameObject.activeSelf);
+        Scene.Server = "";
+        Scene.Open();
+        Assert.Equal("127.0.0.1:8080/islandkingdom", GameConfig.SERVER_IP);
     }
 
     [Theory]
