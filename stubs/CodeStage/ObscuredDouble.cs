@@ -4,7 +4,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredDouble : IEquatable<ObscuredDouble>, IFormattable
+    public struct ObscuredDouble : IEquatable<ObscuredDouble>
     {
         private long currentCryptoKey;
         private long hiddenValue;
@@ -35,16 +35,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return new ObscuredDouble(value.GetDecrypted());
         }
 
-        public static ObscuredDouble operator ++(ObscuredDouble input)
-        {
-            return new ObscuredDouble(input.GetDecrypted() + 1);
-        }
-
-        public static ObscuredDouble operator --(ObscuredDouble input)
-        {
-            return new ObscuredDouble(input.GetDecrypted() - 1);
-        }
-
         public bool Equals(ObscuredDouble other)
         {
             return GetDecrypted().Equals(other.GetDecrypted());
@@ -63,16 +53,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override string ToString()
         {
             return GetDecrypted().ToString();
-        }
-
-        public string ToString(string format)
-        {
-            return GetDecrypted().ToString(format);
-        }
-
-        public string ToString(string format, IFormatProvider provider)
-        {
-            return GetDecrypted().ToString(format, provider);
         }
     }
 }

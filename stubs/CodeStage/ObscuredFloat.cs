@@ -4,7 +4,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredFloat : IEquatable<ObscuredFloat>, IFormattable
+    public struct ObscuredFloat : IEquatable<ObscuredFloat>
     {
         private int currentCryptoKey;
         private int hiddenValue;
@@ -30,16 +30,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return value.GetDecrypted();
         }
 
-        public static ObscuredFloat operator ++(ObscuredFloat input)
-        {
-            return new ObscuredFloat(input.GetDecrypted() + 1);
-        }
-
-        public static ObscuredFloat operator --(ObscuredFloat input)
-        {
-            return new ObscuredFloat(input.GetDecrypted() - 1);
-        }
-
         public bool Equals(ObscuredFloat other)
         {
             return GetDecrypted().Equals(other.GetDecrypted());
@@ -53,21 +43,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override int GetHashCode()
         {
             return GetDecrypted().GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            return GetDecrypted().ToString();
-        }
-
-        public string ToString(string format)
-        {
-            return GetDecrypted().ToString(format);
-        }
-
-        public string ToString(string format, IFormatProvider provider)
-        {
-            return GetDecrypted().ToString(format, provider);
         }
     }
 }

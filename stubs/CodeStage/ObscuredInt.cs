@@ -4,7 +4,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredInt : IEquatable<ObscuredInt>, IFormattable
+    public struct ObscuredInt : IEquatable<ObscuredInt>
     {
         private int currentCryptoKey;
         private int hiddenValue;
@@ -35,11 +35,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return new ObscuredInt(input.GetDecrypted() + 1);
         }
 
-        public static ObscuredInt operator --(ObscuredInt input)
-        {
-            return new ObscuredInt(input.GetDecrypted() - 1);
-        }
-
         public bool Equals(ObscuredInt other)
         {
             return GetDecrypted() == other.GetDecrypted();
@@ -58,16 +53,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override string ToString()
         {
             return GetDecrypted().ToString();
-        }
-
-        public string ToString(string format)
-        {
-            return GetDecrypted().ToString(format);
-        }
-
-        public string ToString(string format, IFormatProvider provider)
-        {
-            return GetDecrypted().ToString(format, provider);
         }
     }
 }

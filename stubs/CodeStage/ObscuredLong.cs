@@ -4,7 +4,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredLong : IEquatable<ObscuredLong>, IFormattable
+    public struct ObscuredLong : IEquatable<ObscuredLong>
     {
         private long currentCryptoKey;
         private long hiddenValue;
@@ -30,16 +30,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return value.GetDecrypted();
         }
 
-        public static ObscuredLong operator ++(ObscuredLong input)
-        {
-            return new ObscuredLong(input.GetDecrypted() + 1);
-        }
-
-        public static ObscuredLong operator --(ObscuredLong input)
-        {
-            return new ObscuredLong(input.GetDecrypted() - 1);
-        }
-
         public bool Equals(ObscuredLong other)
         {
             return GetDecrypted() == other.GetDecrypted();
@@ -58,16 +48,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override string ToString()
         {
             return GetDecrypted().ToString();
-        }
-
-        public string ToString(string format)
-        {
-            return GetDecrypted().ToString(format);
-        }
-
-        public string ToString(string format, IFormatProvider provider)
-        {
-            return GetDecrypted().ToString(format, provider);
         }
     }
 }

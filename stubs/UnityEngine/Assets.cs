@@ -13,7 +13,6 @@ namespace UnityEngine
         internal TextAsset(byte[] bytes) { data = bytes; }
 
         public string text { get { return Encoding.UTF8.GetString(data).TrimStart('\uFEFF'); } }
-        public byte[] bytes { get { return data; } }
     }
 
     public class Sprite : Object

@@ -21,7 +21,7 @@ namespace UnityEngine
         public static GameObject[] Roots { get { return roots.Where(g => !g.destroyed).ToArray(); } }
 
         internal static double time, realTime;
-        internal static float deltaTime, unscaledDeltaTime;
+        internal static float deltaTime;
         internal static int frameCount;
 
         static readonly List<GameObject> roots = new List<GameObject>();
@@ -65,7 +65,6 @@ namespace UnityEngine
         public static void Frame(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
             realTime += dt;
             deltaTime = dt * Time.timeScale;
             time += deltaTime;
@@ -119,7 +118,7 @@ namespace UnityEngine
             fillChain.Clear();
             pendingFill.Clear();
             time = realTime = 0;
-            deltaTime = unscaledDeltaTime = 0f;
+            deltaTime = 0f;
             frameCount = 0;
             Time.timeScale = 1f;
             Input.mousePosition = Vector3.zero;
@@ -499,7 +498,7 @@ namespace UnityEngine
                     return;
                 }
                 object y = top.Current;
-                if (y is IEnumerator && !(y is CustomYieldInstruction))
+                if (y is IEnumerator)
                 {
                     co.stack.Push((IEnumerator)y);
                     continue;
@@ -519,7 +518,6 @@ namespace UnityEngine
             if (y is WaitForSeconds) return time >= co.resumeAt - Eps;
             if (y is Coroutine) return ((Coroutine)y).done;
             if (y is WWW) { ((WWW)y).WaitDone(); return true; }
-            if (y is CustomYieldInstruction) return !((CustomYieldInstruction)y).keepWaiting;
             return true;
         }
 

@@ -30,7 +30,6 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         MinMaxCurve emissionRate;
-        public bool isPlaying { get; private set; }
 
         public struct MinMaxCurve
         {
@@ -44,19 +43,17 @@ namespace UnityEngine
         }
 
         public EmissionModule emission { get { return new EmissionModule { system = this }; } }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool loop;
-        public bool mute;
-        public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = clip != null; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
         public void PlayOneShot(AudioClip oneShot) { }
     }
 

@@ -69,7 +69,6 @@ namespace UnityEngine
             set { localPosition = parentT != null ? parentT.InverseTransformPoint(value) : value; }
         }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
         internal Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         internal Vector3 InverseTransformPoint(Vector3 p)

@@ -7,21 +7,18 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
         readonly Task task;
         byte[] data = new byte[0];
         string err;
 
-        public string url { get; private set; }
-
         public WWW(string url) : this(url, (HttpContent)null) { }
         public WWW(string url, WWWForm form) : this(url, new FormUrlEncodedContent(form.fields)) { }
 
         WWW(string url, HttpContent content)
         {
-            this.url = url;
             task = Task.Run(async () =>
             {
                 try
@@ -40,9 +37,7 @@ namespace UnityEngine
         internal void WaitDone() { task.Wait(); }
 
         public bool isDone { get { return task.IsCompleted; } }
-        public override bool keepWaiting { get { return !isDone; } }
         public string error { get { return isDone ? err : null; } }
-        public byte[] bytes { get { return isDone ? data : new byte[0]; } }
         public string text { get { return isDone ? Encoding.UTF8.GetString(data).TrimStart('\uFEFF') : ""; } }
         public void Dispose() { }
     }

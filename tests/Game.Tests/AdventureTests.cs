@@ -174,7 +174,7 @@ public class AdventureTests
     {
         string data = Scene.Open();
         ErrorMsgBox box = MainGame2DUI.Instance().errorMsgBox;
-        Assert.Equal("Welcome to your island, Your Majesty!", box.tranMsgList.GetComponentInChildren<MsgRowObj>().txtMsg.GetText());
+        Assert.Equal("Welcome to your island, Your Majesty!", box.tranMsgList.GetComponentInChildren<MsgRowObj>(false).txtMsg.GetText());
         Scene.Run("click ErrorMsgBox.btnYes", "wait 1");
         Assert.Equal(1, StaticHelper.GetTutorialFlag());
         Scene.Run("click ErrorMsgBox.btnYes", "wait 1", "click ErrorMsgBox.btnYes", "wait 1");

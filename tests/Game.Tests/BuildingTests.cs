@@ -257,7 +257,7 @@ public class BuildingTests
         Assert.Equal(Floor.FloorType.Floor1, Box(6).GetFloor().GetFloorType());
         StaticHelper.NewBuilding(6, Building.BuildingType._7_FARM_1_CHICKENFARM_0_0, false);
         Box(6).UpdateFloorBox();
-        FarmPet pet = Box(6).GetBuilding().GetComponentInChildren<FarmPet>();
+        FarmPet pet = Box(6).GetBuilding().GetComponentInChildren<FarmPet>(false);
         Assert.Same(Box(6), pet.floorBox);
         Assert.True(Until(() => pet.IsMoving() && pet.moveActions.All(m => m.floorBoxIndex == 6), 30f));
     }

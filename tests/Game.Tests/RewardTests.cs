@@ -119,7 +119,7 @@ public class RewardTests
         IconEmitter emitter = IconEmitter.GetInstance();
         Scene.Run("call IconEmitter Edmit_Diamond FloorBox0 5 1 0.4 1 true");
         Assert.Equal(25, Gems);
-        Text icon = emitter.PfParent.GetComponentInChildren<SelfCountingLabel_Text>().GetComponent<Text>();
+        Text icon = emitter.PfParent.GetComponentInChildren<SelfCountingLabel_Text>(false).GetComponent<Text>();
         Assert.Equal("+0", icon.text);
         Scene.Run("wait 0.6");
         Assert.Equal("+5", icon.text);

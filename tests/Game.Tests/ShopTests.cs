@@ -24,7 +24,7 @@ public class ShopTests
 
     private static string Message()
     {
-        return MainGame2DUI.Instance().errorMsgBox.tranMsgList.GetComponentInChildren<MsgRowObj>().txtMsg.GetText();
+        return MainGame2DUI.Instance().errorMsgBox.tranMsgList.GetComponentInChildren<MsgRowObj>(false).txtMsg.GetText();
     }
 
     [Theory]

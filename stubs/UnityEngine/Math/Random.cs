@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         private static readonly System.Random rng = new System.Random();
 
-        public static float value { get { return (float)rng.NextDouble(); } }
-
         public static int Range(int min, int max)
         {
             if (max > min) return rng.Next(min, max);

@@ -16,7 +16,5 @@ namespace UnityEngine
             set { m_Alpha = Mathf.Clamp01(value); }
         }
         private float m_Alpha = 1f;
-        public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
     }
 }

@@ -27,7 +27,6 @@ namespace UnityEngine.UI
 
     public class ScrollRect : UIBehaviour
     {
-        public RectTransform content { get; set; }
         public float verticalNormalizedPosition { get; set; }
     }
 

@@ -6,7 +6,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public bool raycastTarget { get; set; } = true;
         private Material m_Material;
 
         public virtual Material material { get { return m_Material ?? (m_Material = new Material { name = name }); } set { m_Material = value; } }
@@ -18,10 +17,8 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
 
         public Sprite sprite { get; set; }
-        public Type type { get; set; }
         public float fillAmount
         {
             get { return m_FillAmount; }
@@ -42,6 +39,5 @@ namespace UnityEngine.UI
     {
         public string text { get; set; } = "";
         public Font font { get; set; }
-        public int fontSize { get; set; } = 14;
     }
 }
