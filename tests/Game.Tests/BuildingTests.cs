@@ -198,6 +198,11 @@ public class BuildingTests
         Assert.Equal(ActorSpriteAnimation.ActionType.MOVE, actor.GetActorSpriter().GetAction());
         Assert.True(Until(() => mover.GetFloorBoxIndex() == 4, 20f));
         Assert.True(Until(() => ActorController.Instance().actors.Any(a => a.GetMover().TheBox.tranBox.gameObject.activeSelf), 30f));
+        // standing already on each box's point of the path, the walk still steps into the next box
+        mover.SetStartFloorBox(Box(4), true, true, true);
+        mover.GetTransform().position = Box(4).GetMovePointer().GetMovePoint(Box(4).GetMovePointer().GetNearPointID(Box(3).GetFirstPoint())).position;
+        mover.SetRealMoveToFloorBox(Box(3), false, Box(3).GetMovePointer().GetNearPointID(mover.GetTransform()));
+        Assert.True(Until(() => mover.GetFloorBoxIndex() == 3, 5f));
     }
 
     [Fact]

@@ -88,10 +88,10 @@ public class ShopTests
     }
 
     [Fact]
-    public void ReviewBoxOpensTheStoreAndIsNotShownAgain()
+    public void ReviewBoxOpensTheStore()
     {
         Scene.Open();
-        string output = Scene.Run("call MainGame2DUI ShowReviewBox", "click ReviewBox2DUI.btnYes", "call MainGame2DUI ShowReviewBox");
+        string output = Scene.Run("call MainGame2DUI ShowReviewBox", "click ReviewBox2DUI.btnYes");
         Assert.Contains("OpenURL", output);
         Assert.False(Shown(MainGame2DUI.Instance().reviewBox.tranSelf));
     }

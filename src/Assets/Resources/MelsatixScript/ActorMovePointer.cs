@@ -286,8 +286,9 @@ public class ActorMovePointer : MonoBehaviour
 					{
 						case MovePointer.Result.SAME_PATH:
 							{
-								_prevFloorBox = _floorBox;
-								continue;
+								// already on the point: still a step into this box, or an empty walk never ends
+								_pathIDs = new List<int> { _nearStartPointID };
+								break;
 							}
 						case MovePointer.Result.CANNOT_FINED_PATH:
 							{

@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class ActorObject : GameObjClick
 {
-    public static float IDLE_RESTART_TIME = 10f;
-
     [Header("State")]
     public int actorID = -1;
     public int modeID;
@@ -15,23 +13,6 @@ public class ActorObject : GameObjClick
     private ActorMovePointer mover;
     private ActorSpriteAnimation spriter;
     private ActorWorker worker;
-    private float idleTime;
-
-    private void Update()
-    {
-        // a walk whose path came out empty never ends: walk again
-        if (actorID == -1 || isMonster || GetMover().IsMoving() || GetWorker().HadWork() || !GetMover().IsShowActor())
-        {
-            idleTime = 0;
-            return;
-        }
-        idleTime += Time.deltaTime;
-        if (idleTime >= IDLE_RESTART_TIME)
-        {
-            idleTime = 0;
-            GetMover().StartIdleDelayMoveAgain();
-        }
-    }
 
     public void Init(int _actorID, int _modeID)
     {

@@ -55,22 +55,6 @@ public class GiftPackageBox2DUI : MonoBehaviour
     public void Show(bool _show, int _giftID)
     {
         giftID = _giftID;
-        if (_show && !StaticHelper.IsBuyedGiftPackage(_giftID))
-        {
-            MainGame2DUI.Instance().HoldALL();
-            tranSelf.gameObject.SetActive(true);
-
-            LeanTween.pause(tranChild.gameObject);
-            LeanTween.cancel(tranChild.gameObject);
-            tranChild.localScale = new Vector3(0.9f, 0.9f, 0.9f);
-            LeanTween.scale(tranChild.gameObject, new Vector3(1.1f, 1.1f, 1.1f), 0.1f).setOnComplete(() =>
-            {
-                LeanTween.scale(tranChild.gameObject, Vector3.one, 0.1f);
-            });
-        }
-        else
-        {
-            tranSelf.gameObject.SetActive(false);
-        }
+        ReviewBox2DUI.PopIn(tranSelf, tranChild, _show && !StaticHelper.IsBuyedGiftPackage(_giftID));
     }
 }

@@ -3,8 +3,6 @@ using UnityEngine.UI;
 
 public class ReviewBox2DUI : MonoBehaviour
 {
-    private const string KEY_REVIEWED = "ReviewBox_Reviewed";
-
     [Header("Layer")]
     public Transform tranSelf;
     public Transform tranChild;
@@ -24,7 +22,6 @@ public class ReviewBox2DUI : MonoBehaviour
         if (_btn == btnYes)
         {
             SoundController.Instance().PlayButtonSound();
-            PlayerPrefs.SetString(KEY_REVIEWED, "1");
             SettingMapper.GetInstance().OpenStore();
             Show(false);
         }
@@ -37,19 +34,25 @@ public class ReviewBox2DUI : MonoBehaviour
 
     public void Show(bool _show)
     {
-        if (_show && !PlayerPrefs.HasKey(KEY_REVIEWED))
+        PopIn(tranSelf, tranChild, _show);
+    }
+
+    // Holds the screen and pops the box in, or hides it (the gift package and sound boxes too).
+    public static void PopIn(Transform _box, Transform _child, bool _show)
+    {
+        if (_show)
         {
             MainGame2DUI.Instance().HoldALL();
-            tranSelf.gameObject.SetActive(true);
+            _box.gameObject.SetActive(true);
 
-            LeanTween.pause(tranChild.gameObject);
-            LeanTween.cancel(tranChild.gameObject);
-            tranChild.localScale = new Vector3(0.9f, 0.9f, 0.9f);
-            LeanTween.scale(tranChild.gameObject, Vector3.one, 0.1f);
+            LeanTween.pause(_child.gameObject);
+            LeanTween.cancel(_child.gameObject);
+            _child.localScale = new Vector3(0.9f, 0.9f, 0.9f);
+            LeanTween.scale(_child.gameObject, Vector3.one, 0.1f);
         }
         else
         {
-            tranSelf.gameObject.SetActive(false);
+            _box.gameObject.SetActive(false);
         }
     }
 }

@@ -44,20 +44,7 @@ public class SettingBar2DUI : MonoBehaviour
 
     public void ShowSoundBox(bool _show)
     {
-        if (_show)
-        {
-            MainGame2DUI.Instance().HoldALL();
-            tranSoundBox.gameObject.SetActive(true);
-
-            LeanTween.pause(tranChild.gameObject);
-            LeanTween.cancel(tranChild.gameObject);
-            tranChild.localScale = new Vector3(0.9f, 0.9f, 0.9f);
-            LeanTween.scale(tranChild.gameObject, Vector3.one, 0.1f);
-        }
-        else
-        {
-            tranSoundBox.gameObject.SetActive(false);
-        }
+        ReviewBox2DUI.PopIn(tranSoundBox, tranChild, _show);
     }
 
     private bool IsShowSoundBox()
