@@ -88,7 +88,7 @@ public static class MainScene
         luck.InitLockDropTable();
         MainGame2DUI main = MainGame2DUI.Instance();
         main.levelUpBox.LevelUpGemBox.SetActive(false);
-        foreach (Transform root in new Transform[] { main.openGiftBox.tranSelf, main.openAdvGiftBox.tranSelf, main.levelUpBox.tranSelf, luck.tranSelf, main.giftPackageBox.tranSelf, main.reviewBox.tranSelf, main.settingBar.tranSoundBox, main.mainBuildingBox.buyBuildingBox.tranSelf }) Panel(root);
+        foreach (Transform root in new Transform[] { main.openGiftBox.tranSelf, main.openAdvGiftBox.tranSelf, main.levelUpBox.tranSelf, luck.tranSelf, main.giftPackageBox.tranSelf, main.reviewBox.tranSelf, main.settingBar.tranSoundBox, main.mainBuildingBox.buyBuildingBox.tranSelf, main.mainInforBox.tranSelf, main.missionRequireBox.tranSelf, main.expandBox.tranSelf }) Panel(root);
         main.settingBar.btnSetting.transform.SetParent(main.settingBar.transform, false);
         foreach (Component part in new Component[] { main.mainBuildingBox.btnMove, main.mainBuildingBox.btnFlip, main.mainBuildingBox.btnBack }) part.transform.SetParent(main.mainBuildingBox.tranEditPage, false);
         foreach (Component part in new Component[] { main.mainBuildingBox.btnMission, main.mainBuildingBox.btnWorking, main.mainBuildingBox.btnEdit }) part.transform.SetParent(main.mainBuildingBox.tranHadBuildingPage, false);

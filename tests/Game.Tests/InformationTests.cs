@@ -19,6 +19,7 @@ public class InformationTests
     public void MainInformationWindowShowsTheIslandAndEachTab()
     {
         Scene.Open();
+        Assert.Contains("not pressable", Scene.Run("click MainInforBox2DUI.btnBuilding"));
         Scene.Run("click ActorInforBar2DUI.btnMainInfor", "wait 1");
         MainInforBox2DUI infor = Infor();
         Assert.True(infor.IsShow());
