@@ -22,6 +22,7 @@ public class Commands
     {
         List<string> words = Split(line);
         if (words.Count == 0 || words[0].StartsWith("#")) return true;
+        Engine.NextFrame();
         try
         {
             switch (words[0])
@@ -128,17 +129,17 @@ public class Commands
             return;
         }
         PointerEventData data = new PointerEventData(null);
-        foreach (MonoBehaviour behaviour in live.GetComponents<MonoBehaviour>())
+        MonoBehaviour[] behaviours = live.GetComponents<MonoBehaviour>();
+        foreach (MonoBehaviour behaviour in behaviours)
         {
             MethodInfo mouse = behaviour.GetType().GetMethod("OnMouseDown", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-            if (mouse != null)
-            {
-                mouse.Invoke(behaviour, null);
-                continue;
-            }
-            // A touch: down, held for those seconds of the player loop, up, then the click.
-            if (behaviour is IPointerDownHandler down) down.OnPointerDown(data);
-            if (hold > 0f) Engine.Step(hold);
+            if (mouse != null) mouse.Invoke(behaviour, null);
+            else if (behaviour is IPointerDownHandler down) down.OnPointerDown(data);
+        }
+        // A touch: down on each script, held once for those seconds of the player loop, then up and the click.
+        if (hold > 0f) Engine.Step(hold);
+        foreach (MonoBehaviour behaviour in behaviours)
+        {
             if (behaviour is IPointerUpHandler up) up.OnPointerUp(data);
             if (behaviour is IPointerClickHandler handler) handler.OnPointerClick(data);
         }

@@ -24,7 +24,7 @@ class Program
     static void Main(string[] args)
     {
         string port = args.Length > 0 ? args[0] : "8080";
-        string version = args.Length > 1 ? args[1] : Environment.GetEnvironmentVariable("GAME_VERSION") ?? "2";
+        string version = args.Length > 1 ? args[1] : "2";
         HttpListener listener = new HttpListener();
         listener.Prefixes.Add("http://127.0.0.1:" + port + Prefix);
         listener.Start();

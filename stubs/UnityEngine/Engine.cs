@@ -64,6 +64,12 @@ namespace UnityEngine
             while (realTime < end) Frame(FrameTime);
         }
 
+        // A frame of its own for a player's touch or a typed command, with no time passing.
+        public static void NextFrame()
+        {
+            frameCount++;
+        }
+
         public static void Frame(float dt)
         {
             frameCount++;

@@ -219,7 +219,9 @@ public class BuildingTests
         Assert.Equal(GameManager.State.NULL, GameManager.Instance().GetState());
         Assert.Equal(Building.BuildingType._3_MAIN_0_HOUSE_0_0, Box(1).GetBuildingType());
         Assert.True(Box(2).IsNullBuilding());
+        float time = Time.time;
         Scene.Run("tap FloorBox1 0.5");
+        Assert.Equal(time + 0.5f, Time.time, 2);
         Assert.False(MainGame2DUI.Instance().GetMainBuildingBox().IsShowPage(MainBuildingBox2DUI.PageState.BUILDING_UP_DOWN));
         bool flipped = Box(1).IsFliped();
         Scene.Run("tap FloorBox1 1.2", "click MainBuildingBox2DUI.btnFlip");

@@ -53,7 +53,7 @@ public class TextTests
         text.text = "Weltrangliste";
         PlayerPrefs.SetString("DISPLAY_LANGUAGE", "English");
         GameText.getInstance().initDatabase(null, null);
-        Scene.Run("menu LangSwManager \"Find All LanguageSwitcher\"", "call LangSwManager RefreshAll");
+        Scene.Run("tap FloorBox2", "menu LangSwManager \"Find All LanguageSwitcher\"", "call LangSwManager RefreshAll");
         Assert.Equal(new Component[] { text, tmp, mesh }.Select(l => l.GetComponent<LanguageSwitcher>()), LangSwManager.Instance.AllList);
         Assert.Equal("World Ranking", text.text);
     }
