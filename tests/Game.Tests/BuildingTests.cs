@@ -270,7 +270,7 @@ public class BuildingTests
     }
 
     [Fact]
-    public void AJobWithEveryVillagerBusyStaysQueuedWithoutWorkers()
+    public void ABuildWithEveryVillagerBusyWaitsForAFreeWorkerThenFinishes()
     {
         Scene.Open();
         string output = Scene.Run("call StaticHelper addUserProfileValue_Coin 100000");
@@ -281,6 +281,10 @@ public class BuildingTests
         Assert.DoesNotContain("error", output);
         Assert.Contains(Box(8), WorkerController.Instance().jobs);
         Assert.DoesNotContain(ActorController.Instance().actors, a => a.GetWorker().workFloorBoxID == 8);
+        Scene.Run("wait 20");
+        Assert.False(Box(8).StartedBuildTimer());
+        Scene.Run("wait 70");
+        Assert.False(Box(8).IsBuilding());
     }
 
     [Fact]

@@ -20,6 +20,8 @@ public class InformationTests
     {
         Scene.Open();
         Assert.Contains("not pressable", Scene.Run("click MainInforBox2DUI.btnBuilding"));
+        // during a House's construction, which neither tab counts
+        Scene.Run("click ShopBar2DUI.btnShop", "call BuyBuildingBox2DUI SelectBuilding 3", "click BuyBuildingBox2DUI.btnBuy");
         Scene.Run("click ActorInforBar2DUI.btnMainInfor", "wait 1");
         MainInforBox2DUI infor = Infor();
         Assert.True(infor.IsShow());
@@ -39,7 +41,7 @@ public class InformationTests
 
         Scene.Run("click MainInforBox2DUI.btnStore", "wait 1");
         Assert.Equal(new[] { StaticHelper.GetResTypeName(1), StaticHelper.GetResTypeName(2) }, infor.storeList.itemObjs.Select(r => r.txtName.GetText()));
-        Assert.Equal(GameData_Default.NEWPLAYER_COIN.ToString(), infor.storeList.itemObjs[0].txtCount.GetText());
+        Assert.Equal((GameData_Default.NEWPLAYER_COIN - 100).ToString(), infor.storeList.itemObjs[0].txtCount.GetText());
 
         Scene.Run("click MainInforBox2DUI.btnTech", "wait 1");
         Assert.Equal(Text().GetOther(3) + " 2", infor.technologyTable.rowObjs[0].GetComponent<TechnologyLevelRowObj>().txtLevel.GetText());

@@ -101,9 +101,11 @@ public class MissionTests
     [Fact]
     public void RequireListSortsByTimeSelectsHandsInAndJumpsToTheHouse()
     {
-        Scene.Open();
+        string data = Scene.Open();
         BuildSecondHouse();
-        Scene.Run("call StaticHelper addUserProfileValue_Item 11 2", "call MainGame2DUI UpdateMissionRequireList false");
+        // after a restart the badge counts both ready houses
+        Scene.Run("call StaticHelper SetTutorialFlag 3", "call StaticHelper addUserProfileValue_Item 11 2", "quit");
+        Scene.Open(data);
         Assert.Equal("2", MainGame2DUI.Instance().GetShopBar().txtRequireCount.GetText());
         Scene.Run("click ShopBar2DUI.btnRequireList", "wait 1");
         int other = List.missionRequireBoxObjs[1].GetFloorBoxID();

@@ -95,6 +95,9 @@ public class StartTests
     {
         Scene.Open();
         for (int i = 1; i < level; i++) Scene.Run("call StaticHelper addUserProfileValue_IslandExp 100000");
+        // a tap on a war camp is no way in
+        Scene.Run("call StaticHelper NewBuilding 1 _14_WAR_0_WARCAMP_0_0 False", "call FloorBox1 UpdateFloorBox False", "tap FloorBox1", "wait 1");
+        Assert.Equal(GameController.WorldArea.MainWorld, GameController.Instance().worldArea);
         Scene.Run("call SettingMapper OnReady");
 
         SettingMapper setting = SettingMapper.GetInstance();

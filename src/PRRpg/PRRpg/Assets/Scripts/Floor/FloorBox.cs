@@ -396,7 +396,7 @@ public class FloorBox : MonoBehaviour
                 _ready++;
             }
         }
-        return _ready >= workers.Count;
+        return workers.Count > 0 && _ready >= workers.Count;
     }
 
     private void ReleaseWorkers()
@@ -521,9 +521,6 @@ public class FloorBox : MonoBehaviour
             case FloorBoxType.CASTLE:
                 MainGame2DUI.Instance().ShowMainInforBox();
                 break;
-            case FloorBoxType.WAR:
-                GameController.Instance().SetWorldArea(GameController.WorldArea.AdventureWorld);
-                break;
             default:
                 ClickWork();
                 break;
@@ -572,7 +569,7 @@ public class FloorBox : MonoBehaviour
 
     private bool CanMoveBuilding()
     {
-        return CanEdit() && !IsLocked() && !IsNullBuilding() && !IsBuilding() && !IsWorking() && !GameManager.Instance().HadState();
+        return CanEdit() && !IsLocked() && !IsWorking() && !GameManager.Instance().HadState();
     }
 
     private void FlipBuilding()
@@ -773,7 +770,7 @@ public class FloorBox : MonoBehaviour
 
     public bool CanEdit()
     {
-        return GetData().getDisplay() && !IsNullBuilding();
+        return GetData().getDisplay() && !IsNullBuilding() && !IsBuilding();
     }
 
     public bool IsNullBuilding()

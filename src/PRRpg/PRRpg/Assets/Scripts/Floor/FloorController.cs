@@ -80,6 +80,7 @@ public class FloorController : MonoBehaviour
             {
                 AddGiftBox((_giftFloorBox != null && !_giftFloorBox.IsLocked()) ? _giftFloorBox : GetRandomFloorBox(false));
             }
+            MainGame2DUI.Instance().UpdateMissionRequireList();
         }
         isCreating = false;
     }
