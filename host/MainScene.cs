@@ -88,7 +88,14 @@ public static class MainScene
         luck.InitLockDropTable();
         MainGame2DUI main = MainGame2DUI.Instance();
         main.levelUpBox.LevelUpGemBox.SetActive(false);
-        foreach (Transform root in new Transform[] { main.openGiftBox.tranSelf, main.openAdvGiftBox.tranSelf, main.levelUpBox.tranSelf, luck.tranSelf, main.giftPackageBox.tranSelf, main.reviewBox.tranSelf, main.settingBar.tranSoundBox, main.mainBuildingBox.buyBuildingBox.tranSelf, main.mainInforBox.tranSelf, main.missionRequireBox.tranSelf, main.expandBox.tranSelf }) Panel(root);
+        foreach (Transform root in new Transform[] { main.openGiftBox.tranSelf, main.openAdvGiftBox.tranSelf, main.levelUpBox.tranSelf, luck.tranSelf, main.giftPackageBox.tranSelf, main.reviewBox.tranSelf, main.settingBar.tranSoundBox, main.mainBuildingBox.buyBuildingBox.tranSelf, main.mainInforBox.tranSelf, main.missionRequireBox.tranSelf, main.expandBox.tranSelf, main.errorMsgBox.tranSelf, main.popupFuncationBox.tranSelf }) Panel(root);
+        // The pop-up's boxes keep their scripts live beside its tranSelf (their Init starts a timer before the pop-up shows), their parts under their own tranSelf inside the pop-up's.
+        foreach (Transform root in new Transform[] { main.popupFuncationBox.workingTimeBox.tranSelf, main.popupFuncationBox.missionUpGradeBox.tranSelf, main.popupFuncationBox.buildBox.tranSelf })
+        {
+            Panel(root);
+            root.parent.SetParent(main.popupFuncationBox.transform, false);
+            root.SetParent(main.popupFuncationBox.tranSelf, false);
+        }
         main.settingBar.btnSetting.transform.SetParent(main.settingBar.transform, false);
         foreach (Component part in new Component[] { main.mainBuildingBox.btnMove, main.mainBuildingBox.btnFlip, main.mainBuildingBox.btnBack }) part.transform.SetParent(main.mainBuildingBox.tranEditPage, false);
         foreach (Component part in new Component[] { main.mainBuildingBox.btnMission, main.mainBuildingBox.btnWorking, main.mainBuildingBox.btnEdit }) part.transform.SetParent(main.mainBuildingBox.tranHadBuildingPage, false);
@@ -102,6 +109,8 @@ public static class MainScene
         SettingMapper mapper = SettingMapper.GetInstance();
         mapper.VersionBox_Whole.SetParent(mapper.VersionBox, false);
         mapper.Version_txt = new[] { Child<UnityEngine.UI.Text>(mapper.VersionBox_Whole, "txtTitle"), Child<UnityEngine.UI.Text>(mapper.VersionBox_Whole, "txtContent1"), Child<UnityEngine.UI.Text>(mapper.VersionBox_Whole, "txtContent2") };
+        Child<UnityEngine.UI.Button>(mapper.VersionBox_Whole, "btnClose").onClick.AddListener(mapper.PlayHoldVersionBox);
+        Child<UnityEngine.UI.Button>(mapper.VersionBox_Whole, "btnStore").onClick.AddListener(mapper.OpenStore);
         mapper.VersionBox.gameObject.SetActive(false);
         foreach (Component part in new Component[] { mapper.CR_Content, mapper.CR_Coin, mapper.CR_Confirm1, mapper.CR_Confirm2 }) part.transform.SetParent(mapper.CR_GO.transform, false);
         mapper.CR_GO.SetActive(false);
@@ -116,7 +125,9 @@ public static class MainScene
         foreach (Component part in new Component[] { mask.imgLoadingBar, mask.txtLoadingMsg }) part.transform.SetParent(mask.tranLoadingBar, false);
         foreach (Component part in new Component[] { mapper.GoInBattleBtn_btn, mapper.GoInBattleBtn_txt, mapper.GoInBattleBtn_img, mapper.GoInBattleBtn_Icon_img }) part.transform.SetParent(mapper.GoInBattleBtn, false);
         mapper.GoInBattleBtn_btn.onClick.AddListener(ExlporeUI.GetInstance().PressInMode);
+        MelsatixTutorScript.GetInstance().GoInBtn.onClick.AddListener(ExlporeUI.GetInstance().PressInMode);
         infor.pageBoxs.AddRange(new[] { infor.actorInforList.transform, infor.buildingList.transform, infor.actorList.transform, infor.storeList.transform, infor.technologyTable.transform });
+        foreach (Transform page in infor.pageBoxs) page.gameObject.SetActive(false);
         AdventureBattleController battle = UnityEngine.Object.FindObjectOfType<AdventureBattleController>();
         battle.colorBGs.AddRange(new[] { Color.white, new Color(0.4f, 0.75f, 0.95f), new Color(0.3f, 0.55f, 0.75f), new Color(0.25f, 0.2f, 0.3f) });
         for (int i = 0; i < 9; i++)

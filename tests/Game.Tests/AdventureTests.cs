@@ -190,9 +190,8 @@ public class AdventureTests
         MelsatixTutorScript tutor = MelsatixTutorScript.GetInstance();
         Assert.True(tutor.gameObject.activeSelf);
         Assert.Equal("Welcome, explorer! Beyond the sea lie lands full of treasure.", tutor.theWord.text);
-        Tutor(3, "wait 0");
-        Assert.False(tutor.TheBtn.interactable);
-        Tutor(1, "wait 1");
+        Tutor(2, "wait 0");
+        Scene.Run("click MelsatixTutorScript.GoInBtn", "wait 1");
         Assert.Equal(GameController.WorldArea.AdventureWorld, GameController.Instance().worldArea);
         Assert.Equal("Each field holds a battle. Tap a field to look at it.", tutor.theWord.text);
         Tutor(4, "wait 2");

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -88,6 +89,7 @@ public class BuildingTests
         Touch(Box(1).GetFloor());
         BuildBox2DUI build = MainGame2DUI.Instance().GetPopupFuncationBox().GetBuildBox();
         Assert.Equal("1", build.resVal.txtValue.GetText());
+        Assert.Contains("not pressable", Scene.Run("click MissionUpGradeBox.btnSubmit"));
         Scene.Run("wait 5");
         Assert.StartsWith(Text().GetOther(5) + " : 00:00:", build.txtTime.GetText());
         Assert.NotEqual("0%", build.txtPercent.GetText());
@@ -95,6 +97,7 @@ public class BuildingTests
         Assert.Equal(19, (double)StaticHelper.GetUserProfile().getUserDiamond());
         Assert.False(Box(1).IsBuilding());
         Assert.False(build.IsShow());
+        Assert.Equal(4, Regex.Matches(Scene.Run("click BuildBox2DUI.btnStart", "click WorkingTimeBox.btnSpeedUp", "click PopupFuncationBox.btnEdit", "click PopupFuncationBox.btnLevelUp"), "not pressable").Count);
     }
 
     [Fact]

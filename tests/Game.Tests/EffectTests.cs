@@ -77,8 +77,8 @@ public class EffectTests
     public void Scale3DUIPulsesTheSpeedUpButtonOfTheWorkingBox()
     {
         Scene.Open();
-        string before = Scene.Run("call FloorBox Clicked BUILDING", "wait 0.5", "show WorkingTimeBox");
-        string after = Scene.Run("wait 1", "show WorkingTimeBox");
+        string before = Scene.Run("call FloorBox Clicked BUILDING", "wait 0.5", "show PopupFuncationBox");
+        string after = Scene.Run("wait 1", "show PopupFuncationBox");
         Regex pulse = new Regex(@"animBtnSpeedUp\s+tranSelf\s+tranChild: scale ([\d.]+)");
         Assert.True(float.Parse(pulse.Match(after).Groups[1].Value) > float.Parse(pulse.Match(before).Groups[1].Value));
     }

@@ -24,6 +24,7 @@ public class InformationTests
         MainInforBox2DUI infor = Infor();
         Assert.True(infor.IsShow());
         Assert.True(infor.IsShow_IslandInforPage());
+        Assert.Single(infor.pageBoxs, p => p.gameObject.activeSelf);
         Assert.Equal(Text().GetOther(0) + 1, infor.actorInforList.txtLevel.GetText());
         Assert.Equal(Text().GetOther(15) + " : " + StaticHelper.GetBuildingCount(), infor.actorInforList.txtBuilding.GetText());
 
@@ -89,6 +90,7 @@ public class InformationTests
         Scene.Run("click ErrorMsgBox." + button, "wait 1");
         Assert.Equal(expected, called);
         Assert.False(box.tranSelf.gameObject.activeSelf);
+        Assert.Contains("not pressable", Scene.Run("click ErrorMsgBox.btnYes"));
     }
 
     [Fact]

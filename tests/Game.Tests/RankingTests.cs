@@ -96,7 +96,10 @@ public class RankingTests
             Scene.Run("wait 2");
             SettingMapper mapper = SettingMapper.GetInstance();
             Assert.Equal(opens, mapper.VersionBox.gameObject.activeSelf);
-            if (opens) Assert.Equal(GameText.getInstance().langMap[(int)GameText.Dialog.Dialog_VersionUpdate], mapper.Version_txt[0].text);
+            if (!opens) return;
+            Assert.Equal(GameText.getInstance().langMap[(int)GameText.Dialog.Dialog_VersionUpdate], mapper.Version_txt[0].text);
+            Assert.Contains("OpenURL: market://", Scene.Run("click SettingMapper/btnStore", "click SettingMapper/btnClose", "wait 1"));
+            Assert.False(mapper.VersionBox.gameObject.activeSelf);
         }
     }
 }
