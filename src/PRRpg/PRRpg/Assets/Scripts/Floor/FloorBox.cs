@@ -661,13 +661,13 @@ public class FloorBox : MonoBehaviour
         tranArrow.gameObject.SetActive(_show);
     }
 
-    // Shows the mission icon once the house has a mission and its wait time is over.
+    // Shows the mission icon once the house has a mission and its wait time is over; the island's making refreshes the list once at its end.
     public void CheckMission()
     {
         bool _show = CanMissionRequire() && MonkeyTimer.GetTimeYMDHMSLong() >= GetData().getNextMissionTime();
         bool _shown = tranMissionIcon.gameObject.activeSelf;
         tranMissionIcon.gameObject.SetActive(_show);
-        if (_show && !_shown)
+        if (_show && !_shown && !FloorController.Instance().IsCreating())
         {
             MainGame2DUI.Instance().UpdateMissionRequireList();
         }
