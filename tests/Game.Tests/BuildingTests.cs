@@ -138,7 +138,6 @@ public class BuildingTests
         Scene.Open();
         Touch(Box(0).GetBuilding());
         Assert.True(Box(0).IsWorking());
-        Assert.True(WorkerController.Instance().Contain(Box(0)));
         ActorObject worker = ActorController.Instance().actors.Single(a => a.GetWorker().workFloorBoxID == 0);
         Assert.Equal(0, (int)StaticHelper.GetActor(worker.GetID()).getWorkIn());
         Scene.Run("wait 2");
@@ -152,7 +151,6 @@ public class BuildingTests
         Assert.Equal(income, (double)Box(0).GetData().getTotalInCome());
         Assert.Equal(-1, (int)StaticHelper.GetActor(worker.GetID()).getWorkIn());
         Scene.Run("wait 0.5");
-        Assert.False(WorkerController.Instance().Contain(Box(0)));
         Assert.False(worker.GetWorker().HadWork());
     }
 
@@ -278,6 +276,7 @@ public class BuildingTests
     public void ABuildWithEveryVillagerBusyWaitsForAFreeWorkerThenFinishes()
     {
         Scene.Open();
+        Touch(Box(0).GetBuilding());
         string output = Scene.Run("call StaticHelper addUserProfileValue_Coin 100000");
         foreach (int id in new[] { 1, 3, 5, 6, 8 })
         {

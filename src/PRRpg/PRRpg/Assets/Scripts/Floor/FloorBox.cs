@@ -376,6 +376,10 @@ public class FloorBox : MonoBehaviour
             return false;
         }
         workers.Add(_worker);
+        if (FullWorker())
+        {
+            WorkerController.Instance().RemoveJob(this);
+        }
         return true;
     }
 
