@@ -84,19 +84,21 @@ public class Commands
     }
 
     // A live component: the first of a class, the game's component on the live object of that name (e.g. FloorBox3),
-    // or an object of that name inside another (MissionList2DUI/0).
-    public static Component Live(string name)
+    // or an object of that name inside another (MissionList2DUI/0); with hidden, a hidden one where no live one is.
+    public static Component Live(string name, bool hidden = false)
     {
         int slash = name.LastIndexOf('/');
         if (slash > 0)
         {
-            Transform found = Live(name.Substring(0, slash)).GetComponentsInChildren<Transform>().FirstOrDefault(t => t.name == name.Substring(slash + 1));
+            Transform found = Live(name.Substring(0, slash), hidden).GetComponentsInChildren<Transform>(hidden).OrderBy(t => !t.gameObject.activeInHierarchy).FirstOrDefault(t => t.name == name.Substring(slash + 1));
             if (found == null) throw new ArgumentException("no live " + name);
             return found;
         }
         Type type = FindType(name);
         Component live = type != null ? UnityEngine.Object.FindObjectOfType(type) as Component
             : UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.name == name && b.gameObject.activeInHierarchy && b.GetType().Assembly == typeof(GameStartUpManager).Assembly);
+        if (live == null && hidden) live = Engine.Roots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true))
+            .FirstOrDefault(b => type != null ? type.IsInstanceOfType(b) : b.name == name && b.GetType().Assembly == typeof(GameStartUpManager).Assembly);
         if (live == null) throw new ArgumentException("no live " + name);
         return live;
     }
@@ -104,7 +106,7 @@ public class Commands
     private void Click(string path)
     {
         int dot = path.IndexOf('.');
-        Component live = Live(dot < 0 ? path : path.Substring(0, dot));
+        Component live = Live(dot < 0 ? path : path.Substring(0, dot), true);
         Button button = live.GetComponents<Button>().FirstOrDefault();
         if (dot >= 0)
         {

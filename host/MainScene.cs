@@ -68,7 +68,7 @@ public static class MainScene
         if (font != null) font.textType = MainFont.TextType.UnityText;
     }
 
-    // What the prefabs held: the chicken farm's pet with its front and back sprites.
+    // What the prefabs held: the chicken farm's pet with its front and back sprites, the villager's speech icon in its box, its sprite on its bobbing point.
     private static void FillPrefabs()
     {
         string farm = FloorObjectLoader.PATH_BUILDING + Building.BuildingType._7_FARM_1_CHICKENFARM_0_0;
@@ -77,6 +77,10 @@ public static class MainScene
         pet.sprites = new[] { Resources.Load<SpriteRenderer>(farm + "/Pet/Front"), Resources.Load<SpriteRenderer>(farm + "/Pet/Back") };
         pet.tranModel.SetParent(pet.tranChild, false);
         foreach (SpriteRenderer sprite in pet.sprites) sprite.transform.SetParent(pet.tranModel, false);
+        SpeechBoxScript speech = Resources.Load<SpeechBoxScript>("MelsatixPrefabs/IconBox");
+        Under(speech.tranBox, speech.sprIcon);
+        string villager = ActorController.PATH_ACTOR + GameData_Actor.ActorType.AlphaActor;
+        Under(Resources.Load<ActorMovePointer>(villager).tranPointY, Resources.Load<ActorSpriteAnimation>(villager).sprActor);
     }
 
     // The lists that the scene's inspector held.
@@ -96,6 +100,27 @@ public static class MainScene
             root.parent.SetParent(main.popupFuncationBox.transform, false);
             root.SetParent(main.popupFuncationBox.tranSelf, false);
         }
+        // Each group's parts under the group that the code shows and hides.
+        PopupFuncationBox popup = main.popupFuncationBox;
+        MissionUpGradeBox upgrade = popup.missionUpGradeBox;
+        Under(upgrade.tranTimer, upgrade.txtTime);
+        Under(upgrade.btnSkipTime, upgrade.imgSkip, upgrade.txtSkipTime, upgrade.txtSkipTimeVal);
+        Under(upgrade.btnChange, upgrade.imgChange, upgrade.txtChangel, upgrade.txtChangeVal);
+        Under(upgrade.btnSubmit, upgrade.txtSubmit);
+        Under(upgrade.tranInforBox, upgrade.txtInfor);
+        Under(popup.tranNextLevel, popup.txtNextLevel);
+        Under(popup.tranUpgradeBox, popup.txtUpGrade, popup.btnUpGrade);
+        Under(popup.tranEditBox, popup.txtEdit, popup.btnEdit);
+        Under(popup.tranWorkingBox, popup.txtWorking, popup.btnWorking);
+        foreach (Transform box in new[] { popup.tranUpgradeBox, popup.tranEditBox, popup.tranWorkingBox }) box.gameObject.SetActive(false);
+        Under(popup.workingTimeBox.btnSpeedUp, popup.workingTimeBox.txtSpeedUp);
+        Under(main.openGiftBox.btnGet, main.openGiftBox.txtGet);
+        Under(main.shopBar.tranRequireIcon, main.shopBar.txtRequireCount);
+        Under(main.shopBar.tranNewBuildingIcon, main.shopBar.txtNewBuildingCount);
+        Under(main.missionBar.tranFinishIcon, main.missionBar.txtFinishCount);
+        Under(main.mainPageUIAnim.canvasTopBar, main.actorInforBar, main.happyBar);
+        Under(main.mainPageUIAnim.canvasBottomBar, main.shopBar, main.storeBar, main.missionBar);
+        Under(main.mainPageUIAnim.tranDefaultButton, main.settingBar);
         main.settingBar.btnSetting.transform.SetParent(main.settingBar.transform, false);
         foreach (Component part in new Component[] { main.mainBuildingBox.btnMove, main.mainBuildingBox.btnFlip, main.mainBuildingBox.btnBack }) part.transform.SetParent(main.mainBuildingBox.tranEditPage, false);
         foreach (Component part in new Component[] { main.mainBuildingBox.btnMission, main.mainBuildingBox.btnWorking, main.mainBuildingBox.btnEdit }) part.transform.SetParent(main.mainBuildingBox.tranHadBuildingPage, false);
@@ -116,16 +141,26 @@ public static class MainScene
         mapper.CR_GO.SetActive(false);
         mapper.CR_Confirm1.onClick.AddListener(mapper.ConfirmGetBonus_CR);
         mapper.CR_Confirm2.onClick.AddListener(mapper.CloseMultiReward);
-        MelsatixTutorScript.GetInstance().TheBtn.onClick.AddListener(MelsatixTutorScript.GetInstance().PressNext);
+        MelsatixTutorScript tutor = MelsatixTutorScript.GetInstance();
+        tutor.TheBtn.onClick.AddListener(tutor.PressNext);
+        tutor.GoInBtn.onClick.AddListener(tutor.PressNext);
+        Under(tutor.TutorMessageBox_Bottm, tutor.theWord);
         ActorInforBar2DUI bar = UnityEngine.Object.FindObjectOfType<ActorInforBar2DUI>();
         bar.resLabDiamond.resourceType = ResourceType.Gems;
+        Under(bar.tranCoinList, bar.btnFreeCoin, bar.btnTestGooglePlay, bar.tranCoinListTail);
+        Under(bar.btnFreeCoin, bar.txtFreeCoin, bar.btnFreeCoin_Mask);
+        Under(bar.btnFreeCoin_Mask, bar.btnFreeCoin_txt);
+        Under(bar.tranDiamondList, bar.btnFreeGem, bar.tranDiamondListTail);
+        Under(bar.btnFreeGem, bar.btnFreeGem_Mask);
+        Under(bar.btnFreeGem_Mask, bar.btnFreeGem_txt);
+        // The coin and gem lists start closed.
+        foreach (UnityEngine.UI.Button free in new[] { bar.btnFreeCoin, bar.btnTestGooglePlay, bar.btnFreeGem }) free.gameObject.SetActive(false);
         IconEmitter.GetInstance().Target = new[] { bar.GetExpTailPoint().gameObject, bar.resLabCoin.gameObject, bar.resLabDiamond.gameObject, bar.GetCenterPoint().gameObject };
         GameMask2DUI mask = UnityEngine.Object.FindObjectOfType<GameMask2DUI>();
         foreach (Component part in new Component[] { mask.canvasMask, mask.tranCloud, mask.tranLoadingBar }) part.transform.SetParent(mask.tranSelf, false);
         foreach (Component part in new Component[] { mask.imgLoadingBar, mask.txtLoadingMsg }) part.transform.SetParent(mask.tranLoadingBar, false);
         foreach (Component part in new Component[] { mapper.GoInBattleBtn_btn, mapper.GoInBattleBtn_txt, mapper.GoInBattleBtn_img, mapper.GoInBattleBtn_Icon_img }) part.transform.SetParent(mapper.GoInBattleBtn, false);
         mapper.GoInBattleBtn_btn.onClick.AddListener(ExlporeUI.GetInstance().PressInMode);
-        MelsatixTutorScript.GetInstance().GoInBtn.onClick.AddListener(ExlporeUI.GetInstance().PressInMode);
         infor.pageBoxs.AddRange(new[] { infor.actorInforList.transform, infor.buildingList.transform, infor.actorList.transform, infor.storeList.transform, infor.technologyTable.transform });
         foreach (Transform page in infor.pageBoxs) page.gameObject.SetActive(false);
         AdventureBattleController battle = UnityEngine.Object.FindObjectOfType<AdventureBattleController>();
@@ -170,6 +205,10 @@ public static class MainScene
             }
             require.missionRequireBoxObjs.Add(tile);
         }
+        Under(require.tranRightArea, require.inHouseBox, require.txtName, require.btnSearch, require.btnLockMask, require.btnSubmit, require.btnChange);
+        Under(require.btnSubmit, require.txtSubmit);
+        Under(require.btnChange, require.imgChange, require.txtChangel, require.txtChangeVal);
+        Under(require.tranCompletedALL, require.txtCompletedALL);
     }
 
     // Puts the other parts of a panel under its root, hidden as the scene was saved.
@@ -182,6 +221,12 @@ public static class MainScene
             else part.SetParent(root, false);
         }
         root.gameObject.SetActive(false);
+    }
+
+    // Puts a group's parts under it, as the scene held them.
+    private static void Under(Component group, params Component[] parts)
+    {
+        foreach (Component part in parts) part.transform.SetParent(group.transform, false);
     }
 
     private static T Child<T>(Transform parent, string name) where T : Component

@@ -34,6 +34,7 @@ public class AdventureTests
         Assert.True(Shown(Ui().GetAdventureGamePlay().tranSelf));
         Assert.Equal(CameraMove.Instance().maxOrthographicSize, camera.orthographicSize);
         Assert.Equal(Battle().colorBGs[2], Battle().spriteBG.color);
+        Assert.Contains("not pressable", Scene.Run("click ShopBar2DUI.btnShop"));
         Scene.Run("call GameController SetWorldArea BattleRoom", "wait 1");
         Assert.False(Shown(AdventureFloorController.Instance().tranFloorLayer));
         Assert.Equal(CameraMove.Instance().defineOrthographicSize, camera.orthographicSize);
@@ -42,6 +43,7 @@ public class AdventureTests
         Assert.Equal(GameController.WorldArea.MainWorld, GameController.Instance().worldArea);
         Assert.True(Shown(FloorController.Instance().tranFloorLayer));
         Assert.False(Shown(Ui().GetAdventureGamePlay().tranSelf));
+        Assert.True(Shown(MainGame2DUI.Instance().GetShopBar().btnShop));
         Assert.Equal(Battle().colorBGs[1], Battle().spriteBG.color);
     }
 
@@ -190,8 +192,11 @@ public class AdventureTests
         MelsatixTutorScript tutor = MelsatixTutorScript.GetInstance();
         Assert.True(tutor.gameObject.activeSelf);
         Assert.Equal("Welcome, explorer! Beyond the sea lie lands full of treasure.", tutor.theWord.text);
-        Tutor(2, "wait 0");
+        // the go-in button moves the tutorial on as TheBtn does: the map opens at its step, TheBtn waits for it
         Scene.Run("click MelsatixTutorScript.GoInBtn", "wait 1");
+        Assert.Equal(GameController.WorldArea.MainWorld, GameController.Instance().worldArea);
+        Tutor(1, "wait 0");
+        Assert.Contains("TheBtn is not pressable", Scene.Run("click MelsatixTutorScript.GoInBtn", "wait 0.1", "click MelsatixTutorScript.TheBtn", "wait 1"));
         Assert.Equal(GameController.WorldArea.AdventureWorld, GameController.Instance().worldArea);
         Assert.Equal("Each field holds a battle. Tap a field to look at it.", tutor.theWord.text);
         Tutor(4, "wait 2");
@@ -199,7 +204,9 @@ public class AdventureTests
         Assert.True(Shown(Ui().GetAdventureGamePlay().tranBattleRoom));
         Tutor(1, "wait 1");
         Assert.Equal(1, Battle().GetSelfScore());
-        Tutor(1, "wait 3");
+        Tutor(1, "wait 0");
+        Assert.False(Shown(tutor.theWord));
+        Scene.Run("wait 3");
         Assert.True(Shown(Ui().GetAdventureEndGameBox().tranSelf));
         Assert.Equal(3, (int)StaticHelper.GetAdventure(0).getStar());
         Assert.True(Shown(tutor.TutorFinger.tranChild));

@@ -130,6 +130,8 @@ public class BuildingTests
         Assert.Equal(Text().GetOther(0) + 1, popup.txtLevel.GetText());
         Assert.Equal(exp, popup.txtExp.GetText());
         Assert.StartsWith(Text().GetOther(3) + " 1", popup.txtNextLevel.GetText());
+        Assert.False(Shown(popup.txtNextLevel));
+        Assert.Equal(3, Regex.Matches(Scene.Run("click PopupFuncationBox.btnEdit", "click PopupFuncationBox.btnUpGrade", "click PopupFuncationBox.btnWorking"), "not pressable").Count);
     }
 
     [Fact]
@@ -198,6 +200,9 @@ public class BuildingTests
         Assert.Equal(ActorSpriteAnimation.ActionType.JUMP, actor.GetActorSpriter().GetAction());
         Assert.True(Until(() => mover.GetFloorBoxIndex() == 10, 5f));
         Assert.True(Until(() => ActorController.Instance().actors.Any(a => a.GetMover().TheBox.tranBox.gameObject.activeSelf), 30f));
+        Assert.All(ActorController.Instance().actors, a => Assert.Equal(Shown(a.GetMover().TheBox.tranBox), Shown(a.GetMover().TheBox.sprIcon)));
+        Assert.True(Until(() => ActorController.Instance().actors.Any(a => !a.GetMover().IsShowActor()), 30f));
+        Assert.All(ActorController.Instance().actors, a => Assert.Equal(a.GetMover().IsShowActor(), Shown(a.GetActorSpriter().sprActor)));
         // standing already on each box's point of the path, the walk still steps into the next box
         mover.SetStartFloorBox(Box(4), true, true, true);
         mover.GetTransform().position = Box(4).GetMovePointer().GetMovePoint(Box(4).GetMovePointer().GetNearPointID(Box(3).GetFirstPoint())).position;

@@ -1,7 +1,9 @@
+using System.Text.RegularExpressions;
 using DataObject;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class MissionTests
 {
@@ -37,6 +39,7 @@ public class MissionTests
         Assert.Equal(3, box.resObjs.Count);
         Assert.Contains("Wood x2", box.txtInfor.GetText());
         Assert.Contains("Coins x50", box.txtInfor.GetText());
+        Assert.False(Shown(box.txtInfor));
         House.setExp(GameData_Building.GetUpgradeTypeValue(GameData_Building.GetBuildingValue(Building.BuildingType._3_MAIN_0_HOUSE_0_0, GameData_Building.BuildingDataEnum.UpGradeType), 1, GameData_Building.UpGradeTypeDataEnum.Exp) - 10);
         Scene.Run("call StaticHelper addUserProfileValue_Item 11 2", "call MissionUpGradeBox UpdateUIValue -1", "click MissionUpGradeBox.btnSubmit", "wait 1");
         Assert.Equal(0, StaticHelper.GetUserItem(11));
@@ -76,8 +79,10 @@ public class MissionTests
         Scene.Run("click PopupFuncationBox.btnBG", "call StaticHelper NewFloorBox_Mission 2 true true", "wait 1");
         OpenHouse();
         Assert.False(box.inMissionTime);
+        Assert.False(Shown(box.txtSubmit) || Shown(box.txtChangeVal));
         Scene.Run("click MissionUpGradeBox.btnSkipTime", "wait 1");
         Assert.True(box.inMissionTime);
+        Assert.False(Shown(box.txtTime) || Shown(box.txtSkipTimeVal));
         Assert.Equal(gems - GameData_MissionData.PASS_MISSION_RES_COUNT - GameData_MissionData.SKIP_NEXT_MISSION_TIME_RES_COUNT, Gems);
     }
 
@@ -134,13 +139,18 @@ public class MissionTests
         Scene.Run("call StaticHelper SaveFloorBox_Mission 2 0 2 false", "call StaticHelper addUserProfileValue_Item 11 2", "click ShopBar2DUI.btnRequireList", "wait 1");
         MissionRequireBoxObj tile = List.missionRequireBoxObjs[0];
         Assert.False(tile.txtFinish.gameObject.activeSelf);
-        Assert.Equal("0", MainGame2DUI.Instance().GetShopBar().txtRequireCount.GetText());
+        Assert.False(Shown(MainGame2DUI.Instance().GetShopBar().txtRequireCount));
         Scene.Run("click MissionRequireListBox2DUI.btnSubmit", "wait 1");
         Assert.Equal(2, StaticHelper.GetUserItem(11));
         Assert.Equal(2, (int)House.getMissionID());
         Scene.Run("call StaticHelper addUserProfileValue_Item 1 2", "call MainGame2DUI UpdateMissionRequireList true");
         Assert.True(tile.txtFinish.gameObject.activeSelf);
         Assert.Equal("1", MainGame2DUI.Instance().GetShopBar().txtRequireCount.GetText());
+        // the last request handed in: the list shows that all are done, with no request and no button
+        Scene.Run("click MissionRequireListBox2DUI.btnSubmit", "wait 1");
+        Assert.True(Shown(List.txtCompletedALL));
+        Assert.False(Shown(List.txtName) || Shown(List.txtSubmit));
+        Assert.Equal(2, Regex.Matches(Scene.Run("click MissionRequireListBox2DUI.btnSubmit", "click MissionRequireListBox2DUI.btnChange"), "not pressable").Count);
     }
 
     [Theory]
@@ -187,6 +197,7 @@ public class MissionTests
         Scene.Open();
         Scene.Run("click MissionList2DUI.btnMission", "wait 1");
         MissionList2DUI bar = MainGame2DUI.Instance().GetMissionBar();
+        Assert.False(Shown(bar.txtFinishCount));
         Button gift = bar.rowObjs.Find(row => row.name == "0").GetComponent<Button>();
         Assert.Contains("House 1/2", gift.GetComponent<MainFont>().GetText());
         Assert.False(gift.enabled);

@@ -36,7 +36,9 @@ public class RewardTests
         GameObjGiftBox box = Object.FindObjectOfType<GameObjGiftBox>();
         Assert.Equal(box.floorBoxID, (int)Profile.getGiftInFloorBoxID());
         double coins = Coins, gems = Gems;
-        Scene.Run("tap GameObjGiftBox", "tap GameObjGiftBox", "wait 1");
+        Scene.Run("tap GameObjGiftBox", "tap GameObjGiftBox", "wait 0.1");
+        Assert.False(Shown(Main.openGiftBox.txtGet));
+        Scene.Run("wait 1");
         Assert.True(Shown(Main.openGiftBox.tranSelf));
         Assert.Equal(box.gifts.Select(g => (int)g.itemID), Main.openGiftBox.getItemRowObjs.Select(r => r.resType));
         Assert.Equal(coins, Coins);
@@ -232,6 +234,7 @@ public class RewardTests
         Scene.Open();
         bool coin = type == ResourceType.Coins;
         double before = StaticHelper.GetResourceTypeCount((int)type);
+        Assert.Contains("not pressable", Scene.Run("click ActorInforBar2DUI." + free));
         Scene.Run("click ActorInforBar2DUI." + page, "click ActorInforBar2DUI." + free, "wait 0.5", "click ActorInforBar2DUI." + free, "wait 0.5");
         Assert.Equal(before + pay, StaticHelper.GetResourceTypeCount((int)type));
         RectTransform mask = coin ? Bar.btnFreeCoin_Mask : Bar.btnFreeGem_Mask;
@@ -240,7 +243,7 @@ public class RewardTests
         if (coin) Profile.setFreeCoinTime(MonkeyTimer.NextTimeYMDHMSLong(-GameData_Default.GET_FREE_COIN_TIME));
         else Profile.getUserSettingMap()[2000].setCount(MonkeyTimer.NextTimeYMDHMSLong(-GameData_Default.GET_FREE_GEM_TIME));
         Scene.Run("click ActorInforBar2DUI." + page, "click ActorInforBar2DUI." + page, "wait 0.5");
-        Assert.False(mask.gameObject.activeSelf);
+        Assert.False(Shown(coin ? Bar.btnFreeCoin_txt : Bar.btnFreeGem_txt));
     }
 
     // Nine coin collections offer nothing; the tenth (a house mission's coins) offers x2-x5.
