@@ -76,7 +76,7 @@ public static class MainScene
         pet.transform.SetParent(Resources.Load<GameObject>(farm).transform, false);
         pet.sprites = new[] { Resources.Load<SpriteRenderer>(farm + "/Pet/Front"), Resources.Load<SpriteRenderer>(farm + "/Pet/Back") };
         pet.tranModel.SetParent(pet.tranChild, false);
-        foreach (SpriteRenderer sprite in pet.sprites) sprite.transform.SetParent(pet.tranModel, false);
+        Under(pet.tranModel, pet.sprites);
         SpeechBoxScript speech = Resources.Load<SpeechBoxScript>("MelsatixPrefabs/IconBox");
         Under(speech.tranBox, speech.sprIcon);
         string villager = ActorController.PATH_ACTOR + GameData_Actor.ActorType.AlphaActor;
@@ -122,12 +122,12 @@ public static class MainScene
         Under(main.mainPageUIAnim.canvasBottomBar, main.shopBar, main.storeBar, main.missionBar);
         Under(main.mainPageUIAnim.tranDefaultButton, main.settingBar);
         main.settingBar.btnSetting.transform.SetParent(main.settingBar.transform, false);
-        foreach (Component part in new Component[] { main.mainBuildingBox.btnMove, main.mainBuildingBox.btnFlip, main.mainBuildingBox.btnBack }) part.transform.SetParent(main.mainBuildingBox.tranEditPage, false);
-        foreach (Component part in new Component[] { main.mainBuildingBox.btnMission, main.mainBuildingBox.btnWorking, main.mainBuildingBox.btnEdit }) part.transform.SetParent(main.mainBuildingBox.tranHadBuildingPage, false);
+        Under(main.mainBuildingBox.tranEditPage, main.mainBuildingBox.btnMove, main.mainBuildingBox.btnFlip, main.mainBuildingBox.btnBack);
+        Under(main.mainBuildingBox.tranHadBuildingPage, main.mainBuildingBox.btnMission, main.mainBuildingBox.btnWorking, main.mainBuildingBox.btnEdit);
         main.levelUpBox.LevelUpGemBox.transform.SetParent(main.levelUpBox.transform, false);
         Ranking2DUI ranking = UnityEngine.Object.FindObjectOfType<Ranking2DUI>();
         ranking.showSelfRank = true;
-        foreach (Component part in new Component[] { ranking.tranChild, ranking.btnExit, ranking.btnBG, ranking.imgLoading, ranking.txtTitle, ranking.scrollRect, ranking.tranSelfScoreBox }) part.transform.SetParent(ranking.tranMain, false);
+        Under(ranking.tranMain, ranking.tranChild, ranking.btnExit, ranking.btnBG, ranking.imgLoading, ranking.txtTitle, ranking.scrollRect, ranking.tranSelfScoreBox);
         ranking.tranList.SetParent(ranking.scrollRect.transform, false);
         ranking.selfRankBox.transform.SetParent(ranking.tranSelfScoreBox, false);
         ranking.tranMain.gameObject.SetActive(false);
@@ -137,7 +137,7 @@ public static class MainScene
         Child<UnityEngine.UI.Button>(mapper.VersionBox_Whole, "btnClose").onClick.AddListener(mapper.PlayHoldVersionBox);
         Child<UnityEngine.UI.Button>(mapper.VersionBox_Whole, "btnStore").onClick.AddListener(mapper.OpenStore);
         mapper.VersionBox.gameObject.SetActive(false);
-        foreach (Component part in new Component[] { mapper.CR_Content, mapper.CR_Coin, mapper.CR_Confirm1, mapper.CR_Confirm2 }) part.transform.SetParent(mapper.CR_GO.transform, false);
+        Under(mapper.CR_GO.transform, mapper.CR_Content, mapper.CR_Coin, mapper.CR_Confirm1, mapper.CR_Confirm2);
         mapper.CR_GO.SetActive(false);
         mapper.CR_Confirm1.onClick.AddListener(mapper.ConfirmGetBonus_CR);
         mapper.CR_Confirm2.onClick.AddListener(mapper.CloseMultiReward);
@@ -157,9 +157,9 @@ public static class MainScene
         foreach (UnityEngine.UI.Button free in new[] { bar.btnFreeCoin, bar.btnTestGooglePlay, bar.btnFreeGem }) free.gameObject.SetActive(false);
         IconEmitter.GetInstance().Target = new[] { bar.GetExpTailPoint().gameObject, bar.resLabCoin.gameObject, bar.resLabDiamond.gameObject, bar.GetCenterPoint().gameObject };
         GameMask2DUI mask = UnityEngine.Object.FindObjectOfType<GameMask2DUI>();
-        foreach (Component part in new Component[] { mask.canvasMask, mask.tranCloud, mask.tranLoadingBar }) part.transform.SetParent(mask.tranSelf, false);
-        foreach (Component part in new Component[] { mask.imgLoadingBar, mask.txtLoadingMsg }) part.transform.SetParent(mask.tranLoadingBar, false);
-        foreach (Component part in new Component[] { mapper.GoInBattleBtn_btn, mapper.GoInBattleBtn_txt, mapper.GoInBattleBtn_img, mapper.GoInBattleBtn_Icon_img }) part.transform.SetParent(mapper.GoInBattleBtn, false);
+        Under(mask.tranSelf, mask.canvasMask, mask.tranCloud, mask.tranLoadingBar);
+        Under(mask.tranLoadingBar, mask.imgLoadingBar, mask.txtLoadingMsg);
+        Under(mapper.GoInBattleBtn, mapper.GoInBattleBtn_btn, mapper.GoInBattleBtn_txt, mapper.GoInBattleBtn_img, mapper.GoInBattleBtn_Icon_img);
         mapper.GoInBattleBtn_btn.onClick.AddListener(ExlporeUI.GetInstance().PressInMode);
         infor.pageBoxs.AddRange(new[] { infor.actorInforList.transform, infor.buildingList.transform, infor.actorList.transform, infor.storeList.transform, infor.technologyTable.transform });
         foreach (Transform page in infor.pageBoxs) page.gameObject.SetActive(false);
@@ -185,7 +185,7 @@ public static class MainScene
         }
         Adventure2DUI adventure = Adventure2DUI.Instance();
         AdventureGamePlay2DUI play = adventure.advGamePlay;
-        foreach (Component part in new Component[] { play.txtRoundTitle, play.txtRound, play.txtScore, play.imgSelfItem, play.imgEnemyItem }) part.transform.SetParent(play.tranBattleRoom, false);
+        Under(play.tranBattleRoom, play.txtRoundTitle, play.txtRound, play.txtScore, play.imgSelfItem, play.imgEnemyItem);
         play.tranBattleRoom.gameObject.SetActive(false);
         foreach (Transform root in new Transform[] { advInfor.rectTranSelf, adventure.adventureGetedItemBox.tranSelf, advEnd.tranSelf, play.tranSelf }) Panel(root);
         adventure.advTopButtonList.transform.SetParent(adventure.adventureUIAnim.canvasTopBar.transform, false);
