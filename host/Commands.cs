@@ -1,4 +1,4 @@
-// The host's typed commands: wait, click, tap, call, menu, add, set, show, quit.
+// The host's typed commands: wait, click, tap, call, menu, add, set, drag, show, quit.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,13 +27,14 @@ public class Commands
         {
             switch (words[0])
             {
-                case "wait": Engine.Step(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+                case "wait": Engine.Step(Number(words[1])); break;
                 case "click": Click(words[1]); break;
-                case "tap": Tap(Live(words[1]), words.Count > 2 ? float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture) : 0f); break;
+                case "tap": Tap(Live(words[1]), words.Count > 2 ? Number(words[2]) : 0f); break;
                 case "call": Call(words[1], words[2], words.Skip(3).ToList()); break;
                 case "menu": Menu(Live(words[1]), words[2]); break;
                 case "add": Add(FindType(words[1]) ?? typeof(Component).Assembly.GetType("UnityEngine." + words[1]) ?? GameType(words[1]), Live(words[2]).gameObject); break;
                 case "set": Set(words[1], words[2]); break;
+                case "drag": Drag(words[1], new Vector2(Number(words[2]), Number(words[3]))); break;
                 case "show": Show(words.Count > 1 ? Live(words[1]).gameObject : null); break;
                 case "quit": Engine.Quit(); output.WriteLine("bye"); return false;
                 default: output.WriteLine("unknown command: " + words[0]); break;
@@ -43,7 +44,16 @@ public class Commands
         {
             output.WriteLine("error: " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e).Message);
         }
+        finally
+        {
+            Engine.DestroyDue();
+        }
         return true;
+    }
+
+    private static float Number(string word)
+    {
+        return float.Parse(word, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static List<string> Split(string line)
@@ -84,7 +94,8 @@ public class Commands
     }
 
     // A live component: the first of a class, the game's component on the live object of that name (e.g. FloorBox3),
-    // or an object of that name inside another (MissionList2DUI/0); with hidden, a hidden one where no live one is.
+    // an object of that name inside another (MissionList2DUI/0), or else any object of that name (LevelUpGemBox); with hidden,
+    // a hidden one where no live one is.
     public static Component Live(string name, bool hidden = false)
     {
         int slash = name.LastIndexOf('/');
@@ -99,6 +110,7 @@ public class Commands
             : UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.name == name && b.gameObject.activeInHierarchy && b.GetType().Assembly == typeof(GameStartUpManager).Assembly);
         if (live == null && hidden) live = Engine.Roots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true))
             .FirstOrDefault(b => type != null ? type.IsInstanceOfType(b) : b.name == name && b.GetType().Assembly == typeof(GameStartUpManager).Assembly);
+        if (live == null) live = Engine.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>(hidden)).OrderBy(t => !t.gameObject.activeInHierarchy).FirstOrDefault(t => t.name == name);
         if (live == null) throw new ArgumentException("no live " + name);
         return live;
     }
@@ -228,6 +240,17 @@ public class Commands
         Component live = Live(path.Substring(0, dot));
         FieldInfo info = Field(live, path, dot);
         info.SetValue(live, Value(value, info.FieldType));
+    }
+
+    // A player's swipe on the scroll view in that field: its content follows the finger and the value change is raised.
+    private static void Drag(string path, Vector2 delta)
+    {
+        int dot = path.IndexOf('.');
+        Component live = Live(path.Substring(0, dot));
+        ScrollRect scroll = Field(live, path, dot).GetValue(live) as ScrollRect;
+        if (scroll == null) throw new ArgumentException(path + " holds no ScrollRect");
+        scroll.content.anchoredPosition = new Vector2(scroll.content.anchoredPosition.x + delta.x, scroll.content.anchoredPosition.y + delta.y);
+        scroll.onValueChanged.Invoke(scroll.content.anchoredPosition);
     }
 
     // The field after the dot of Component.field.

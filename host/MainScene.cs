@@ -92,6 +92,7 @@ public static class MainScene
         luck.InitLockDropTable();
         MainGame2DUI main = MainGame2DUI.Instance();
         main.levelUpBox.LevelUpGemBox.SetActive(false);
+        Child<UnityEngine.UI.Button>(main.levelUpBox.LevelUpGemBox.transform, "btnClose").onClick.AddListener(main.levelUpBox.ClosenLevelUpGemBox);
         foreach (Transform root in new Transform[] { main.openGiftBox.tranSelf, main.openAdvGiftBox.tranSelf, main.levelUpBox.tranSelf, luck.tranSelf, main.giftPackageBox.tranSelf, main.reviewBox.tranSelf, main.settingBar.tranSoundBox, main.mainBuildingBox.buyBuildingBox.tranSelf, main.mainInforBox.tranSelf, main.missionRequireBox.tranSelf, main.expandBox.tranSelf, main.errorMsgBox.tranSelf, main.popupFuncationBox.tranSelf }) Panel(root);
         // The pop-up's boxes keep their scripts live beside its tranSelf (their Init starts a timer before the pop-up shows), their parts under their own tranSelf inside the pop-up's.
         foreach (Transform root in new Transform[] { main.popupFuncationBox.workingTimeBox.tranSelf, main.popupFuncationBox.missionUpGradeBox.tranSelf, main.popupFuncationBox.buildBox.tranSelf })
@@ -104,23 +105,24 @@ public static class MainScene
         PopupFuncationBox popup = main.popupFuncationBox;
         MissionUpGradeBox upgrade = popup.missionUpGradeBox;
         Under(upgrade.tranTimer, upgrade.txtTime);
-        Under(upgrade.btnSkipTime, upgrade.imgSkip, upgrade.txtSkipTime, upgrade.txtSkipTimeVal);
-        Under(upgrade.btnChange, upgrade.imgChange, upgrade.txtChangel, upgrade.txtChangeVal);
-        Under(upgrade.btnSubmit, upgrade.txtSubmit);
+        Under(upgrade.btnSkipTime, upgrade.imgSkip, upgrade.txtSkipTime, upgrade.txtSkipTimeVal, upgrade.animBtnSkipTime);
+        Under(upgrade.btnChange, upgrade.imgChange, upgrade.txtChangel, upgrade.txtChangeVal, upgrade.animBtnChange);
+        Under(upgrade.btnSubmit, upgrade.txtSubmit, upgrade.animBtnSubmit);
         Under(upgrade.tranInforBox, upgrade.txtInfor);
+        upgrade.btnInfor.onClick.AddListener(upgrade.ShowInforBox);
         Under(popup.tranNextLevel, popup.txtNextLevel);
         Under(popup.tranUpgradeBox, popup.txtUpGrade, popup.btnUpGrade);
         Under(popup.tranEditBox, popup.txtEdit, popup.btnEdit);
         Under(popup.tranWorkingBox, popup.txtWorking, popup.btnWorking);
         foreach (Transform box in new[] { popup.tranUpgradeBox, popup.tranEditBox, popup.tranWorkingBox }) box.gameObject.SetActive(false);
-        Under(popup.workingTimeBox.btnSpeedUp, popup.workingTimeBox.txtSpeedUp);
+        Under(popup.workingTimeBox.btnSpeedUp, popup.workingTimeBox.txtSpeedUp, popup.workingTimeBox.resVal, popup.workingTimeBox.animBtnSpeedUp);
         Under(main.openGiftBox.btnGet, main.openGiftBox.txtGet);
         Under(main.shopBar.tranRequireIcon, main.shopBar.txtRequireCount);
         Under(main.shopBar.tranNewBuildingIcon, main.shopBar.txtNewBuildingCount);
         Under(main.missionBar.tranFinishIcon, main.missionBar.txtFinishCount);
         Under(main.mainPageUIAnim.canvasTopBar, main.actorInforBar, main.happyBar);
         Under(main.mainPageUIAnim.canvasBottomBar, main.shopBar, main.storeBar, main.missionBar);
-        Under(main.mainPageUIAnim.tranDefaultButton, main.settingBar);
+        Under(main.mainPageUIAnim.tranDefaultButton, main.settingBar, SettingMapper.GetInstance().GoInBattleBtn);
         main.settingBar.btnSetting.transform.SetParent(main.settingBar.transform, false);
         Under(main.mainBuildingBox.tranEditPage, main.mainBuildingBox.btnMove, main.mainBuildingBox.btnFlip, main.mainBuildingBox.btnBack);
         Under(main.mainBuildingBox.tranHadBuildingPage, main.mainBuildingBox.btnMission, main.mainBuildingBox.btnWorking, main.mainBuildingBox.btnEdit);
@@ -163,6 +165,8 @@ public static class MainScene
         mapper.GoInBattleBtn_btn.onClick.AddListener(ExlporeUI.GetInstance().PressInMode);
         infor.pageBoxs.AddRange(new[] { infor.actorInforList.transform, infor.buildingList.transform, infor.actorList.transform, infor.storeList.transform, infor.technologyTable.transform });
         foreach (Transform page in infor.pageBoxs) page.gameObject.SetActive(false);
+        Scroll(infor.actorList.scrollRect, infor.actorList.tranContent, infor.actorList.OnValueChange);
+        Scroll(infor.buildingList.scrollRect, infor.buildingList.tranContent, infor.buildingList.OnValueChange);
         AdventureBattleController battle = UnityEngine.Object.FindObjectOfType<AdventureBattleController>();
         battle.colorBGs.AddRange(new[] { Color.white, new Color(0.4f, 0.75f, 0.95f), new Color(0.3f, 0.55f, 0.75f), new Color(0.25f, 0.2f, 0.3f) });
         for (int i = 0; i < 9; i++)
@@ -206,8 +210,8 @@ public static class MainScene
             require.missionRequireBoxObjs.Add(tile);
         }
         Under(require.tranRightArea, require.inHouseBox, require.txtName, require.btnSearch, require.btnLockMask, require.btnSubmit, require.btnChange);
-        Under(require.btnSubmit, require.txtSubmit);
-        Under(require.btnChange, require.imgChange, require.txtChangel, require.txtChangeVal);
+        Under(require.btnSubmit, require.txtSubmit, require.animBtnSubmit);
+        Under(require.btnChange, require.imgChange, require.txtChangel, require.txtChangeVal, require.animBtnChange);
         Under(require.tranCompletedALL, require.txtCompletedALL);
     }
 
@@ -227,6 +231,14 @@ public static class MainScene
     private static void Under(Component group, params Component[] parts)
     {
         foreach (Component part in parts) part.transform.SetParent(group.transform, false);
+    }
+
+    // A scroll view's content under it, and the handler that the scene gave its value change.
+    private static void Scroll(UnityEngine.UI.ScrollRect scrollRect, RectTransform content, UnityEngine.Events.UnityAction onValueChange)
+    {
+        content.SetParent(scrollRect.transform, false);
+        scrollRect.content = content;
+        scrollRect.onValueChanged.AddListener(value => onValueChange());
     }
 
     private static T Child<T>(Transform parent, string name) where T : Component

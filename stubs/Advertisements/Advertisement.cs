@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads' Advertisement: always ready; a shown ad finishes on the next frame.
+// Stand-in for Unity Ads' Advertisement: always ready; a shown ad finishes on the next frame, one at a time.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -12,8 +12,13 @@ namespace UnityEngine.Advertisements
             return true;
         }
 
+        // A shown ad covers the screen until it ends: a second show meanwhile plays nothing.
         public static void Show(string placementId, ShowOptions showOptions)
         {
+            if (isShowing)
+            {
+                return;
+            }
             isShowing = true;
             float shownAt = Time.time;
             Action finish = null;

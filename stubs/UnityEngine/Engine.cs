@@ -70,6 +70,19 @@ namespace UnityEngine
             frameCount++;
         }
 
+        // The end of a frame: the destroys that are due.
+        public static void DestroyDue()
+        {
+            for (int i = 0; i < destroyQueue.Count; i++)
+            {
+                if (destroyQueue[i].Value > time + Eps) continue;
+                Object o = destroyQueue[i].Key;
+                destroyQueue.RemoveAt(i--);
+                DestroyNow(o);
+            }
+            behaviours.RemoveAll(b => b.destroyed);
+        }
+
         public static void Frame(float dt)
         {
             frameCount++;
@@ -91,14 +104,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in behaviours.ToList())
                 if (b.started && !b.destroyed && b.isActiveAndEnabled) Call(b, L(b).LateUpdate);
             RunCoroutines(true);
-            for (int i = 0; i < destroyQueue.Count; i++)
-            {
-                if (destroyQueue[i].Value > time + Eps) continue;
-                Object o = destroyQueue[i].Key;
-                destroyQueue.RemoveAt(i--);
-                DestroyNow(o);
-            }
-            behaviours.RemoveAll(b => b.destroyed);
+            DestroyDue();
             if (FrameEnd != null)
             {
                 try { FrameEnd(); }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using static Scene;
@@ -27,15 +28,18 @@ public class AdventureTests
     public void WorldSwitchShowsTheAreaItsPanelsAndCamera()
     {
         Scene.Open();
+        StaticHelper.GetUserProfile().setUserFloorLevel(10);
         Camera camera = CameraMove.Instance().GetComponent<Camera>();
-        Scene.Run("call GameController SetWorldArea AdventureWorld", "wait 1");
+        Scene.Run("call SettingMapper CheckBattleBtn", "call GameController SetWorldArea AdventureWorld", "wait 1");
         Assert.True(Shown(AdventureFloorController.Instance().tranFloorLayer));
         Assert.False(Shown(FloorController.Instance().tranFloorLayer));
         Assert.True(Shown(Ui().GetAdventureGamePlay().tranSelf));
         Assert.Equal(CameraMove.Instance().maxOrthographicSize, camera.orthographicSize);
         Assert.Equal(Battle().colorBGs[2], Battle().spriteBG.color);
-        Assert.Contains("not pressable", Scene.Run("click ShopBar2DUI.btnShop"));
+        // the island's HUD, the battle button with it, is hidden on the map and in a battle
+        Assert.Equal(2, Regex.Matches(Scene.Run("click ShopBar2DUI.btnShop", "click SettingMapper.GoInBattleBtn_btn"), "not pressable").Count);
         Scene.Run("call GameController SetWorldArea BattleRoom", "wait 1");
+        Assert.Contains("not pressable", Scene.Run("click SettingMapper.GoInBattleBtn_btn"));
         Assert.False(Shown(AdventureFloorController.Instance().tranFloorLayer));
         Assert.Equal(CameraMove.Instance().defineOrthographicSize, camera.orthographicSize);
         Assert.Equal(Battle().colorBGs[3], Battle().spriteBG.color);
@@ -43,7 +47,7 @@ public class AdventureTests
         Assert.Equal(GameController.WorldArea.MainWorld, GameController.Instance().worldArea);
         Assert.True(Shown(FloorController.Instance().tranFloorLayer));
         Assert.False(Shown(Ui().GetAdventureGamePlay().tranSelf));
-        Assert.True(Shown(MainGame2DUI.Instance().GetShopBar().btnShop));
+        Assert.True(Shown(MainGame2DUI.Instance().GetShopBar().btnShop) && Shown(SettingMapper.GetInstance().GoInBattleBtn_btn));
         Assert.Equal(Battle().colorBGs[1], Battle().spriteBG.color);
     }
 

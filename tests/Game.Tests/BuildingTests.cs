@@ -233,6 +233,10 @@ public class BuildingTests
         Scene.Run("tap FloorBox1 1.2", "click MainBuildingBox2DUI.btnFlip");
         Assert.NotEqual(flipped, Box(1).IsFliped());
         Assert.Equal(flipped ? 1f : -1f, Box(1).GetBuilding().transform.localScale.x);
+        // an idle building's working box, from the menu's back page: no speed-up, so no gem price
+        Scene.Run("tap FloorBox0 1.2", "click MainBuildingBox2DUI.btnBack", "click MainBuildingBox2DUI.btnWorking", "wait 1");
+        Assert.True(MainGame2DUI.Instance().GetPopupFuncationBox().IsShow());
+        Assert.False(Shown(MainGame2DUI.Instance().GetPopupFuncationBox().GetWorkingTimeBox().resVal));
     }
 
     [Fact]

@@ -52,6 +52,22 @@ public class InformationTests
         Assert.False(infor.IsShow());
     }
 
+    // Four boxes at first, one more each time the list is swiped past the next.
+    [Fact]
+    public void VillagerAndBuildingListsGrowAsTheyAreScrolled()
+    {
+        Scene.Open();
+        foreach (int box in new[] { 1, 3 }) Scene.Run("call StaticHelper NewBuilding " + box + " _3_MAIN_0_HOUSE_0_0 False", "call FloorBox" + box + " UpdateFloorBox False");
+        Scene.Run("wait 5", "click ActorInforBar2DUI.btnMainInfor", "click MainInforBox2DUI.btnActor", "wait 1");
+        MainInforBox2DUI infor = Infor();
+        Assert.Equal(4, infor.actorList.actorBoxObjs.Count);
+        Scene.Run("drag ShowActorBox2DUI.scrollRect -300 0", "drag ShowActorBox2DUI.scrollRect -300 0");
+        Assert.Equal(6, infor.actorList.actorBoxObjs.Count);
+        Scene.Run("click MainInforBox2DUI.btnBuilding", "wait 1", "drag ShowBuildingBox2DUI.scrollRect -300 0", "drag ShowBuildingBox2DUI.scrollRect -300 0");
+        Assert.Equal(6, infor.buildingList.buildingBoxObjs.Count);
+        Assert.Equal("Buildings : 6", infor.buildingList.txtBuldingCount.GetText());
+    }
+
     [Fact]
     public void BuyingStorageSpendsGemsAndAddsSpace()
     {

@@ -40,6 +40,8 @@ public class MissionTests
         Assert.Contains("Wood x2", box.txtInfor.GetText());
         Assert.Contains("Coins x50", box.txtInfor.GetText());
         Assert.False(Shown(box.txtInfor));
+        Scene.Run("click MissionUpGradeBox.btnInfor");
+        Assert.True(Shown(box.txtInfor));
         House.setExp(GameData_Building.GetUpgradeTypeValue(GameData_Building.GetBuildingValue(Building.BuildingType._3_MAIN_0_HOUSE_0_0, GameData_Building.BuildingDataEnum.UpGradeType), 1, GameData_Building.UpGradeTypeDataEnum.Exp) - 10);
         Scene.Run("call StaticHelper addUserProfileValue_Item 11 2", "call MissionUpGradeBox UpdateUIValue -1", "click MissionUpGradeBox.btnSubmit", "wait 1");
         Assert.Equal(0, StaticHelper.GetUserItem(11));
@@ -79,10 +81,10 @@ public class MissionTests
         Scene.Run("click PopupFuncationBox.btnBG", "call StaticHelper NewFloorBox_Mission 2 true true", "wait 1");
         OpenHouse();
         Assert.False(box.inMissionTime);
-        Assert.False(Shown(box.txtSubmit) || Shown(box.txtChangeVal));
+        Assert.False(Shown(box.txtSubmit) || Shown(box.txtChangeVal) || Shown(box.animBtnSubmit) || Shown(box.animBtnChange));
         Scene.Run("click MissionUpGradeBox.btnSkipTime", "wait 1");
         Assert.True(box.inMissionTime);
-        Assert.False(Shown(box.txtTime) || Shown(box.txtSkipTimeVal));
+        Assert.False(Shown(box.txtTime) || Shown(box.txtSkipTimeVal) || Shown(box.animBtnSkipTime));
         Assert.Equal(gems - GameData_MissionData.PASS_MISSION_RES_COUNT - GameData_MissionData.SKIP_NEXT_MISSION_TIME_RES_COUNT, Gems);
     }
 
@@ -149,7 +151,7 @@ public class MissionTests
         // the last request handed in: the list shows that all are done, with no request and no button
         Scene.Run("click MissionRequireListBox2DUI.btnSubmit", "wait 1");
         Assert.True(Shown(List.txtCompletedALL));
-        Assert.False(Shown(List.txtName) || Shown(List.txtSubmit));
+        Assert.False(Shown(List.txtName) || Shown(List.txtSubmit) || Shown(List.animBtnSubmit) || Shown(List.animBtnChange));
         Assert.Equal(2, Regex.Matches(Scene.Run("click MissionRequireListBox2DUI.btnSubmit", "click MissionRequireListBox2DUI.btnChange"), "not pressable").Count);
     }
 

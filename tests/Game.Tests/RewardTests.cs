@@ -89,7 +89,8 @@ public class RewardTests
     {
         Scene.Open();
         Drop(2, 6011, 3);
-        Scene.Run("wait 0.5", pick, "wait 0.5");
+        // taps after the pick find no item left to pick again
+        Scene.Run("wait 0.5", pick, "tap GameObjItem", "tap GameObjItem", "wait 0.5");
         Assert.Null(Object.FindObjectOfType<GameObjItem>());
         Assert.Empty(StaticHelper.GetBuildingItem(2));
         Assert.Equal(3, StaticHelper.GetUserItem(6011));
@@ -224,6 +225,9 @@ public class RewardTests
         Assert.Equal(5, StaticHelper.GetIslandLevel());
         Assert.Equal(gems + GameData_Default.FREE_GEM_COUNT, Gems);
         Assert.True(Main.levelUpBox.LevelUpGemBox.activeInHierarchy);
+        Scene.Run("click LevelUpGemBox/btnClose");
+        Assert.False(Main.levelUpBox.LevelUpGemBox.activeInHierarchy);
+        Assert.Contains("not pressable", Scene.Run("click LevelUpGemBox/btnClose"));
     }
 
     [Theory]
@@ -235,7 +239,8 @@ public class RewardTests
         bool coin = type == ResourceType.Coins;
         double before = StaticHelper.GetResourceTypeCount((int)type);
         Assert.Contains("not pressable", Scene.Run("click ActorInforBar2DUI." + free));
-        Scene.Run("click ActorInforBar2DUI." + page, "click ActorInforBar2DUI." + free, "wait 0.5", "click ActorInforBar2DUI." + free, "wait 0.5");
+        // a second press while the ad plays, and one after it, pay nothing more
+        Scene.Run("click ActorInforBar2DUI." + page, "click ActorInforBar2DUI." + free, "click ActorInforBar2DUI." + free, "wait 0.5", "click ActorInforBar2DUI." + free, "wait 0.5");
         Assert.Equal(before + pay, StaticHelper.GetResourceTypeCount((int)type));
         RectTransform mask = coin ? Bar.btnFreeCoin_Mask : Bar.btnFreeGem_Mask;
         Assert.True(mask.gameObject.activeSelf);

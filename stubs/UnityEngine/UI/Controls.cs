@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI controls (Selectable, Button, ScrollRect, CanvasScaler): they hold their values; onClick runs its listeners.
+// Stand-in for Unity's UI controls (Selectable, Button, ScrollRect, CanvasScaler): they hold their values; onClick and onValueChanged run their listeners.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -28,6 +28,8 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour
     {
         public float verticalNormalizedPosition { get; set; }
+        public RectTransform content { get; set; }
+        public UnityEvent<Vector2> onValueChanged { get; } = new UnityEvent<Vector2>();
     }
 
     public class CanvasScaler : UIBehaviour
