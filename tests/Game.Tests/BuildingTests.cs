@@ -282,18 +282,24 @@ public class BuildingTests
     {
         Scene.Open();
         Touch(Box(0).GetBuilding());
+        Touch(Box(4).GetBuilding());
         string output = Scene.Run("call StaticHelper addUserProfileValue_Coin 100000");
-        foreach (int id in new[] { 1, 3, 5, 6, 8 })
+        foreach (int id in new[] { 1, 3, 5 })
         {
             output += Scene.Run("call StaticHelper NewBuilding " + id + " _3_MAIN_0_HOUSE_0_0 True", "call FloorBox" + id + " UpdateFloorBox False");
         }
         Assert.DoesNotContain("error", output);
-        Assert.Contains(Box(8), WorkerController.Instance().jobs);
-        Assert.DoesNotContain(ActorController.Instance().actors, a => a.GetWorker().workFloorBoxID == 8);
+        Assert.Contains(Box(5), WorkerController.Instance().jobs);
+        Assert.DoesNotContain(ActorController.Instance().actors, a => a.GetWorker().workFloorBoxID == 5);
         Scene.Run("wait 20");
-        Assert.False(Box(8).StartedBuildTimer());
-        Scene.Run("wait 70");
-        Assert.False(Box(8).IsBuilding());
+        Assert.True(Box(1).StartedBuildTimer());
+        Assert.False(Box(5).StartedBuildTimer());
+        // the first house's new villagers take the waiting build, the lumber camp and the wheat farm still at work
+        Assert.True(Until(() => !Box(1).IsBuilding(), 30f));
+        Assert.True(Until(() => Box(5).StartedBuildTimer(), 10f));
+        Assert.True(Box(0).IsWorking() && Box(4).IsWorking());
+        Scene.Run("wait 40");
+        Assert.False(Box(5).IsBuilding());
     }
 
     [Fact]

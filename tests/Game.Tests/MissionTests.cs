@@ -171,13 +171,16 @@ public class MissionTests
     public void QuestActionsAdvanceTheListAndTheGiftPaysOnce()
     {
         Scene.Open();
-        BuildSecondHouse();
         MissionListController.Instance().LogAction(6011, 10L);
-        Assert.True(StaticHelper.GetMission(0).getFinish());
         Assert.Equal(0, (long)StaticHelper.GetMission(1).getCount1());
+        BuildSecondHouse();
+        // the second house finishes the house quest: the badge counts it at once
+        MissionList2DUI bar = MainGame2DUI.Instance().GetMissionBar();
+        Assert.True(StaticHelper.GetMission(0).getFinish());
+        Assert.True(Shown(bar.txtFinishCount));
+        Assert.Equal("1", bar.txtFinishCount.GetText());
         MissionListController.Instance().LogAction(6011, 10L);
         Assert.True(StaticHelper.GetMission(1).getFinish());
-        MissionList2DUI bar = MainGame2DUI.Instance().GetMissionBar();
         Assert.Equal("2", bar.txtFinishCount.GetText());
         Assert.True(bar.tranFinishIcon.gameObject.activeSelf);
         Scene.Run("click MissionList2DUI.btnMission", "wait 1");

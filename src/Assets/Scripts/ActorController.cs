@@ -39,6 +39,7 @@ public class ActorController : MonoBehaviour
             if (_user != null)
             {
                 PlaceActor(CreateActor(i, _user), _user);
+                WorkerController.Instance().StartJob();
                 MainGame2DUI.Instance().UpdateActorInforBox_People(false);
             }
         }

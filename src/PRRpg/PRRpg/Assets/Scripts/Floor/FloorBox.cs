@@ -267,6 +267,7 @@ public class FloorBox : MonoBehaviour
         SoundController.Instance().PlaySoundWithClip(SoundController.ClipIndex.Build);
         MainGame2DUI.Instance().UpdateMissionRequireList(true);
         MainGame2DUI.Instance().UpdateActorInforBox(true);
+        MainGame2DUI.Instance().UpdateMissionBar();
     }
 
     public bool StartedBuildTimer()
