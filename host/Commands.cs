@@ -101,7 +101,7 @@ public class Commands
         int slash = name.LastIndexOf('/');
         if (slash > 0)
         {
-            Transform found = Live(name.Substring(0, slash), hidden).GetComponentsInChildren<Transform>(hidden).OrderBy(t => !t.gameObject.activeInHierarchy).FirstOrDefault(t => t.name == name.Substring(slash + 1));
+            Transform found = Named(Live(name.Substring(0, slash), hidden).GetComponentsInChildren<Transform>(hidden), name.Substring(slash + 1));
             if (found == null) throw new ArgumentException("no live " + name);
             return found;
         }
@@ -110,9 +110,15 @@ public class Commands
             : UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.name == name && b.gameObject.activeInHierarchy && b.GetType().Assembly == typeof(GameStartUpManager).Assembly);
         if (live == null && hidden) live = Engine.Roots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true))
             .FirstOrDefault(b => type != null ? type.IsInstanceOfType(b) : b.name == name && b.GetType().Assembly == typeof(GameStartUpManager).Assembly);
-        if (live == null) live = Engine.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>(hidden)).OrderBy(t => !t.gameObject.activeInHierarchy).FirstOrDefault(t => t.name == name);
+        if (live == null) live = Named(Engine.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>(hidden)), name);
         if (live == null) throw new ArgumentException("no live " + name);
         return live;
+    }
+
+    // The object of that name among these, a live one first.
+    private static Transform Named(IEnumerable<Transform> transforms, string name)
+    {
+        return transforms.OrderBy(t => !t.gameObject.activeInHierarchy).FirstOrDefault(t => t.name == name);
     }
 
     private void Click(string path)
