@@ -309,7 +309,7 @@ public class Commands
             case Text text: return "text \"" + text.text + "\"";
             case TMPro.TMP_Text tmp: return "text \"" + tmp.text + "\"";
             case TextMesh mesh: return "text \"" + mesh.text + "\"";
-            case Image image: return "image " + (image.sprite != null ? image.sprite.name : "none") + (image.fillAmount < 1f ? " fill " + image.fillAmount.ToString("0.##") : "") + Tint(image.color, image.material);
+            case Image image: return "image " + (image.sprite != null ? image.sprite.name : "none") + (image.fillAmount < 1f ? " fill " + Numbers(image.fillAmount) : "") + Tint(image.color, image.material);
             case SpriteRenderer sprite: return "sprite " + (sprite.sprite != null ? sprite.sprite.name : "none") + Sorting(sprite) + Tint(sprite.color, sprite.material);
             case Renderer renderer:
                 Texture main = renderer.material.GetTexture("_MainTex"), alpha = renderer.material.GetTexture("_AlphaTex");

@@ -178,6 +178,10 @@ public class GameObjAdvGiftBox : GameObjClick
 
                 UnityAnalyticsManager.UserGameDataEvent(UserGameDataEventType.UserCreatedVideoCount);
             }
+            else
+            {
+                opened = false;
+            }
         }
     }
 

@@ -30,7 +30,7 @@ public class ActorModel : MonoBehaviour
 	{
 		for (int i = 0; i < renderers.Count; i++) {
 			renderers[i].sortingLayerName = GameLayer.GetString(GameLayer.SortingLayers.Object2D);
-			renderers[i].sortingOrder = 1;
+			renderers[i].sortingOrder = _value;
 		}
 	}
 

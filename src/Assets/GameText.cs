@@ -157,6 +157,7 @@ public class GameText
                 PlayerPrefs.SetString("DISPLAY_LANGUAGE", "English");
                 return "English";
             }
+            PlayerPrefs.SetString("DISPLAY_LANGUAGE", "English");
         }
         return PlayerPrefs.GetString("DISPLAY_LANGUAGE", "English");
     }
@@ -271,7 +272,7 @@ public class GameText
 
     public string SubStringLength(string _str, int _length)
     {
-        string text = _str.Substring(0, Mathf.Min(15, _str.Length));
+        string text = _str.Substring(0, Mathf.Min(_length, _str.Length));
         return string.Format("{0}{1}", text, (_str.Length <= text.Length) ? string.Empty : "...");
     }
 

@@ -31,7 +31,7 @@ public class GameKey
         public const int GameAchiOrStatis_DiamondPurchased = 802;
         public const int InAppPurchase_WelcomePack = 803;//首儲禮包
         public const int InAppPurchase_SpecialOffer = 804;//金幣狂歡
-        public const int GameAchiOrStatis_CoinPurchased = 802;
+        public const int GameAchiOrStatis_CoinPurchased = 806;
         public const int SpinBoard_RewardSeed = 805;//停止那格的種子
 
 
@@ -108,8 +108,8 @@ public class GameKey
         public const int Trophy_DragProduct = 1518;
 
         public const int Trophy_LoadSceneTime = 1519;
-        public const int Trophy_AccessoryEQ = 1519;//配件裝備數量
-        public const int Trophy_VehicleEQ = 1519;//工具車裝備數量
+        public const int Trophy_AccessoryEQ = 1520;//配件裝備數量
+        public const int Trophy_VehicleEQ = 1521;//工具車裝備數量
         #endregion
 
 

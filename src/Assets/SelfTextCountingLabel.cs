@@ -79,7 +79,11 @@ namespace AssemblyCSharp
                 if (Math.Abs(this.totalValue - this.currentCoinDisplay) < 1)
                 {
                     this.currentCoinDisplay = (double)value;
-                    if (this.isCoins)
+                    if (isRankLabel)
+                    {
+                        this.coinNumber.text = preFix + FormatUtils.FormatCoinsForRank(value);
+                    }
+                    else if (this.isCoins)
                     {
                         string coinString = FormatUtils.FormatCoins(value);
                         this.coinNumber.text = preFix + coinString;

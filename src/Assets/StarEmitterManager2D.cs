@@ -60,6 +60,7 @@ namespace AssemblyCSharp
 					}
 					diamond = UnityEngine.Object.Instantiate<GameObject>(this.diamondsRef).GetComponent<RollingStar2D>();
 					diamond.transform.parent = base.gameObject.transform.parent;
+					this.diamondList.Add(diamond);
 				}
 				diamond.gameObject.SetActive(true);
 				diamond.transform.localScale = Vector3.one;
@@ -99,8 +100,6 @@ namespace AssemblyCSharp
 
 
 				});
-
-				this.diamondList.Add(diamond);
 			}
 		}
 	}

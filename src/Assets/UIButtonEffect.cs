@@ -67,8 +67,8 @@ namespace AssemblyCSharp
             if (!this.callByCode)
             {
                 this.targetButton.onTouchListener += SelectEffect; 
-                this.targetButton.onReleaseListener += PressEffect; 
                 this.targetButton.onReleaseListener += OnExitSuddenly;
+                this.targetButton.onReleaseListener += PressEffect; 
             }
         }
 

@@ -75,12 +75,12 @@ public class UIButtonII : MonoBehaviour
 
 	private void OnRelease()
 	{
+		this.onReleaseListener.Invoke ();
 		if (!this.isOnRelease || this.isWorking)
 		{
 			return;
 		}
 		this.sendSignal("OnRelease");
-		this.onReleaseListener.Invoke ();
 		this.playClick();
 	}
 

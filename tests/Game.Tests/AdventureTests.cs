@@ -141,6 +141,19 @@ public class AdventureTests
         Assert.False(AdventureFloorController.Instance().GetFloorBox(1).IsLocked());
     }
 
+    // A battle asked for no floor type gets a random one of the floors, never a type beyond them.
+    [Fact]
+    public void ABattleWithoutAFloorTypeGetsOneOfTheFloors()
+    {
+        Scene.Open();
+        Scene.Run("call GameController SetWorldArea BattleRoom", "wait 1");
+        for (int i = 0; i < 200; i++)
+        {
+            Battle().StartGame(3, 0, Floor.FloorType.FloorNULL, GameData_Actor.ActorType.BetaActor, 2);
+            Assert.True(System.Enum.IsDefined(typeof(Floor.FloorType), Battle().floorType));
+        }
+    }
+
     [Fact]
     public void WinningAStarAgainPaysNothingMore()
     {

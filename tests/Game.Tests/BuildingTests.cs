@@ -281,6 +281,29 @@ public class BuildingTests
         Assert.True(Until(() => pet.IsMoving() && pet.moveActions.All(m => m.floorBoxIndex == 6), 30f));
     }
 
+    // A pen with one walk point gives a move no path: the pet rests and chooses again instead of standing in its move.
+    [Fact]
+    public void AFarmPetWithoutAPathRests()
+    {
+        Scene.Open();
+        StaticHelper.NewBuilding(6, Building.BuildingType._7_FARM_1_CHICKENFARM_0_0, false);
+        Box(6).UpdateFloorBox();
+        new GameObject("0").AddComponent<MovePoint>().transform.SetParent(Box(6).GetBuilding().GetMovePointer().transform, false);
+        Scene.Run("call FarmPet SetAction MOVE");
+        Assert.Equal(FarmPet.State.IDEL, Box(6).GetBuilding().GetComponentInChildren<FarmPet>(false).GetState());
+    }
+
+    [Fact]
+    public void BuildingOneMonsterTakesOneFromTheNest()
+    {
+        Scene.Open();
+        DataObject.UserFloorBox nest = StaticHelper.GetFloorBox(0);
+        nest.setMonsterCount(3);
+        nest.setBuildMonsterTime(MonkeyTimer.GetTimeYMDHMSLong());
+        Assert.Contains("1", Scene.Run("call StaticHelper BuildOneMonster 0"));
+        Assert.Equal(2, (int)nest.getMonsterCount());
+    }
+
     [Fact]
     public void ABuildWithEveryVillagerBusyWaitsForAFreeWorkerThenFinishes()
     {

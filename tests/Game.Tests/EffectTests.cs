@@ -48,7 +48,7 @@ public class EffectTests
     }
 
     [Fact]
-    public void UIButtonEffectShrinksOnTouchAndRestoresOnRelease()
+    public void UIButtonEffectShrinksOnTouchPopsOnReleaseAndSettles()
     {
         Engine.Reset();
         GameObject button = Make("button", typeof(UIButtonII));
@@ -59,7 +59,8 @@ public class EffectTests
         button.SendMessage("OnTouch");
         Assert.Contains("scale 0.9", Scene.Run("show UIButtonEffect"));
         button.SendMessage("OnRelease");
-        Assert.DoesNotContain("scale", Scene.Run("show UIButtonEffect"));
+        Assert.Contains("scale 1.2", Scene.Run("show UIButtonEffect"));
+        Assert.DoesNotContain("scale", Scene.Run("wait 0.5", "show UIButtonEffect"));
     }
 
     [Theory]
@@ -132,12 +133,12 @@ public class EffectTests
     }
 
     [Fact]
-    public void ActorModelPutsItsMeshesOnTheObjectLayerWithTheActorTextures()
+    public void ActorModelPutsItsMeshesOnTheObjectLayerInTheAskedOrderWithTheActorTextures()
     {
         Scene.Open();
         string shown = Scene.Run("add MeshRenderer ActorController/Actor_2/Box", "add ActorModel ActorController/Actor_2", "menu ActorModel InitRenderer",
-            "call ActorModel SetMeshRendererTexture Sprites/ActorMaterial/0 Sprites/ActorMaterial/0alpha", "show ActorModel");
-        Assert.Contains("Box: renderer layer Object2D texture " + IconLoader.GetActorMaterialTexture(0).name + " alpha " + IconLoader.GetActorMaterialAlphaTexture(0).name, shown);
+            "call ActorModel SetMeshRendererTexture Sprites/ActorMaterial/0 Sprites/ActorMaterial/0alpha", "call ActorModel SetOrderLayer 5", "show ActorModel");
+        Assert.Contains("Box: renderer layer Object2D order 5 texture " + IconLoader.GetActorMaterialTexture(0).name + " alpha " + IconLoader.GetActorMaterialAlphaTexture(0).name, shown);
     }
 
     [Fact]

@@ -78,6 +78,7 @@ public class InformationTests
         Assert.Equal(GameData_Default.NEWPLAYER_GEM - GameData_Default.STARAGE_BUY_STORE_GEM_COUNT, (int)StaticHelper.GetUserProfile().getUserDiamond());
         Assert.Equal(size + GameData_Default.STARAGE_BUY_STORE_SPACE_COUNT, StaticHelper.GetStorageSize());
         Assert.Equal("0/" + StaticHelper.GetStorageSize(), MainGame2DUI.Instance().GetStoreBar().txtCount.GetText());
+        Assert.Equal("Storage : 0/" + StaticHelper.GetStorageSize(), Infor().storeList.txtCount.GetText());
     }
 
     [Fact]

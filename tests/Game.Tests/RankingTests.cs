@@ -64,7 +64,7 @@ public class RankingTests
     }
 
     [Fact]
-    public void WithTheServerStoppedTheBoxKeepsLoadingAndStillCloses()
+    public void WithTheServerStoppedTheBoxStopsLoadingAndStillCloses()
     {
         // the scene points at a port where the server has stopped
         using (new GameServer())
@@ -73,7 +73,7 @@ public class RankingTests
         Scene.Open();
         Scene.Run("call MainGame2DUI ShowRankingBox", "wait 3");
         Ranking2DUI ranking = MainGame2DUI.Instance().GetRankingBox();
-        Assert.True(ranking.imgLoading.gameObject.activeSelf);
+        Assert.False(ranking.imgLoading.gameObject.activeSelf);
         Assert.Empty(ranking.rankObjs);
         Assert.False(ranking.tranSelfScoreBox.gameObject.activeSelf);
         Scene.Run("click Ranking2DUI.btnExit", "wait 1");

@@ -76,6 +76,52 @@ public class SavedRecordTests
         Assert.Equal(6, (int)loaded.getAttributesSoldier()[2].getLevel());
     }
 
+    // A copy over a record that holds the source's keys and one more is the source: no key twice, none kept; a character copied onto itself keeps its skills.
+    private static void CopiedOver(AbstractContent source, AbstractContent target)
+    {
+        target.copyFrom(source);
+        Assert.Equal(Bytes(source), Bytes(target));
+    }
+
+    [Fact]
+    public void CopyingOverARecordWithEntriesGivesTheSourceAlone()
+    {
+        UserProfile profile = FullProfile(), staleProfile = FullProfile();
+        staleProfile.getUserItem().Add(6002, Item(6002, 1));
+        CopiedOver(profile, staleProfile);
+        UserFloorBox box = profile.getUserFloorBox()[4], staleBox = new UserFloorBox();
+        staleBox.copyFrom(box);
+        staleBox.getUserItem().Add(6003, Item(6003, 1));
+        CopiedOver(box, staleBox);
+        GameCharacter hero = new GameCharacter(), staleHero = new GameCharacter();
+        hero.getSkillMap().Add(1, new GameCombo());
+        staleHero.getSkillMap().Add(1, new GameCombo());
+        staleHero.getSkillMap().Add(2, new GameCombo());
+        CopiedOver(hero, staleHero);
+        byte[] heroBytes = Bytes(hero);
+        hero.copyFrom(hero);
+        Assert.Equal(heroBytes, Bytes(hero));
+        UserShopRoom room = new UserShopRoom(), staleRoom = new UserShopRoom();
+        foreach (UserShopRoom r in new[] { room, staleRoom })
+        {
+            r.getUserShopRoomItemMap().Add(1, new UserShopItem());
+            r.getUserShopRoomEmployeeMap().Add(1, new UserEmployee());
+            r.getUserShopRoomSellingMap().Add(1, new UserShopItem());
+        }
+        staleRoom.getUserShopRoomSellingMap().Add(2, new UserShopItem());
+        CopiedOver(room, staleRoom);
+        UserProgressMission mission = new UserProgressMission(), staleMission = new UserProgressMission();
+        UserCustomer customer = new UserCustomer(), staleCustomer = new UserCustomer();
+        foreach (Dictionary<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserSetting> map in new[] { mission.getUserMissionUnlockMap(), staleMission.getUserMissionUnlockMap(), customer.getUserCustomerSpendingMap(), staleCustomer.getUserCustomerSpendingMap() })
+        {
+            map.Add(1, new UserSetting());
+        }
+        staleMission.getUserMissionUnlockMap().Add(2, new UserSetting());
+        staleCustomer.getUserCustomerSpendingMap().Add(2, new UserSetting());
+        CopiedOver(mission, staleMission);
+        CopiedOver(customer, staleCustomer);
+    }
+
     [Fact]
     public void BuildingDatabaseFillsTheDecorationCatalogueAndCallsBack()
     {

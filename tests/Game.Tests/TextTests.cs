@@ -12,8 +12,9 @@ public class TextTests
 {
     [Theory]
     [InlineData("zh-TW", null, "Chinese")]
+    [InlineData("en-US", null, "English")]
     [InlineData("en-US", "Dutch", "Dutch")]
-    public void SystemOrSavedLanguageIsChosen(string culture, string saved, string language)
+    public void SystemOrSavedLanguageIsChosenAndKept(string culture, string saved, string language)
     {
         CultureInfo before = CultureInfo.CurrentUICulture;
         try
@@ -24,6 +25,8 @@ public class TextTests
             if (saved != null) PlayerPrefs.SetString("DISPLAY_LANGUAGE", saved);
             new GameText().Init();
             Assert.Equal(language, GameText.GetLanguage());
+            // kept, so the text database loaded is the one for that language
+            Assert.Equal(language, PlayerPrefs.GetString("DISPLAY_LANGUAGE"));
         }
         finally
         {
@@ -48,14 +51,17 @@ public class TextTests
         Text text = Label<Text>(LanguageSwitcher.LabelType.TextKey_Key, 5030);
         TMPro.TextMeshPro tmp = Label<TMPro.TextMeshPro>(LanguageSwitcher.LabelType.TextMeshPro_Key, 100001);
         TextMesh mesh = Label<TextMesh>(LanguageSwitcher.LabelType.TextMesh_Key, 3000);
+        text.GetComponent<LanguageSwitcher>().TextBackString = ":";
         Scene.Run("wait 0.1");
-        Assert.Equal(new[] { "World Ranking", "Island Kingdom", "Info" }, new[] { text.text, tmp.text, mesh.text });
+        Assert.Equal(new[] { "World Ranking:", "Island Kingdom", "Info" }, new[] { text.text, tmp.text, mesh.text });
         text.text = "Weltrangliste";
+        tmp.text = "Inselkönigreich";
+        mesh.text = "Infos";
         PlayerPrefs.SetString("DISPLAY_LANGUAGE", "English");
         GameText.getInstance().initDatabase(null, null);
         Scene.Run("tap FloorBox2", "menu LangSwManager \"Find All LanguageSwitcher\"", "call LangSwManager RefreshAll");
         Assert.Equal(new Component[] { text, tmp, mesh }.Select(l => l.GetComponent<LanguageSwitcher>()), LangSwManager.Instance.AllList);
-        Assert.Equal("World Ranking", text.text);
+        Assert.Equal(new[] { "World Ranking:", "Island Kingdom", "Info" }, new[] { text.text, tmp.text, mesh.text });
     }
 
     [Fact]

@@ -791,6 +791,7 @@ public class StaticHelper : MonoBehaviour {
 		if (content != null) {
 
 			content.setUserItem(new Dictionary<ObscuredInt, DataObject.UserItem>());
+			return true;
 		}
 		return false;
 	}
@@ -857,7 +858,7 @@ public class StaticHelper : MonoBehaviour {
 			case ResourceType.Star:
 			return GetIslandLevel();
 			case ResourceType.IslandExp:
-			return GetIslandLevel();
+			return GetUserProfile().getUserFloorExp();
 			case ResourceType.MaxPeople:
 			return GetUserProfile().getUserActor().Count;
 			case ResourceType.Civil:
@@ -1209,7 +1210,7 @@ public class StaticHelper : MonoBehaviour {
 		if (content != null) {
 			long _monsterCount = StaticHelper.GetCountOfMonster(_floorBoxID);
 			if (_monsterCount > 0) {
-				content.setMonsterCount(0);
+				content.setMonsterCount((int)_monsterCount - 1);
 				content.setBuildMonsterTime(MonkeyTimer.GetTimeYMDHMSLong());
 
 				return 1;

@@ -213,7 +213,7 @@ public class LevelUpBox2DUI : MonoBehaviour {
         LeanTween.cancel(tranChild.gameObject);
 
         LeanTween.pause(tranTitle.gameObject);
-        LeanTween.pause(tranTitle.gameObject);
+        LeanTween.cancel(tranTitle.gameObject);
 
         LeanTween.scale(tranChild.gameObject, new Vector3(1.1f, 1.1f, 1.1f), 0.1f).setOnComplete(() => {
             LeanTween.scale(tranChild.gameObject, new Vector3(1.0f, 1.0f, 1.0f), 0.1f);

@@ -216,6 +216,7 @@ public class Ranking2DUI : MonoBehaviour {
         string _userName    = StaticHelper.GetIslandName();
 
 		if (_userName==string.Empty || _userName==string.Empty || _userName=="-1" || _userName.ToUpper()=="NULL"){
+			LoadRankTable();
 			yield break;
 		}
 
@@ -230,6 +231,7 @@ public class Ranking2DUI : MonoBehaviour {
         
         if (wwwUpdateScore.error != null){
             StaticHelper.DebugLog(wwwUpdateScore.error);
+            LoadRankTable();
             yield break;
         }
 
@@ -310,6 +312,7 @@ public class Ranking2DUI : MonoBehaviour {
         yield return wwwLoadWorldScore;
         if (wwwLoadWorldScore.error != null) { 
             StaticHelper.DebugLog(wwwLoadWorldScore.error);
+            ShowLoadingIcon(false);
             yield break;
         }
 

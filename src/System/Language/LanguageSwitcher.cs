@@ -59,9 +59,7 @@ namespace AssemblyCSharp
 
 		public void OnUpdateLanguage()
         {
-			if(gameObject.GetComponent<Text>()!=null){
-				gameObject.GetComponent<Text>().text = GameText.getInstance().langMap[Label_Id];
-			}
+			Start();
 		}
 	}
 }

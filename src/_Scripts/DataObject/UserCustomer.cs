@@ -129,6 +129,7 @@ namespace DataObject {
                 userCustomerCash = target.getUserCustomerCash();
                 userCustomerUnlockId = target.getUserCustomerUnlockId();
                 userCustomerSpending = target.getUserCustomerSpending();
+                userCustomerSpendingMap.Clear();
                 foreach (KeyValuePair<ObscuredInt, UserSetting> item in target.getUserCustomerSpendingMap()) {
                     UserSetting copyItem = new UserSetting();
                     copyItem.copyFrom(item.Value);

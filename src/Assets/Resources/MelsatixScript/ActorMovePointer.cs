@@ -1012,6 +1012,7 @@ public class ActorMovePointer : MonoBehaviour
 		}
 		else
 		{
+			tranActor.SetParent(_floorBox.GetActorLayer());
 			tranActor.position = _floorBox.GetFirstPoint().position;
 		}
 		SetOrderLayer(_floorBox.GetOrderLayer());
@@ -1148,7 +1149,7 @@ public class ActorMovePointer : MonoBehaviour
 
 	public float GetPercent_MoveTime()
 	{
-		if (moveActions != null && moveActions.Count > 0)
+		if (moveActions != null && moveActions.Count > 1)
 		{
 			return actionIndex / (moveActions.Count - 1.0f);
 		}

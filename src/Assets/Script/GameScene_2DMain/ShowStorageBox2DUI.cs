@@ -89,6 +89,7 @@ public class ShowStorageBox2DUI : MonoBehaviour {
 		maxCount = StaticHelper.GetStorageSize();
 		
 		string titleStore = GameText.getInstance().GetOther(16);
+		txtCount.SetText(string.Format("{0} : {1}/{2}", titleStore, nowCount, maxCount));
 	}
 
 	public void CreateRowObj(int _resType, long _count, bool _canSell) {

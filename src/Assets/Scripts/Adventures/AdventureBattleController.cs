@@ -103,7 +103,7 @@ public class AdventureBattleController : MonoBehaviour {
         // 初始化 盤面
         if (floorType == Floor.FloorType.FloorNULL) {
             int fbCount = System.Enum.GetValues(typeof(Floor.FloorType)).Length;
-            floorType = (Floor.FloorType)Random.Range(0, fbCount);
+            floorType = (Floor.FloorType)Random.Range(0, fbCount - 1);
         }
 
         for (int i = 0; i < floorBoxs.Count; i++) {
@@ -146,7 +146,7 @@ public class AdventureBattleController : MonoBehaviour {
     public void InitFloorBoxArea(Floor.FloorType _floorType) {
         if (_floorType == Floor.FloorType.FloorNULL) {
             int fbCount = System.Enum.GetValues(typeof(Floor.FloorType)).Length;
-            _floorType = (Floor.FloorType)Random.Range(0, fbCount);
+            _floorType = (Floor.FloorType)Random.Range(0, fbCount - 1);
         }
         
         for (int i = 0; i < floorBoxs.Count; i++) {

@@ -14,6 +14,7 @@ public class BinaryReader2 : BinaryReader
     public override int ReadInt32()
     {
         a32 = base.ReadBytes(4);
+        if (a32.Length < 4) throw new EndOfStreamException();
         
         int value = BitConverter.ToInt32(a32, 0);
         return value;
@@ -22,6 +23,7 @@ public class BinaryReader2 : BinaryReader
     public override short ReadInt16()
     {
         a16 = base.ReadBytes(2);
+        if (a16.Length < 2) throw new EndOfStreamException();
         
         short value = BitConverter.ToInt16(a16, 0);
 
@@ -31,6 +33,7 @@ public class BinaryReader2 : BinaryReader
     public override long ReadInt64()
     {
         a64 = base.ReadBytes(8);
+        if (a64.Length < 8) throw new EndOfStreamException();
 
         long value = BitConverter.ToInt64(a64, 0);
         

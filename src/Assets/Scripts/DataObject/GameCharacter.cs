@@ -394,7 +394,9 @@ namespace DataObject
                 extraSlot2 = target.getExtraSlot2();
                 speed = target.getSpeed();
 
-                foreach (var e in target.getSkillMap())
+                Dictionary<ObscuredInt, GameCombo> skills = target.getSkillMap();
+                skillMap = new Dictionary<ObscuredInt, GameCombo>();
+                foreach (var e in skills)
                 {
                     GameCombo gameCombo = new GameCombo();
                     gameCombo.copyFrom(e.Value);

@@ -351,12 +351,14 @@ namespace DataObject
                 isLock = target.getLock();
                 display = target.getDisplay();
                 flip = target.getFlip();
+                userWorker.Clear();
                 foreach (KeyValuePair<ObscuredInt, UserActor> entry in target.getUserWorker())
                 {
                     UserActor copyValue = new UserActor();
                     copyValue.copyFrom(entry.Value);
                     userWorker.Add(entry.Key, copyValue);
                 }
+                userItem.Clear();
                 foreach (KeyValuePair<ObscuredInt, UserItem> entry in target.getUserItem())
                 {
                     UserItem copyValue = new UserItem();

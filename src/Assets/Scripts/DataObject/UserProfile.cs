@@ -579,26 +579,31 @@ namespace DataObject {
 				userFloorRow = source.getUserFloorRow ();
 				userFloorLevel = source.getUserFloorLevel ();
 				userFloorExp = source.getUserFloorExp ();
+				userFloorBox.Clear();
 				foreach (KeyValuePair<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserFloorBox> entry in source.getUserFloorBox()) {
 					UserFloorBox copyValue = new UserFloorBox();
 					copyValue.copyFrom(entry.Value);
 					userFloorBox.Add(entry.Key, copyValue);
 				}
+				userItem.Clear();
 				foreach (KeyValuePair<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserItem> entry in source.getUserItem()) {
 					UserItem copyValue = new UserItem();
 					copyValue.copyFrom(entry.Value);
 					userItem.Add(entry.Key, copyValue);
 				}
+				userActor.Clear();
 				foreach (KeyValuePair<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserActor> entry in source.getUserActor()) {
 					UserActor copyValue = new UserActor();
 					copyValue.copyFrom(entry.Value);
 					userActor.Add(entry.Key, copyValue);
 				}
+				displayItem.Clear();
 				foreach (KeyValuePair<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserItem> entry in source.getDisplayItem()) {
 					UserItem copyValue = new UserItem();
 					copyValue.copyFrom(entry.Value);
 					displayItem.Add(entry.Key, copyValue);
 				}
+				userMission.Clear();
 				foreach (KeyValuePair<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserMission> entry in source.getUserMission()) {
 					UserMission copyValue = new UserMission();
 					copyValue.copyFrom(entry.Value);
@@ -612,6 +617,7 @@ namespace DataObject {
 				defencePower = source.getDefencePower ();
 				attackPower = source.getAttackPower ();
 				lastAdventure = source.getLastAdventure ();
+				userAdventure.Clear();
 				foreach (KeyValuePair<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserAdventure> entry in source.getUserAdventure()) {
 					UserAdventure copyValue = new UserAdventure();
 					copyValue.copyFrom(entry.Value);
@@ -620,26 +626,31 @@ namespace DataObject {
 				freeAdvItemTime = source.getFreeAdvItemTime ();
 				luckDropTime = source.getLuckDropTime ();
 				freeCoinTime = source.getFreeCoinTime ();
+				userGiftPackage.Clear();
 				foreach (KeyValuePair<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserGiftPackage> entry in source.getUserGiftPackage()) {
 					UserGiftPackage copyValue = new UserGiftPackage();
 					copyValue.copyFrom(entry.Value);
 					userGiftPackage.Add(entry.Key, copyValue);
 				}
+				attributesHouse.Clear();
 				foreach (KeyValuePair<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserAttributes> entry in source.getAttributesHouse()) {
 					UserAttributes copyValue = new UserAttributes();
 					copyValue.copyFrom(entry.Value);
 					attributesHouse.Add(entry.Key, copyValue);
 				}
+				attributesWork.Clear();
 				foreach (KeyValuePair<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserAttributes> entry in source.getAttributesWork()) {
 					UserAttributes copyValue = new UserAttributes();
 					copyValue.copyFrom(entry.Value);
 					attributesWork.Add(entry.Key, copyValue);
 				}
+				attributesSoldier.Clear();
 				foreach (KeyValuePair<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserAttributes> entry in source.getAttributesSoldier()) {
 					UserAttributes copyValue = new UserAttributes();
 					copyValue.copyFrom(entry.Value);
 					attributesSoldier.Add(entry.Key, copyValue);
 				}
+				userMissionRequire.Clear();
 				foreach (KeyValuePair<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserMissionRequire> entry in source.getUserMissionRequire()) {
 					UserMissionRequire copyValue = new UserMissionRequire();
 					copyValue.copyFrom(entry.Value);
@@ -647,11 +658,13 @@ namespace DataObject {
 				}
 				userStorage = source.getUserStorage ();
 				userWorked = source.getUserWorked ();
+				userExploreMap.Clear();
 				foreach (KeyValuePair<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserFloorBox> entry in source.getUserExploreMap()) {
 					UserFloorBox copyValue = new UserFloorBox();
 					copyValue.copyFrom(entry.Value);
 					userExploreMap.Add(entry.Key, copyValue);
 				}
+				userSettingMap.Clear();
 				foreach (KeyValuePair<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt, UserItem> entry in source.getUserSettingMap()) {
 					UserItem copyValue = new UserItem();
 					copyValue.copyFrom(entry.Value);

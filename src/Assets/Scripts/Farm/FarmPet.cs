@@ -238,6 +238,9 @@ public class FarmPet : MonoBehaviour {
                 MoveTo();
             }
         }
+        else {
+            SetAction(State.IDEL);
+        }
     }
     public void MoveTo() {
         if (moveActions[actionIndex].tranPoint == null) {

@@ -625,6 +625,7 @@ public class MissionUpGradeBox : MonoBehaviour
                         MainGame2DUI.Instance().UpdateMissionRequireList();
                         return true;
                     }
+                    StaticHelper.addUserProfileValue_Coin( _cost );
                 }
                 else
                 {
@@ -643,6 +644,7 @@ public class MissionUpGradeBox : MonoBehaviour
                         MainGame2DUI.Instance().UpdateMissionRequireList();
                         return true;
                     }
+                    StaticHelper.addUserProfileValue_Gem( _cost );
                 }
                 else
                 {
@@ -675,6 +677,7 @@ public class MissionUpGradeBox : MonoBehaviour
             StaticHelper.DebugLog( " +NewMission In FloorBox (" + floorBox.GetID() + ")" );
 
             floorBox.CheckMission(); //GetMission
+            btnSubmit.enabled = true;
             return true;
         }
         else

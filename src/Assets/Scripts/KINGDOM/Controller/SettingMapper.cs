@@ -216,7 +216,7 @@ public class SettingMapper : MonoBehaviour, IReadyListener
 		if (int.TryParse (www.text, out webVersion) && webVersion > CURRENT_VERSION) {
 			PlayShowVersionBox ();
 		}
-
+		www.Dispose ();
 	}
 
 

@@ -531,18 +531,21 @@ namespace DataObject
                 userShopRoomUpgradeTime = copyObj.getUserShopRoomUpgradeTime();
                 userShopRoomTrendItem = copyObj.getUserShopRoomTrendItem();
                 userShopRoomTrendNextItemCount = copyObj.getUserShopRoomTrendNextItemCount();
+                userShopRoomItemMap.Clear();
                 foreach (KeyValuePair<ObscuredInt, UserShopItem> pair in copyObj.getUserShopRoomItemMap())
                 {
                     UserShopItem val2 = new UserShopItem();
                     val2.copyFrom(pair.Value);
                     userShopRoomItemMap.Add(pair.Key, val2);
                 }
+                userShopRoomEmployeeMap.Clear();
                 foreach (KeyValuePair<ObscuredInt, UserEmployee> pair in copyObj.getUserShopRoomEmployeeMap())
                 {
                     UserEmployee val2 = new UserEmployee();
                     val2.copyFrom(pair.Value);
                     userShopRoomEmployeeMap.Add(pair.Key, val2);
                 }
+                userShopRoomSellingMap.Clear();
                 foreach (KeyValuePair<ObscuredInt, UserShopItem> pair in copyObj.getUserShopRoomSellingMap())
                 {
                     UserShopItem val2 = new UserShopItem();

@@ -529,6 +529,7 @@ public class MissionRequireListBox2DUI : MonoBehaviour
                         MainGame2DUI.Instance().UpdateMissionRequireList(true);
                         return true;
                     }
+                    StaticHelper.addUserProfileValue_Coin(gemCount);
                 }
                 else
                 {
@@ -544,6 +545,7 @@ public class MissionRequireListBox2DUI : MonoBehaviour
                         MainGame2DUI.Instance().UpdateMissionRequireList(true);
                         return true;
                     }
+                    StaticHelper.addUserProfileValue_Gem(gemCount);
                 }
                 else
                 {
@@ -587,6 +589,7 @@ public class MissionRequireListBox2DUI : MonoBehaviour
 
             StaticHelper.DebugLog(" +NewMission In FloorBox (" + floorBox.GetID() + ")");
             floorBox.CheckMission();
+            btnSubmit.enabled = true;
 
             return true;
         }

@@ -37,7 +37,7 @@ public partial class GameData_Building : MonoBehaviour
         StringBuilder sb = new StringBuilder();
         for (int i = 0; i < maxidx1; i++)
         {
-            for (int j = 0; j < (int)BuildingDataEnum.BuildMaxCount; j++)
+            for (int j = 0; j < BuildingData.GetLength(1); j++)
             {
                 sb.Append(string.Format("{0} ", GetBuildingValue(i, (BuildingDataEnum)j)));
             }
@@ -53,7 +53,7 @@ public partial class GameData_Building : MonoBehaviour
         StringBuilder sb = new StringBuilder();
         for (int i = 0; i < maxidx1; i++)
         {
-            for (int j = 0; j < (int)BuildingDataEnum.BuildMaxCount; j++)
+            for (int j = 0; j < BuildingData.GetLength(1); j++)
             {
                 sb.Append(string.Format("{0} ", GetBuildingValue(i, (BuildingDataEnum)j)));
             }
@@ -124,7 +124,7 @@ public partial class GameData_Building : MonoBehaviour
     [ContextMenu("PrintSellList")]
     public void PrintSellList()
     {
-        string[] _sellDatas = SellList.ToString().Split('|');
+        string[] _sellDatas = SellList.ToString().Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
         StringBuilder sb = new StringBuilder();
         for (int i = 0; i < _sellDatas.Length; i++)
         {

@@ -174,6 +174,7 @@ namespace DataObject
 				this.userMissionID = userProgressMission.getUserMissionID();
 				this.userMissionType = userProgressMission.getUserMissionType();
 				this.userMissionGoal = userProgressMission.getUserMissionGoal();
+				this.userMissionUnlockMap.Clear();
 				foreach (KeyValuePair<ObscuredInt, UserSetting> entry in userProgressMission.getUserMissionUnlockMap())
 				{
 					UserSetting userSetting = new UserSetting();

@@ -399,18 +399,21 @@ namespace DataObject
 				this.userProjectDone = userProject.getUserProjectDone();
 				this.userProjectLockedState = userProject.getUserProjectLockedState();
 				this.userTeamID = userProject.getUserTeamID();
+				this.userEmployeeMap.Clear();
 				foreach (KeyValuePair<ObscuredInt, UserEmployee> employeeEntry in userProject.getUserEmployeeMap())
 				{
 					UserEmployee userEmployee = new UserEmployee();
 					userEmployee.copyFrom(employeeEntry.Value);
 					this.userEmployeeMap.Add(employeeEntry.Key, userEmployee);
 				}
+				this.userItemMap.Clear();
 				foreach (KeyValuePair<ObscuredInt, UserProjectItem> itemEntry in userProject.getUserItemMap())
 				{
 					UserProjectItem userProjectItem = new UserProjectItem();
 					userProjectItem.copyFrom(itemEntry.Value);
 					this.userItemMap.Add(itemEntry.Key, userProjectItem);
 				}
+				this.userUnlockJobMap.Clear();
 				foreach (UserEmployee unlockJob in userProject.getUserUnlockJobMap())
 				{
 					UserEmployee userEmployee2 = new UserEmployee();
