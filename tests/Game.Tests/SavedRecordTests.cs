@@ -76,7 +76,7 @@ public class SavedRecordTests
         Assert.Equal(6, (int)loaded.getAttributesSoldier()[2].getLevel());
     }
 
-    // A copy over a record that holds the source's keys and one more is the source: no key twice, none kept; a character copied onto itself keeps its skills.
+    // A copy over a record that holds the source's keys and one more is the source: no key twice, none kept.
     private static void CopiedOver(AbstractContent source, AbstractContent target)
     {
         target.copyFrom(source);
@@ -98,6 +98,7 @@ public class SavedRecordTests
         staleHero.getSkillMap().Add(1, new GameCombo());
         staleHero.getSkillMap().Add(2, new GameCombo());
         CopiedOver(hero, staleHero);
+        // a character copied onto itself keeps its skills
         byte[] heroBytes = Bytes(hero);
         hero.copyFrom(hero);
         Assert.Equal(heroBytes, Bytes(hero));
