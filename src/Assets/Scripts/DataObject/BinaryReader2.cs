@@ -16,8 +16,7 @@ public class BinaryReader2 : BinaryReader
         a32 = base.ReadBytes(4);
         if (a32.Length < 4) throw new EndOfStreamException();
         
-        int value = BitConverter.ToInt32(a32, 0);
-        return value;
+        return BitConverter.ToInt32(a32, 0);
     }
 
     public override short ReadInt16()
@@ -25,9 +24,7 @@ public class BinaryReader2 : BinaryReader
         a16 = base.ReadBytes(2);
         if (a16.Length < 2) throw new EndOfStreamException();
         
-        short value = BitConverter.ToInt16(a16, 0);
-
-        return value;
+        return BitConverter.ToInt16(a16, 0);
     }
 
     public override long ReadInt64()
@@ -35,9 +32,7 @@ public class BinaryReader2 : BinaryReader
         a64 = base.ReadBytes(8);
         if (a64.Length < 8) throw new EndOfStreamException();
 
-        long value = BitConverter.ToInt64(a64, 0);
-        
-        return value;
+        return BitConverter.ToInt64(a64, 0);
     }
 
     private void printLog(byte[] ba, string value){
