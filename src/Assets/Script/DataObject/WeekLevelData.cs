@@ -304,26 +304,26 @@ namespace DataObject
         {
             if (copyTarget is UserShopItem)
             {
-                UserShopItem uit = (UserShopItem)copyTarget;
-                this.setShopItemID(uit.getShopItemID());
-                this.setShopItemLevel(uit.getShopItemLevel());
-                this.setShopItemName(uit.getShopItemName());
-                this.setShopItemStock(uit.getShopItemStock());
-                this.setShopItemRate(uit.getShopItemRate());
-                this.setShopItemCost(uit.getShopItemCost());
-                this.setShopItemUpgradeCost(uit.getShopItemUpgradeCost());
-                this.setShopItemBelongRoomID(uit.getShopItemBelongRoomID());
-                this.setShopItemSuccessRate(uit.getShopItemSuccessRate());
-                this.setShopItemGainXP(uit.getShopItemGainXP());
-                this.setShopItemSalesPrice(uit.getShopItemSalesPrice());
-                this.setShopItemRes1(uit.getShopItemRes1());
-                this.setShopItemRes1Value(uit.getShopItemRes1Value());
-                this.setShopItemRes2(uit.getShopItemRes2());
-                this.setShopItemRes2Value(uit.getShopItemRes2Value());
-                this.setShopItemTotalTime(uit.getShopItemTotalTime());
-                this.setShopItemEndTime(uit.getShopItemEndTime());
-                this.setShopItemLastCollectTime(uit.getShopItemLastCollectTime());
-                this.setShopItemUnlockOfficeLevel(uit.getShopItemUnlockOfficeLevel());
+                UserShopItem target = (UserShopItem)copyTarget;
+                this.setShopItemID(target.getShopItemID());
+                this.setShopItemLevel(target.getShopItemLevel());
+                this.setShopItemName(target.getShopItemName());
+                this.setShopItemStock(target.getShopItemStock());
+                this.setShopItemRate(target.getShopItemRate());
+                this.setShopItemCost(target.getShopItemCost());
+                this.setShopItemUpgradeCost(target.getShopItemUpgradeCost());
+                this.setShopItemBelongRoomID(target.getShopItemBelongRoomID());
+                this.setShopItemSuccessRate(target.getShopItemSuccessRate());
+                this.setShopItemGainXP(target.getShopItemGainXP());
+                this.setShopItemSalesPrice(target.getShopItemSalesPrice());
+                this.setShopItemRes1(target.getShopItemRes1());
+                this.setShopItemRes1Value(target.getShopItemRes1Value());
+                this.setShopItemRes2(target.getShopItemRes2());
+                this.setShopItemRes2Value(target.getShopItemRes2Value());
+                this.setShopItemTotalTime(target.getShopItemTotalTime());
+                this.setShopItemEndTime(target.getShopItemEndTime());
+                this.setShopItemLastCollectTime(target.getShopItemLastCollectTime());
+                this.setShopItemUnlockOfficeLevel(target.getShopItemUnlockOfficeLevel());
             }
         }
     }

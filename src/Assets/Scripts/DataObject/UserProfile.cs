@@ -405,10 +405,10 @@ namespace DataObject {
 			base.deserialize(reader);
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredInt size;
 			
-			int size1 = reader.ReadInt32 ();
-			userGameID = Encoding.UTF8.GetString(reader.ReadBytes(size1));
-			int size2 = reader.ReadInt32 ();
-			userDisplayName = Encoding.UTF8.GetString(reader.ReadBytes(size2));
+			int userGameIDSize = reader.ReadInt32 ();
+			userGameID = Encoding.UTF8.GetString(reader.ReadBytes(userGameIDSize));
+			int userDisplayNameSize = reader.ReadInt32 ();
+			userDisplayName = Encoding.UTF8.GetString(reader.ReadBytes(userDisplayNameSize));
 			userCreateAccountTime = reader.ReadInt64 ();
 			userLastLoginDays = reader.ReadInt64 ();
 			userCoins = reader.ReadDouble ();

@@ -534,23 +534,23 @@ namespace DataObject
                 userShopRoomItemMap.Clear();
                 foreach (KeyValuePair<ObscuredInt, UserShopItem> pair in copyObj.getUserShopRoomItemMap())
                 {
-                    UserShopItem val2 = new UserShopItem();
-                    val2.copyFrom(pair.Value);
-                    userShopRoomItemMap.Add(pair.Key, val2);
+                    UserShopItem copyValue = new UserShopItem();
+                    copyValue.copyFrom(pair.Value);
+                    userShopRoomItemMap.Add(pair.Key, copyValue);
                 }
                 userShopRoomEmployeeMap.Clear();
                 foreach (KeyValuePair<ObscuredInt, UserEmployee> pair in copyObj.getUserShopRoomEmployeeMap())
                 {
-                    UserEmployee val2 = new UserEmployee();
-                    val2.copyFrom(pair.Value);
-                    userShopRoomEmployeeMap.Add(pair.Key, val2);
+                    UserEmployee copyValue = new UserEmployee();
+                    copyValue.copyFrom(pair.Value);
+                    userShopRoomEmployeeMap.Add(pair.Key, copyValue);
                 }
                 userShopRoomSellingMap.Clear();
                 foreach (KeyValuePair<ObscuredInt, UserShopItem> pair in copyObj.getUserShopRoomSellingMap())
                 {
-                    UserShopItem val2 = new UserShopItem();
-                    val2.copyFrom(pair.Value);
-                    userShopRoomSellingMap.Add(pair.Key, val2);
+                    UserShopItem copyValue = new UserShopItem();
+                    copyValue.copyFrom(pair.Value);
+                    userShopRoomSellingMap.Add(pair.Key, copyValue);
                 }
                 userShopRoomMoneyPool = copyObj.getUserShopRoomMoneyPool();
                 userBuildUpradeFinishTime = copyObj.getUserBuildUpradeFinishTime();

@@ -330,10 +330,10 @@ namespace DataObject
 			ObscuredInt j = 0;
 			while (j < itemCount)
 			{
-				ObscuredInt key2 = reader.ReadInt32();
+				ObscuredInt key = reader.ReadInt32();
 				UserProjectItem userProjectItem = new UserProjectItem();
 				userProjectItem.deserialize(reader);
-				this.userItemMap.Add(key2, userProjectItem);
+				this.userItemMap.Add(key, userProjectItem);
 				j += 1;
 			}
 			ObscuredInt unlockJobCount = reader.ReadInt32();
@@ -341,9 +341,9 @@ namespace DataObject
 			ObscuredInt k = 0;
 			while (k < unlockJobCount)
 			{
-				UserEmployee userEmployee2 = new UserEmployee();
-				userEmployee2.deserialize(reader);
-				this.userUnlockJobMap.Add(userEmployee2);
+				UserEmployee userEmployee = new UserEmployee();
+				userEmployee.deserialize(reader);
+				this.userUnlockJobMap.Add(userEmployee);
 				k += 1;
 			}
 			this.userProjectConditionID = reader.ReadInt32();
@@ -416,9 +416,9 @@ namespace DataObject
 				this.userUnlockJobMap.Clear();
 				foreach (UserEmployee unlockJob in userProject.getUserUnlockJobMap())
 				{
-					UserEmployee userEmployee2 = new UserEmployee();
-					userEmployee2.copyFrom(unlockJob);
-					this.userUnlockJobMap.Add(userEmployee2);
+					UserEmployee userEmployee = new UserEmployee();
+					userEmployee.copyFrom(unlockJob);
+					this.userUnlockJobMap.Add(userEmployee);
 				}
 				this.userProjectConditionID = userProject.getUserProjectConditionID();
 				this.userProjectConditionDone = userProject.getUserProjectConditionDone();
