@@ -33,9 +33,9 @@ public partial class GameData_Building : MonoBehaviour
     // 인게임 Start 시 딱 한번만 호출한다.
     public static void InitBuildingData()
     {
-        int maxidx1 = BuildingData.GetLength(0);
+        int buildingCount = BuildingData.GetLength(0);
         StringBuilder sb = new StringBuilder();
-        for (int i = 0; i < maxidx1; i++)
+        for (int i = 0; i < buildingCount; i++)
         {
             for (int j = 0; j < BuildingData.GetLength(1); j++)
             {
@@ -49,9 +49,9 @@ public partial class GameData_Building : MonoBehaviour
     [ContextMenu("PrintBuildingData")]
     public void PrintBuildingData()
     {
-        int maxidx1 = BuildingData.GetLength(0);
+        int buildingCount = BuildingData.GetLength(0);
         StringBuilder sb = new StringBuilder();
-        for (int i = 0; i < maxidx1; i++)
+        for (int i = 0; i < buildingCount; i++)
         {
             for (int j = 0; j < BuildingData.GetLength(1); j++)
             {
@@ -65,9 +65,9 @@ public partial class GameData_Building : MonoBehaviour
     [ContextMenu("PrintSellOutVal")]
     public void PrintSellOutVal()
     {
-        int maxidx1 = BuildingData.GetLength(0);
+        int buildingCount = BuildingData.GetLength(0);
         StringBuilder sb = new StringBuilder();
-        for (int i = 0; i < maxidx1; i++)
+        for (int i = 0; i < buildingCount; i++)
         {
             sb.Append(string.Format("{0} SellOut : {1} {2}",
                 (Building.BuildingType)i, (ResourceType)GetBuildingValue(i, BuildingDataEnum.SellOutReqType1), GetBuildingValue(i, BuildingDataEnum.SellOutVal1)));
@@ -196,11 +196,11 @@ public partial class GameData_Building : MonoBehaviour
     {
         switch (_upgradeTypeID)
         {
-            case 0:
+            case (int)UpGradeType.HOUSE:
                 return (int)UpGradeType0[_level, (int)_enum];
-            case 1:
+            case (int)UpGradeType.BUILDING:
                 return (int)UpGradeType1[_level, (int)_enum];
-            case 2:
+            case (int)UpGradeType.STORE:
                 return (int)UpGradeType2[_level, (int)_enum];
         }
         return (int)UpGradeType0[_level, (int)_enum];
@@ -244,9 +244,7 @@ public partial class GameData_Building : MonoBehaviour
         int _subPercent = 0;
         _subPercent = GetSubTimeValueByLevel(_buildingLevel);
 
-        int retNum = (int)(_time + _time * ((-1.0f * _subPercent) / 100.0f));
-
-        return retNum;
+        return (int)(_time + _time * ((-1.0f * _subPercent) / 100.0f));
     }
 
     public static int GetStoreValueByLevel(int _buildingLevel)
@@ -268,9 +266,7 @@ public partial class GameData_Building : MonoBehaviour
         int _plusCount = 0;
         _plusCount = GetResCountByLevel(_buildingLevel);
 
-        int retNum = _count + _plusCount;
-
-        return retNum;
+        return _count + _plusCount;
     }
 
     public static int GetWorkCoinByLevel(int _buildingLevel)
