@@ -105,14 +105,14 @@ public class StaticHelper : MonoBehaviour {
 		DataObject.UserProfile userProfile = StaticHelper.GetUserProfile();
 		int count = 0;
 		foreach (KeyValuePair<ObscuredInt, DataObject.UserFloorBox> item in userProfile.getUserFloorBox()) {
-			if ((int)item.Value.getBuildingID() == 0)
+			if (item.Value.getBuildingID() == 0)
 				continue;
 			if (item.Value.getIsBuilding())
 				continue;
 			if (item.Value.getLock())
 				continue;
 
-			FloorBox.FloorBoxType type = (FloorBox.FloorBoxType)GameData_Building.GetBuildingValue((int)item.Value.getBuildingID(), GameData_Building.BuildingDataEnum.FloorBoxType);
+			FloorBox.FloorBoxType type = (FloorBox.FloorBoxType)GameData_Building.GetBuildingValue(item.Value.getBuildingID(), GameData_Building.BuildingDataEnum.FloorBoxType);
 			if (type == FloorBox.FloorBoxType.RUBBLISH ||
 				type == FloorBox.FloorBoxType.CASTLE ||
 				type == FloorBox.FloorBoxType.WAR ||
@@ -128,7 +128,7 @@ public class StaticHelper : MonoBehaviour {
 		DataObject.UserProfile userProfile = StaticHelper.GetUserProfile();
 		int count = 0;
 		foreach (KeyValuePair<ObscuredInt, DataObject.UserFloorBox> item in userProfile.getUserFloorBox()) {
-			if ((int)item.Value.getBuildingID() == _buildingID) {
+			if (item.Value.getBuildingID() == _buildingID) {
 				if (!item.Value.getIsBuilding()) {
 					count++;
 				}
@@ -141,7 +141,7 @@ public class StaticHelper : MonoBehaviour {
 		DataObject.UserProfile userProfile = StaticHelper.GetUserProfile();
 		int index = (int)_buildingType;
 		foreach (KeyValuePair<ObscuredInt, DataObject.UserFloorBox> item in userProfile.getUserFloorBox()) {
-			if ((int)item.Value.getBuildingID() == index) {
+			if (item.Value.getBuildingID() == index) {
 				return (int)item.Key;
 			}
 		}
@@ -155,7 +155,7 @@ public class StaticHelper : MonoBehaviour {
 		foreach (KeyValuePair<ObscuredInt, DataObject.UserFloorBox> item in userProfile.getUserFloorBox()) {
 			if (item.Value.getIsBuilding())
 				continue;
-			Building.BuildingType _buildingType = (Building.BuildingType)(int)item.Value.getBuildingID();
+			Building.BuildingType _buildingType = (Building.BuildingType)item.Value.getBuildingID();
 
 			StorageDiamond = Math.Min(999999999L, StorageDiamond + GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.StoreVal));
 		}
@@ -181,7 +181,7 @@ public class StaticHelper : MonoBehaviour {
 		foreach (KeyValuePair<ObscuredInt, DataObject.UserFloorBox> item in userProfile.getUserFloorBox()) {
 			if (item.Value.getIsBuilding())
 				continue;
-			Building.BuildingType _buildingType = (Building.BuildingType)(int)item.Value.getBuildingID();
+			Building.BuildingType _buildingType = (Building.BuildingType)item.Value.getBuildingID();
 
 			CivilCount = Math.Min(999, CivilCount + GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.CivilVal));
 		}
@@ -199,7 +199,7 @@ public class StaticHelper : MonoBehaviour {
 		foreach (KeyValuePair<ObscuredInt, DataObject.UserFloorBox> item in userProfile.getUserFloorBox()) {
 			if (item.Value.getIsBuilding())
 				continue;
-			Building.BuildingType _buildingType = (Building.BuildingType)(int)item.Value.getBuildingID();
+			Building.BuildingType _buildingType = (Building.BuildingType)item.Value.getBuildingID();
 
 			DefenceCount = Math.Min(99, DefenceCount + GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.DefenceVal));
 		}
@@ -528,7 +528,7 @@ public class StaticHelper : MonoBehaviour {
 		int type = (int)_buildingType;
 		int count = 0;
 		foreach (KeyValuePair<ObscuredInt, DataObject.UserFloorBox> item in userProfile.getUserFloorBox()) {
-			if (type == (int)item.Value.getBuildingID()) {
+			if (type == item.Value.getBuildingID()) {
 				count++;
 			}
 		}
@@ -548,7 +548,7 @@ public class StaticHelper : MonoBehaviour {
 		int type = (int)_buildingType;
 		int count = 0;
 		foreach (KeyValuePair<ObscuredInt, DataObject.UserFloorBox> item in userProfile.getUserFloorBox()) {
-			if (type == (int)item.Value.getBuildingID() && (int)item.Value.getLevel() >= _level) {
+			if (type == item.Value.getBuildingID() && (int)item.Value.getLevel() >= _level) {
 				count++;
 				continue;
 			}
@@ -665,7 +665,7 @@ public class StaticHelper : MonoBehaviour {
 		DataObject.UserFloorBox content = GetFloorBox(_floorBoxID);
 
 		if (content != null && content.getIsBuilding()) {
-			int _buildTime = GameData_Building.GetBuildingValue((Building.BuildingType)(int)content.getBuildingID(), GameData_Building.BuildingDataEnum.BuildTime);
+			int _buildTime = GameData_Building.GetBuildingValue((Building.BuildingType)content.getBuildingID(), GameData_Building.BuildingDataEnum.BuildTime);
 
 			content.setStartBuildTime(MonkeyTimer.GetTimeYMDHMSLong());                       //現在時間
 			content.setEndBuildTime(MonkeyTimer.NextTimeYMDHMSLong(_buildTime));
@@ -1076,7 +1076,7 @@ public class StaticHelper : MonoBehaviour {
 			ObscuredLong _time = GameData_MissionData.NEXT_MISSION_CREATE_TIME;
 			int _MainCount = 0;
 			foreach (DataObject.UserFloorBox frontContent in userProfile.getUserFloorBox().Values) {
-				if (GameData_Building.GetBuildingValue((int)frontContent.getBuildingID(), GameData_Building.BuildingDataEnum.FloorBoxType) == 1) {
+				if (GameData_Building.GetBuildingValue(frontContent.getBuildingID(), GameData_Building.BuildingDataEnum.FloorBoxType) == 1) {
 					_MainCount++;
 				}
 			}
@@ -1104,7 +1104,7 @@ public class StaticHelper : MonoBehaviour {
 			if (!_repeat) {
 				_exceptMissionID = (int)content.getMissionID();
 			}
-			Building.BuildingType _buildingType = (Building.BuildingType)(int)content.getBuildingID();
+			Building.BuildingType _buildingType = (Building.BuildingType)content.getBuildingID();
 			int _islandLevel = StaticHelper.GetIslandLevel() - 1;
 
 			int _missionType = GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.MissionType);
@@ -1137,7 +1137,7 @@ public class StaticHelper : MonoBehaviour {
 		DataObject.UserFloorBox content = null;
 		userProfile.getUserFloorBox().TryGetValue(_floorBoxID, out content);
 		if (content != null && (int)content.getMissionID() != -1) {
-			Building.BuildingType _buildingType = (Building.BuildingType)(int)content.getBuildingID();
+			Building.BuildingType _buildingType = (Building.BuildingType)content.getBuildingID();
 			FloorBox.FloorBoxType _floorBoxType = (FloorBox.FloorBoxType)GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.FloorBoxType);
 			if (_floorBoxType == FloorBox.FloorBoxType.MAIN) {
 				bool _checkFinish = true;
@@ -1391,12 +1391,12 @@ public class StaticHelper : MonoBehaviour {
 			content.setCount3(0);
 
 			int _missionType = GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.UnLock);
-			int _missionReqType = (int)GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.UnLockReq);
+			int _missionReqType = GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.UnLockReq);
 			if ((_missionType != -1 || _missionReqType != -1)) {
 				DataObject.UserMission _tmpMission = StaticHelper.GetMission(_missionType);
 				bool _canDisplay = true;
 				if (_missionReqType != -1) {
-					int _missionReqCount = (int)GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.UnLockCount);
+					int _missionReqCount = GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.UnLockCount);
 					double _missionCount = StaticHelper.GetResourceTypeCount(_missionReqType);
 					if (_missionReqCount > _missionCount) {
 						_canDisplay = false;
@@ -1434,7 +1434,7 @@ public class StaticHelper : MonoBehaviour {
 
 			switch (_reqIndex) {
 				case 0: {
-						int _missionReqType = (int)GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.Requirement1);
+						int _missionReqType = GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.Requirement1);
 						if (_missionReqType != -1) {
 							long _setCount = GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.ReqCount1);
 							if (_missionReqType == 31000) {
@@ -1451,7 +1451,7 @@ public class StaticHelper : MonoBehaviour {
 					}
 					break;
 				case 1: {
-						int _missionReqType = (int)GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.Requirement2);
+						int _missionReqType = GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.Requirement2);
 						if (_missionReqType != -1) {
 							long _setCount = GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.ReqCount2);
 							long _newCount = (long)Mathf.Min(content.getCount2() + _count, _setCount);
@@ -1462,7 +1462,7 @@ public class StaticHelper : MonoBehaviour {
 					}
 					break;
 				case 2: {
-						int _missionReqType = (int)GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.Requirement3);
+						int _missionReqType = GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.Requirement3);
 						if (_missionReqType != -1) {
 							long _setCount = GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.ReqCount3);
 							long _newCount = (long)Mathf.Min(content.getCount3() + _count, _setCount);
@@ -1515,7 +1515,7 @@ public class StaticHelper : MonoBehaviour {
 			break;
 		}
 
-		int _missionReqType = (int)GameData_MissionListData.GetMissionListValue(_missionID, _missionTypeEnum);
+		int _missionReqType = GameData_MissionListData.GetMissionListValue(_missionID, _missionTypeEnum);
 		if (_missionReqType == -1) {
 			_checkFinish = true;
 		} else {
@@ -1538,7 +1538,7 @@ public class StaticHelper : MonoBehaviour {
 				_checkFinish = _missionCount >= _setCount;
 			} else if (_missionReqType >= 36000) {
 				int _buildingID = StaticHelper.GetBuildingIDWithMissionActionID(_missionReqType, MissionListController.MissionActionType.UpgradeBuilding, false);
-				int _buildingLevel = (int)GameData_MissionListData.GetMissionListValue(_missionID, _subValEnum);
+				int _buildingLevel = GameData_MissionListData.GetMissionListValue(_missionID, _subValEnum);
 
 				int _setLevel = (int)_setCount;
 				_missionCount = StaticHelper.GetCountOfBuildingAndLevelOverThat(_buildingID, _setLevel);
@@ -1815,7 +1815,7 @@ public class StaticHelper : MonoBehaviour {
 			long _UserExp = content.getExp() + _exp;
 
 			int _UserLevel = (int)content.getLevel();//玩家自己的資料
-			Building.BuildingType _buildingType = (Building.BuildingType)(int)content.getBuildingID();
+			Building.BuildingType _buildingType = (Building.BuildingType)content.getBuildingID();
 			int _UpGradeType = GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.UpGradeType);
 
 			long _currLevelTotalExp = GameData_Building.GetUpgradeTypeValue(_UpGradeType, (int)content.getLevel(), GameData_Building.UpGradeTypeDataEnum.Exp);
@@ -1852,7 +1852,7 @@ public class StaticHelper : MonoBehaviour {
 		DataObject.UserProfile userProfile = StaticHelper.GetUserProfile();
 		foreach (KeyValuePair<ObscuredInt, DataObject.UserFloorBox> item in userProfile.getUserFloorBox()) {
 
-			Building.BuildingType _buildingType = (Building.BuildingType)(int)item.Value.getBuildingID();
+			Building.BuildingType _buildingType = (Building.BuildingType)item.Value.getBuildingID();
 			FloorBox.FloorBoxType _floorBoxType = (FloorBox.FloorBoxType)GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.FloorBoxType);
 			if (_floorBoxType == FloorBox.FloorBoxType.MAIN) {
 				_peopleMAX += GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.StoreVal);
@@ -1896,7 +1896,7 @@ public class StaticHelper : MonoBehaviour {
 	public static void PrintHouseMssion(int _floorBoxID) {
 		DataObject.UserFloorBox content = StaticHelper.GetFloorBox(_floorBoxID);
 
-		Building.BuildingType _buildingType = (Building.BuildingType)(int)content.getBuildingID();
+		Building.BuildingType _buildingType = (Building.BuildingType)content.getBuildingID();
 		FloorBox.FloorBoxType _floorBoxType = (FloorBox.FloorBoxType)GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.FloorBoxType);
 		if (_floorBoxType == FloorBox.FloorBoxType.MAIN) {
 
@@ -2317,7 +2317,7 @@ public class StaticHelper : MonoBehaviour {
 		const int _workSchudleBase = 22;
 		const int _workSchudleTop = 30;
 		foreach (DataObject.UserFloorBox item in userProfile.getUserFloorBox().Values) {
-			Building.BuildingType _buildingType = (Building.BuildingType)(int)item.getBuildingID();
+			Building.BuildingType _buildingType = (Building.BuildingType)item.getBuildingID();
 			for (int workIndex = _workSchudleBase; workIndex <= _workSchudleTop; workIndex += 2) {
 				int _workReq = GameData_Building.GetBuildingValue (_buildingType, (GameData_Building.BuildingDataEnum)workIndex);
 				if (_workReq != 102 
