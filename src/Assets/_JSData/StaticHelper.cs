@@ -338,8 +338,7 @@ public class StaticHelper : MonoBehaviour {
 			getFreeGemTimeSetting.setCount(20161128000000);
 			userProfile.getUserSettingMap().Add(2000, getFreeGemTimeSetting);
 		}
-		DataObject.UserItem getFreeGemCountItem = userProfile.getUserSettingMap()[2000];
-		return getFreeGemCountItem.getCount();
+		return userProfile.getUserSettingMap()[2000].getCount();
 	}
 
 
@@ -357,8 +356,7 @@ public class StaticHelper : MonoBehaviour {
 
 	public static void SetFreeGemTime() {
 		DataObject.UserProfile userProfile = StaticHelper.GetUserProfile();
-		DataObject.UserItem getFreeGemCountItem = userProfile.getUserSettingMap()[2000];
-		getFreeGemCountItem.setCount(MonkeyTimer.GetTimeYMDHMSLong());
+		userProfile.getUserSettingMap()[2000].setCount(MonkeyTimer.GetTimeYMDHMSLong());
 	}
 
 	public static long GetFreeGemTime_Sec() {
@@ -2086,8 +2084,7 @@ public class StaticHelper : MonoBehaviour {
 	public static byte[] UserProfileToByteArray() {
 		BinaryFormatter formatter = new BinaryFormatter();
 		using (MemoryStream ms = new MemoryStream()) {
-			DataObject.UserProfile argUserProfile = GetUserProfile();
-			formatter.Serialize(ms, argUserProfile);
+			formatter.Serialize(ms, GetUserProfile());
 			return ms.ToArray();
 		}
 	}
@@ -2098,8 +2095,7 @@ public class StaticHelper : MonoBehaviour {
 				var binForm = new BinaryFormatter();
 				memStream.Write(arrBytes, 0, arrBytes.Length);
 				memStream.Seek(0, SeekOrigin.Begin);
-				var obj = (DataObject.UserProfile)binForm.Deserialize(memStream);
-				return obj;
+				return (DataObject.UserProfile)binForm.Deserialize(memStream);
 			}
 		} catch (System.Exception) {
 			return null; //NULL返回並重新建立一個
@@ -2214,9 +2210,7 @@ public class StaticHelper : MonoBehaviour {
 	//--------------------------------------------------------------- 
 	public static ObscuredLong getTimeNowInJavaLong() {
 		System.DateTime epochStart = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
-		long timeStampInJavaMS = (long)(System.DateTime.UtcNow - epochStart).TotalMilliseconds;
-
-		return timeStampInJavaMS;
+		return (long)(System.DateTime.UtcNow - epochStart).TotalMilliseconds;
 	}
 
 	public static DateTime getTimeFromJavaLong(long javaTime) {
@@ -2234,9 +2228,7 @@ public class StaticHelper : MonoBehaviour {
 
 	public static ObscuredLong getTimeInJavaLong(DateTime _dt) {
 		System.DateTime epochStart = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
-		long timeStampInJavaMS = (long)((_dt - new TimeSpan(8, 0, 0)) - epochStart).TotalMilliseconds;
-
-		return timeStampInJavaMS;
+		return (long)((_dt - new TimeSpan(8, 0, 0)) - epochStart).TotalMilliseconds;
 	}
 
 	//---------------------------------------------------------------
@@ -2279,8 +2271,7 @@ public class StaticHelper : MonoBehaviour {
 		if (!staticResourcesGameObject.ContainsKey(path)) {
 			staticResourcesGameObject.Add(path, (GameObject)Resources.Load(path));
 		}
-		GameObject _fish = Instantiate(staticResourcesGameObject[path]);
-		return _fish;
+		return Instantiate(staticResourcesGameObject[path]);
 	}
 
 	public static void ShowPopUpMessage(string Message) {
