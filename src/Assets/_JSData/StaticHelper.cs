@@ -80,16 +80,16 @@ public class StaticHelper : MonoBehaviour {
 			Dictionary<ObscuredInt, DataObject.UserItem> newUserDisplayItem = new Dictionary<ObscuredInt, DataObject.UserItem>();
 
 			DataObject.UserItem item0 = new DataObject.UserItem();
-			item0.setItemID(11);
+			item0.setItemID((int)Item.ItemType._MATERIAL_WOOD_11);
 
 			DataObject.UserItem item1 = new DataObject.UserItem();
-			item1.setItemID(1);
+			item1.setItemID((int)Item.ItemType._FOOD_WHEAT_1);
 
 			DataObject.UserItem item2 = new DataObject.UserItem();
-			item2.setItemID(16);
+			item2.setItemID((int)Item.ItemType._FOOD_FISH_16);
 
 			DataObject.UserItem item3 = new DataObject.UserItem();
-			item3.setItemID(14);
+			item3.setItemID((int)Item.ItemType._FOOD_BREAD_14);
 
 			newUserDisplayItem.Add(0, item0);
 			newUserDisplayItem.Add(1, item1);
@@ -804,41 +804,41 @@ public class StaticHelper : MonoBehaviour {
 	}
 
 	public static int GetResourceType_ItemID(int _resType) {
-		return _resType - 6000;
+		return _resType - (int)ResourceType.Item;
 	}
 
 	public static int GetResourceType_BuildingID(int _resType) {
-		return _resType - 2000;
+		return _resType - (int)ResourceType.Building;
 	}
 
 	public static int GetResourceType_FloorBoxTypeID(int _resType) {
-		return _resType - 20000;
+		return _resType - (int)ResourceType.FloorBoxType;
 	}
 
 	public static int GetResourceType_ActionID(int _resType) {
-		return _resType - 30000;
+		return _resType - (int)ResourceType.Action;
 	}
 
 	//任務表的編號  到 對應類型
 	public static int GetResourceType(int _resType) {
-		if (_resType >= 30000) {
-			return 30000;//action
+		if (_resType >= (int)ResourceType.Action) {
+			return (int)ResourceType.Action;//action
 		}
-		if (_resType >= 20000) {
-			return 20000;//floorBoxType
+		if (_resType >= (int)ResourceType.FloorBoxType) {
+			return (int)ResourceType.FloorBoxType;//floorBoxType
 		}
-		if (_resType >= 6000) {
-			return 6000; // item
+		if (_resType >= (int)ResourceType.Item) {
+			return (int)ResourceType.Item; // item
 		}
-		if (_resType >= 2000) {
-			return 2000; //building
+		if (_resType >= (int)ResourceType.Building) {
+			return (int)ResourceType.Building; //building
 		}
 		return _resType; //star ,coins, gems, islandExp, buildingExp, civil , defence , action
 	}
 
 
 	public static Item.ItemType GetItemType(int _resType) {
-		return (Item.ItemType)(_resType - 6000);
+		return (Item.ItemType)(_resType - (int)ResourceType.Item);
 	}
 
 	//GetResourceTypeCount
@@ -895,15 +895,15 @@ public class StaticHelper : MonoBehaviour {
 	}
 
 	public static bool IsItem(int _resType) {
-		return _resType >= 6000;
+		return _resType >= (int)ResourceType.Item;
 	}
 
 	public static int GetBuildingIDWithMissionActionID(int _missionID, MissionListController.MissionActionType _actionType, bool _resHead) {
 		int _buildingID = -1;
 		if (_resHead) {
-			_buildingID = (int)ResourceType.Building + (_missionID - (30000 + (int)_actionType));
+			_buildingID = (int)ResourceType.Building + (_missionID - ((int)ResourceType.Action + (int)_actionType));
 		} else {
-			_buildingID = (_missionID - (30000 + (int)_actionType));
+			_buildingID = (_missionID - ((int)ResourceType.Action + (int)_actionType));
 		}
 		return _buildingID;
 	}
@@ -1074,7 +1074,7 @@ public class StaticHelper : MonoBehaviour {
 			ObscuredLong _time = GameData_MissionData.NEXT_MISSION_CREATE_TIME;
 			int _MainCount = 0;
 			foreach (DataObject.UserFloorBox frontContent in userProfile.getUserFloorBox().Values) {
-				if (GameData_Building.GetBuildingValue(frontContent.getBuildingID(), GameData_Building.BuildingDataEnum.FloorBoxType) == 1) {
+				if (GameData_Building.GetBuildingValue(frontContent.getBuildingID(), GameData_Building.BuildingDataEnum.FloorBoxType) == (int)FloorBox.FloorBoxType.MAIN) {
 					_MainCount++;
 				}
 			}
@@ -1144,9 +1144,9 @@ public class StaticHelper : MonoBehaviour {
 				int _missionType = GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.MissionType);
 				int _MissionListID = GameData_MissionData.GetMissionData(_missionType, _islandLevel);
 				int _missionID = (int)content.getMissionID();
-				int start = 0;
+				int start = (int)GameData_MissionData.MissionSetDataEnum.Require1Type;
 				int step = 2;
-				int end = 8;
+				int end = (int)GameData_MissionData.MissionSetDataEnum.Require5Type;
 				for (int reqIndex = start; reqIndex <= end; reqIndex += step) {
 					int _reqTypeID = GameData_MissionData.GetMissionSetData(_missionID, (GameData_MissionData.MissionSetDataEnum)reqIndex);
 					int _reqCount = GameData_MissionData.GetMissionSetData(_missionID, (GameData_MissionData.MissionSetDataEnum)(reqIndex + 1));
@@ -1904,7 +1904,7 @@ public class StaticHelper : MonoBehaviour {
 			int _missionID = (int)content.getMissionID();
 			int _count = 0;
 
-			for (int reqIndex = 0; reqIndex <= 8; reqIndex += 2) {
+			for (int reqIndex = (int)GameData_MissionData.MissionSetDataEnum.Require1Type; reqIndex <= (int)GameData_MissionData.MissionSetDataEnum.Require5Type; reqIndex += 2) {
 				int _reqTypeID = GameData_MissionData.GetMissionSetData(_missionID, (GameData_MissionData.MissionSetDataEnum)reqIndex);
 				int _reqCount = GameData_MissionData.GetMissionSetData(_missionID, (GameData_MissionData.MissionSetDataEnum)(reqIndex + 1));
 				if (_reqTypeID == -1) {
@@ -2305,17 +2305,17 @@ public class StaticHelper : MonoBehaviour {
 	public static List<int> ProducingItemId() {
 		DataObject.UserProfile userProfile = StaticHelper.GetUserProfile();
 		List<int> _list = new List<int>();
-		const int _workSchudleBase = 22;
-		const int _workSchudleTop = 30;
+		const int _workSchudleBase = (int)GameData_Building.BuildingDataEnum.GetResType1;
+		const int _workSchudleTop = (int)GameData_Building.BuildingDataEnum.GetResType5;
 		foreach (DataObject.UserFloorBox item in userProfile.getUserFloorBox().Values) {
 			Building.BuildingType _buildingType = (Building.BuildingType)item.getBuildingID();
 			for (int workIndex = _workSchudleBase; workIndex <= _workSchudleTop; workIndex += 2) {
 				int _workReq = GameData_Building.GetBuildingValue (_buildingType, (GameData_Building.BuildingDataEnum)workIndex);
-				if (_workReq != 102 
-					&& _workReq != 0 
-					&& _workReq != 1
-					&& _workReq != 2
-					&& _workReq != 3
+				if (_workReq != (int)ResourceType.BuildingExp 
+					&& _workReq != (int)ResourceType.Star 
+					&& _workReq != (int)ResourceType.Coins
+					&& _workReq != (int)ResourceType.Gems
+					&& _workReq != (int)ResourceType.IslandExp
 					&& _workReq != -1 
 					&& !_list.Contains(_workReq)) {
 					_list.Add (_workReq);
