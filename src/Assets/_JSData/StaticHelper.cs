@@ -79,22 +79,22 @@ public class StaticHelper : MonoBehaviour {
 		if (userProfile.getDisplayItem() == null || userProfile.getDisplayItem().Count == 0) {
 			Dictionary<ObscuredInt, DataObject.UserItem> newUserDisplayItem = new Dictionary<ObscuredInt, DataObject.UserItem>();
 
-			DataObject.UserItem item0 = new DataObject.UserItem();
-			item0.setItemID((int)Item.ItemType._MATERIAL_WOOD_11);
+			DataObject.UserItem woodItem = new DataObject.UserItem();
+			woodItem.setItemID((int)Item.ItemType._MATERIAL_WOOD_11);
 
-			DataObject.UserItem item1 = new DataObject.UserItem();
-			item1.setItemID((int)Item.ItemType._FOOD_WHEAT_1);
+			DataObject.UserItem wheatItem = new DataObject.UserItem();
+			wheatItem.setItemID((int)Item.ItemType._FOOD_WHEAT_1);
 
-			DataObject.UserItem item2 = new DataObject.UserItem();
-			item2.setItemID((int)Item.ItemType._FOOD_FISH_16);
+			DataObject.UserItem fishItem = new DataObject.UserItem();
+			fishItem.setItemID((int)Item.ItemType._FOOD_FISH_16);
 
-			DataObject.UserItem item3 = new DataObject.UserItem();
-			item3.setItemID((int)Item.ItemType._FOOD_BREAD_14);
+			DataObject.UserItem breadItem = new DataObject.UserItem();
+			breadItem.setItemID((int)Item.ItemType._FOOD_BREAD_14);
 
-			newUserDisplayItem.Add(0, item0);
-			newUserDisplayItem.Add(1, item1);
-			newUserDisplayItem.Add(2, item2);
-			newUserDisplayItem.Add(3, item3);
+			newUserDisplayItem.Add(0, woodItem);
+			newUserDisplayItem.Add(1, wheatItem);
+			newUserDisplayItem.Add(2, fishItem);
+			newUserDisplayItem.Add(3, breadItem);
 
 			userProfile.setDisplayItem(newUserDisplayItem);
 		}
@@ -150,16 +150,16 @@ public class StaticHelper : MonoBehaviour {
 
 	public static long GetStorageSize() {
 		DataObject.UserProfile userProfile = StaticHelper.GetUserProfile();
-		long StorageDiamond = GameData_Default.STARAGE_DEFINE_SIZE;
-		StorageDiamond = Math.Min(999999999L, StorageDiamond + userProfile.getUserStorage());
+		long StorageSize = GameData_Default.STARAGE_DEFINE_SIZE;
+		StorageSize = Math.Min(999999999L, StorageSize + userProfile.getUserStorage());
 		foreach (KeyValuePair<ObscuredInt, DataObject.UserFloorBox> item in userProfile.getUserFloorBox()) {
 			if (item.Value.getIsBuilding())
 				continue;
 			Building.BuildingType _buildingType = (Building.BuildingType)item.Value.getBuildingID();
 
-			StorageDiamond = Math.Min(999999999L, StorageDiamond + GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.StoreVal));
+			StorageSize = Math.Min(999999999L, StorageSize + GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.StoreVal));
 		}
-		return StorageDiamond;
+		return StorageSize;
 	}
 
 	public static long GetALLItemCount() {
@@ -1106,7 +1106,7 @@ public class StaticHelper : MonoBehaviour {
 			int _islandLevel = StaticHelper.GetIslandLevel() - 1;
 
 			int _missionType = GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.MissionType);
-			int _MissionListID = GameData_MissionData.GetMissionData(_missionType, _islandLevel);
+			int _openMissionCount = GameData_MissionData.GetMissionData(_missionType, _islandLevel);
 			int _missionID = GameData_MissionData.GetRandomMissionSetDataSubID(StaticHelper.GetIslandLevel(), _missionType, false, _exceptMissionID);
 			if (SaveFloorBox_Mission(_floorBoxID, _islandLevel, _missionID, _waitTime)) {
 				return true;
@@ -1142,7 +1142,7 @@ public class StaticHelper : MonoBehaviour {
 
 				int _islandLevel = (int)content.getMissionLevel();
 				int _missionType = GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.MissionType);
-				int _MissionListID = GameData_MissionData.GetMissionData(_missionType, _islandLevel);
+				int _openMissionCount = GameData_MissionData.GetMissionData(_missionType, _islandLevel);
 				int _missionID = (int)content.getMissionID();
 				int start = (int)GameData_MissionData.MissionSetDataEnum.Require1Type;
 				int step = 2;
@@ -1236,17 +1236,17 @@ public class StaticHelper : MonoBehaviour {
 
 	public static bool SetFightMonsterCoin(int _actorID, int _coin) {
 		DataObject.UserProfile userProfile = StaticHelper.GetUserProfile();
-		DataObject.UserActor _user = StaticHelper.GetActor(_actorID);
-		if (_user != null) {
+		DataObject.UserActor _userActor = StaticHelper.GetActor(_actorID);
+		if (_userActor != null) {
 
 			if (_coin <= 0) {
-				int _CoinValue = Math.Max(0, (int)_user.getFightCoin());
-				double _tmp_income = (double)_user.getTotalInCome() + _CoinValue;
-				_user.setTotalInCome(_tmp_income);
+				int _CoinValue = Math.Max(0, (int)_userActor.getFightCoin());
+				double _tmp_income = (double)_userActor.getTotalInCome() + _CoinValue;
+				_userActor.setTotalInCome(_tmp_income);
 
-				_user.setFightCoin(-1);
+				_userActor.setFightCoin(-1);
 			} else {
-				_user.setFightCoin(_coin);
+				_userActor.setFightCoin(_coin);
 			}
 
 			return true;
@@ -1388,10 +1388,10 @@ public class StaticHelper : MonoBehaviour {
 			content.setCount2(0);
 			content.setCount3(0);
 
-			int _missionType = GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.UnLock);
+			int _unLockMissionID = GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.UnLock);
 			int _missionReqType = GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.UnLockReq);
-			if ((_missionType != -1 || _missionReqType != -1)) {
-				DataObject.UserMission _tmpMission = StaticHelper.GetMission(_missionType);
+			if ((_unLockMissionID != -1 || _missionReqType != -1)) {
+				DataObject.UserMission _unLockMission = StaticHelper.GetMission(_unLockMissionID);
 				bool _canDisplay = true;
 				if (_missionReqType != -1) {
 					int _missionReqCount = GameData_MissionListData.GetMissionListValue(_missionID, GameData_MissionListData.MissionListDataEnum.UnLockCount);
@@ -1401,7 +1401,7 @@ public class StaticHelper : MonoBehaviour {
 					}
 				}
 
-				if (_tmpMission.getFinish() && _canDisplay) {
+				if (_unLockMission.getFinish() && _canDisplay) {
 					content.setDisplay(true);
 					content.setDisplayDay(MonkeyTimer.GetTimeYMDHMSLong());
 				} else {
@@ -1667,15 +1667,15 @@ public class StaticHelper : MonoBehaviour {
 	}
 
 
-	public static int UpdateAdventure(int _adventureID, bool _win, int _start) {
+	public static int UpdateAdventure(int _adventureID, bool _win, int _star) {
 		DataObject.UserProfile userProfile = StaticHelper.GetUserProfile();
 		DataObject.UserAdventure content = null;
 		userProfile.getUserAdventure().TryGetValue(_adventureID, out content);
 		if (content != null) {
 			if (_win) {
 				content.setTotalWinedTime(content.getTotalWinedTime() + 1);
-				if (_start > content.getStar()) {
-					content.setStar(_start);
+				if (_star > content.getStar()) {
+					content.setStar(_star);
 				}
 				if ((double)content.getTotalWinedTime() == 1 && StaticHelper.UnLockAdventure(_adventureID + 1)) {
 					return _adventureID + 1;
@@ -1900,7 +1900,7 @@ public class StaticHelper : MonoBehaviour {
 
 			int _islandLevel = (int)content.getMissionLevel();
 			int _missionType = GameData_Building.GetBuildingValue(_buildingType, GameData_Building.BuildingDataEnum.MissionType);
-			int _MissionListID = GameData_MissionData.GetMissionData(_missionType, _islandLevel);
+			int _openMissionCount = GameData_MissionData.GetMissionData(_missionType, _islandLevel);
 			int _missionID = (int)content.getMissionID();
 			int _count = 0;
 
@@ -2277,11 +2277,11 @@ public class StaticHelper : MonoBehaviour {
 	public static void ShowPopUpMessage(string Message) {
 		if (!notificationMap.ContainsKey(Message)) {
 			
-		GameObject _buildLevelTip = StaticHelper.InstantiateGameObject("Dana/NotificationText");
-		_buildLevelTip.transform.parent = BigUIScript.GetInstance().MiddleCanvas_Transform.parent;
-		notificationMap.Add (Message, _buildLevelTip);
+		GameObject _notification = StaticHelper.InstantiateGameObject("Dana/NotificationText");
+		_notification.transform.parent = BigUIScript.GetInstance().MiddleCanvas_Transform.parent;
+		notificationMap.Add (Message, _notification);
 		notificationMap [Message].gameObject.SetActive (false);
-		_buildLevelTip.GetComponent<TextInputter>().TextItems[0].GetComponent<Text>().text = Message;
+		_notification.GetComponent<TextInputter>().TextItems[0].GetComponent<Text>().text = Message;
 		}
 		if (LeanTween.isTweening (notificationMap [Message].gameObject)) {
 			LeanTween.cancel (notificationMap [Message].gameObject);
