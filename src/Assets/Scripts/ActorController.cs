@@ -88,7 +88,7 @@ public class ActorController : MonoBehaviour
         Dictionary<int, int> _wanted = new Dictionary<int, int>();
         foreach (DataObject.UserFloorBox _floorBox in StaticHelper.GetUserProfile().getUserFloorBox().Values)
         {
-            int _buildingID = (int)_floorBox.getBuildingID();
+            int _buildingID = _floorBox.getBuildingID();
             if (!_floorBox.getIsBuilding())
             {
                 int _count;
@@ -109,7 +109,7 @@ public class ActorController : MonoBehaviour
     private ActorObject CreateActor(int _actorID, DataObject.UserActor _user)
     {
         int _modeID = (int)_user.getModeID();
-        GameObject obj = Instantiate(GetActorModel((GameData_Actor.ActorType)_modeID), Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(GetActorModel((GameData_Actor.ActorType)_modeID), Vector3.zero, Quaternion.identity);
         obj.name = string.Format("Actor_{0}", _actorID);
         obj.transform.SetParent(tranActorLayer);
         obj.transform.localScale = Vector3.one;

@@ -90,7 +90,7 @@ public class CurverFont : MonoBehaviour {
                 continue;
             }
 
-            GameObject textCharBox = GameObject.Instantiate(textCharObj.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject textCharBox = GameObject.Instantiate(textCharObj.gameObject, Vector3.zero, Quaternion.identity);
             textCharBox.name = "_" + count;
             textCharBox.transform.SetParent(tranChild);
             textCharBox.transform.localPosition = Vector3.zero;

@@ -112,7 +112,7 @@ public class ErrorMsgBox : MonoBehaviour {
             string[] words = newText.Split(new string[]{"[NEWLINE]", "\n", "\r\n"}, StringSplitOptions.None );
             for(int i = 0; i < words.Length; i++)
             {
-                GameObject o = GameObject.Instantiate(msgObj, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject o = GameObject.Instantiate(msgObj, Vector3.zero, Quaternion.identity);
                 o.transform.SetParent(tranMsgList);
                 o.transform.localPosition = Vector3.zero;
                 o.transform.localEulerAngles = Vector3.zero;

@@ -26,7 +26,7 @@ public class WorkerController : MonoBehaviour {
     {
         if(workController != null)
         {
-            return workController as WorkerController;
+            return workController;
         }
         return null;
     }

@@ -203,7 +203,7 @@ public class AdventureBattleController : MonoBehaviour {
         GameObject actorModel = ActorController.Instance().GetActorModel(_actor);
 
         for (int i = 0; i < _count; i++) {
-            GameObject actor = Instantiate(actorModel, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject actor = Instantiate(actorModel, Vector3.zero, Quaternion.identity);
             actor.name = string.Format("Actor_{0}", selfActor.Count);
 
             actor.transform.SetParent(selfFloorBox.GetSitPoint());
@@ -278,7 +278,7 @@ public class AdventureBattleController : MonoBehaviour {
         GameObject actorModel = ActorController.Instance().GetActorModel(_actor);
 
         for (int i = 0; i < _count; i++) {
-            GameObject actor = Instantiate(actorModel, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject actor = Instantiate(actorModel, Vector3.zero, Quaternion.identity);
             actor.name = string.Format("Actor_{0}", enemyActor.Count);
 
             actor.transform.SetParent(enemyFloorBox.GetSitPoint());

@@ -177,7 +177,7 @@ public class IconLoader : MonoBehaviour
 	{
 		Sprite tmpSpr = null;
 
-		int _t = (int)_missionType;
+		int _t = _missionType;
 		if (_t >= 30000) {
 			tmpSpr = IconLoader.GetActionType (_t - 30000);
 		} else if (_t >= 20000) {

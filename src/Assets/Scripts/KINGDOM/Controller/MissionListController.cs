@@ -55,7 +55,7 @@ public class MissionListController : MonoBehaviour
             }
             for (int _reqIndex = 0; _reqIndex < REQUIREMENTS.Length; _reqIndex++)
             {
-                if ((int)GameData_MissionListData.GetMissionListValue(_missionID, REQUIREMENTS[_reqIndex]) == _missionType)
+                if (GameData_MissionListData.GetMissionListValue(_missionID, REQUIREMENTS[_reqIndex]) == _missionType)
                 {
                     _updated |= StaticHelper.UpdateMission(_missionID, _reqIndex, _count);
                 }
