@@ -21,8 +21,7 @@ public class FloorObjectLoader : MonoBehaviour
         GameObject _prefabFloor = Resources.Load(PATH_FLOOR + string.Format(FloorObjectLoader.NAME_FLOOR, (int)_floorType), typeof(GameObject)) as GameObject;
         if (_prefabFloor)
         {
-            GameObject _objectFloor = GameObject.Instantiate(_prefabFloor) as GameObject;
-            return _objectFloor;
+            return GameObject.Instantiate(_prefabFloor);
         }
         return null;
     }
@@ -31,8 +30,7 @@ public class FloorObjectLoader : MonoBehaviour
         GameObject _prefabFloor = Resources.Load(PATH_BUILDING + string.Format(FloorObjectLoader.NAME_BUILDING, _buildingType.ToString()), typeof(GameObject)) as GameObject;
         if (_prefabFloor)
         {
-            GameObject _objectFloor = GameObject.Instantiate(_prefabFloor) as GameObject;
-            return _objectFloor;
+            return GameObject.Instantiate(_prefabFloor);
         }
         return null;
     }
@@ -42,8 +40,7 @@ public class FloorObjectLoader : MonoBehaviour
         GameObject _prefabFloor = Resources.Load(PATH_BUILDING_OBJ + string.Format(FloorObjectLoader.NAME_BUILDING_OBJ, _buildingObjName), typeof(GameObject)) as GameObject;
         if (_prefabFloor)
         {
-            GameObject _objectFloor = GameObject.Instantiate(_prefabFloor) as GameObject;
-            return _objectFloor;
+            return GameObject.Instantiate(_prefabFloor);
         }
         return null;
     }
@@ -53,8 +50,7 @@ public class FloorObjectLoader : MonoBehaviour
         GameObject _prefabFloor = Resources.Load(PATH_MONSTER + string.Format(FloorObjectLoader.NAME_MONSTER, _monsterName), typeof(GameObject)) as GameObject;
         if (_prefabFloor)
         {
-            GameObject _objectFloor = GameObject.Instantiate(_prefabFloor) as GameObject;
-            return _objectFloor;
+            return GameObject.Instantiate(_prefabFloor);
         }
         return null;
     }
@@ -65,8 +61,7 @@ public class FloorObjectLoader : MonoBehaviour
         GameObject _prefabFloor = Resources.Load(PATH_BUILDING + string.Format(FloorObjectLoader.NAME_BUILDING, _buildType.ToString()), typeof(GameObject)) as GameObject;
         if (_prefabFloor)
         {
-            GameObject _objectFloor = GameObject.Instantiate(_prefabFloor) as GameObject;
-            return _objectFloor;
+            return GameObject.Instantiate(_prefabFloor);
         }
         return null;
     }
@@ -77,8 +72,7 @@ public class FloorObjectLoader : MonoBehaviour
         GameObject _prefabFloor = Resources.Load(PATH_BUILDING_INHOUSE + string.Format(FloorObjectLoader.NAME_BUILDING_INHOUSE, _buildingType.ToString()), typeof(GameObject)) as GameObject;
         if (_prefabFloor)
         {
-            GameObject _objectFloor = GameObject.Instantiate(_prefabFloor) as GameObject;
-            return _objectFloor;
+            return GameObject.Instantiate(_prefabFloor);
         }
         return null;
     }
