@@ -108,8 +108,7 @@ public class ErrorMsgBox : MonoBehaviour {
 
         if(_show)
         {
-            string newText = _msg;
-            string[] words = newText.Split(new string[]{"[NEWLINE]", "\n", "\r\n"}, StringSplitOptions.None );
+            string[] words = _msg.Split(new string[]{"[NEWLINE]", "\n", "\r\n"}, StringSplitOptions.None );
             for(int i = 0; i < words.Length; i++)
             {
                 GameObject o = GameObject.Instantiate(msgObj, Vector3.zero, Quaternion.identity);

@@ -46,9 +46,7 @@ namespace AssemblyCSharp
 			}else{
 				minStringHour = "" + timeHour;
 			}
-			string ret =  minStringHour + ":" + secString + ":" + minString;
-
-			return ret;
+			return minStringHour + ":" + secString + ":" + minString;
 		}
 		
 		public static string TimeInMin(double value)
@@ -70,8 +68,7 @@ namespace AssemblyCSharp
 				minString = "" + secondR;
 			}
 			
-			string ret =  secString + ":" + minString;
-			return ret;
+			return secString + ":" + minString;
 		}
 		
 		public static string FormatTimeInSSss(double time)

@@ -207,9 +207,7 @@ public class ActorMovePointer : MonoBehaviour
 	public List<int> Test_SearchWorldPath(int _start, int _end)
 	{
 		Debug.Log(_start + " -> " + _end);
-		FloorController _floorController = FloorController.Instance();
-		List<int> _paths = _floorController.SearchWorldPath(_start, _end , true);
-		return _paths;
+		return FloorController.Instance().SearchWorldPath(_start, _end , true);
 	}
 
 	#endregion

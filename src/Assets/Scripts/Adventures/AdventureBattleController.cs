@@ -418,8 +418,7 @@ public class AdventureBattleController : MonoBehaviour {
     }
 
     public void PlayActorDieAnim(int _actorIndex) {
-        ActorObject ac = selfActor[_actorIndex];
-        ac.GetActorSpriter().PlayDieAnim(-1);
+        selfActor[_actorIndex].GetActorSpriter().PlayDieAnim(-1);
     }
 
     public void PlayEnemyAttackAnim(int _actorIndex) {
@@ -427,8 +426,7 @@ public class AdventureBattleController : MonoBehaviour {
     }
 
     public void PlayEnemyDieAnim(int _actorIndex) {
-        ActorObject ac = enemyActor[_actorIndex];
-        ac.GetActorSpriter().PlayDieAnim(1);
+        enemyActor[_actorIndex].GetActorSpriter().PlayDieAnim(1);
     }
 
     public void PlayActorAttackAnim(ActorObject _actor) {

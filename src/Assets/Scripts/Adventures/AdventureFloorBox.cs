@@ -44,8 +44,7 @@ public class AdventureFloorBox : MonoBehaviour {
 
             // 因為區域格子父物件有設置 Mouseable 所以這邊就不需要二度設定 Mouseable
             // Floor 的話上面第二次 併入的可以直接不用設置 Mouseable
-            RayCastCall rcc = floorObj.GetComponent<RayCastCall>();
-            rcc.rayCastTarget = null;
+            floorObj.GetComponent<RayCastCall>().rayCastTarget = null;
 
             UpdateBuildingPositionWithFloor();
             UpdateOrderLayer();

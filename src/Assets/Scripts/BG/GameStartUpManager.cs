@@ -22,8 +22,7 @@ public class GameStartUpManager : MonoBehaviour
 
     void Awake()
     {
-        bool flag = Instance != null;
-        if (flag)
+        if (Instance != null)
         {
             Destroy(base.gameObject); // Check to make sure this object can only call once
             return;
@@ -42,11 +41,10 @@ public class GameStartUpManager : MonoBehaviour
         DontDestroyOnLoad(base.gameObject);
         initDatabase(() =>
         {
-            bool flag2 = !StaticHelper.LoadUserProfile_Locally();
-            if (flag2)
+            if (!StaticHelper.LoadUserProfile_Locally())
             {
                 Debug.Log("new Island...");
-                UserProfile userProfile = StaticHelper.CreateNewProfile();
+                StaticHelper.CreateNewProfile();
                 Invoke("StartListeners", 0.2f);
             }
             else

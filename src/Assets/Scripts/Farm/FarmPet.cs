@@ -354,8 +354,7 @@ public class FarmPet : MonoBehaviour {
 
     public State GetRandomState() {
         int count = System.Enum.GetNames(typeof(State)).Length;
-        int result = Random.Range(0, count);
-        return (State)result;
+        return (State)Random.Range(0, count);
     }
     #endregion
 }

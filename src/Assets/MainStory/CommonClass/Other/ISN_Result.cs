@@ -11,8 +11,7 @@ public class ISN_Result {
     }
 
     public ISN_Result( string errorData ) {
-        ISN_Error e = new ISN_Error( errorData );
-        SetError( e );
+        SetError( new ISN_Error( errorData ) );
     }
 
     /// <summary>

@@ -110,8 +110,7 @@ public class GameController : MonoBehaviour {
                 if (this.PlayTutorial)
                 {
                     //Tutorial
-                    bool iStartTutorial = tutorialController.StartTutorial(true);
-                    if (iStartTutorial == false && _reInit == false)
+                    if (tutorialController.StartTutorial(true) == false && _reInit == false)
                     {
                         mainGame2DUI.GetGiftPackageBox().CallShowFirstGiftPackageBox();
                         
