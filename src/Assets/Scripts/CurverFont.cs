@@ -70,7 +70,7 @@ public class CurverFont : MonoBehaviour {
         }
 
         float angle = 180f / ((_msg.Length-1)) ;
-        float curverAngle = Mathf.Max(0, 3.14159265359f / ((_msg.Length-1)));
+        float curverAngle = Mathf.Max(0, Mathf.PI / ((_msg.Length-1)));
         Vector3[] countPoints = new Vector3[_msg.Length];
 
         for(int i = 0 ; i < _msg.Length ; i++)

@@ -178,10 +178,10 @@ public class IconLoader : MonoBehaviour
 		Sprite tmpSpr = null;
 
 		int _t = _missionType;
-		if (_t >= 30000) {
-			tmpSpr = IconLoader.GetActionType (_t - 30000);
-		} else if (_t >= 20000) {
-			tmpSpr = IconLoader.GetFloorBoxType ((FloorBox.FloorBoxType)(_t-20000));
+		if (_t >= (int)ResourceType.Action) {
+			tmpSpr = IconLoader.GetActionType (_t - (int)ResourceType.Action);
+		} else if (_t >= (int)ResourceType.FloorBoxType) {
+			tmpSpr = IconLoader.GetFloorBoxType ((FloorBox.FloorBoxType)(_t-(int)ResourceType.FloorBoxType));
 		}else if (_t >= (int)ResourceType.Item) {
 			tmpSpr = IconLoader.GetItemIcon ((Item.ItemType)(_t - (int)ResourceType.Item));
 		}else if (_t >= (int)ResourceType.Building) {
