@@ -153,7 +153,7 @@ public class FarmPet : MonoBehaviour {
         int _max = _end;
         
         Transform _tran = tranChild;
-        MovePointer mp = floorBox.GetMovePointer2();
+        MovePointer mp = floorBox.GetBuildingMovePointer();
         if (mp) {
             _start = mp.GetNearPointID(_tran);
             _max = mp.GetRandomPointID(_start);

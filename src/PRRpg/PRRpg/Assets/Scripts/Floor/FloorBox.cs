@@ -742,7 +742,7 @@ public class FloorBox : MonoBehaviour
         return floor.GetMovePointer();
     }
 
-    public MovePointer GetMovePointer2()
+    public MovePointer GetBuildingMovePointer()
     {
         return building.GetMovePointer();
     }
