@@ -151,10 +151,10 @@ public class ActorController : MonoBehaviour
         {
             DataObject.UserActor _user = StaticHelper.GetActor(actors[i].GetID());
             bool _busy = actors[i].GetWorker().HadWork() || _user == null || (int)_user.getWorkIn() != -1 || _user.getFightCoin() > 0;
-            float _d = Vector2.Distance(actors[i].GetMover().GetTransform().position, _floorBox.GetFirstPoint().position) + (_busy ? 1e6f : 0f);
-            if (_d < _distance)
+            float _actorDistance = Vector2.Distance(actors[i].GetMover().GetTransform().position, _floorBox.GetFirstPoint().position) + (_busy ? 1e6f : 0f);
+            if (_actorDistance < _distance)
             {
-                _distance = _d;
+                _distance = _actorDistance;
                 _freeActor = actors[i];
             }
         }

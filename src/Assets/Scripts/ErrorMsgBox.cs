@@ -111,18 +111,18 @@ public class ErrorMsgBox : MonoBehaviour {
             string[] words = _msg.Split(new string[]{"[NEWLINE]", "\n", "\r\n"}, StringSplitOptions.None );
             for(int i = 0; i < words.Length; i++)
             {
-                GameObject o = GameObject.Instantiate(msgObj, Vector3.zero, Quaternion.identity);
-                o.transform.SetParent(tranMsgList);
-                o.transform.localPosition = Vector3.zero;
-                o.transform.localEulerAngles = Vector3.zero;
-                o.transform.localScale = Vector3.one;
-                o.SetActive(true);
+                GameObject msgRowObj = GameObject.Instantiate(msgObj, Vector3.zero, Quaternion.identity);
+                msgRowObj.transform.SetParent(tranMsgList);
+                msgRowObj.transform.localPosition = Vector3.zero;
+                msgRowObj.transform.localEulerAngles = Vector3.zero;
+                msgRowObj.transform.localScale = Vector3.one;
+                msgRowObj.SetActive(true);
 
-                MsgRowObj m = o.GetComponent<MsgRowObj>();
-                m.Init(words[i]);
-                m.StartMoveUp( (i * 0.3f) );
+                MsgRowObj msgRow = msgRowObj.GetComponent<MsgRowObj>();
+                msgRow.Init(words[i]);
+                msgRow.StartMoveUp( (i * 0.3f) );
 
-                msgs.Add(o.transform);
+                msgs.Add(msgRowObj.transform);
             }
 
             if(_sprite != null)

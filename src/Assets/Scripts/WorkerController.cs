@@ -85,10 +85,10 @@ public class WorkerController : MonoBehaviour {
 
         for(int i = 0 ; i < maxWorkContain ; i++)
         {
-            ActorObject a = ActorController.Instance().GetFreeActor(_floorBox);
-            if(!_floorBox.FullWorker() && _floorBox.AddWorker( a.GetWorker() ))
+            ActorObject actor = ActorController.Instance().GetFreeActor(_floorBox);
+            if(!_floorBox.FullWorker() && _floorBox.AddWorker( actor.GetWorker() ))
             {
-                a.SetWork( _floorBox, _floorBox.GetBuilding().GetWorkingType(), true, true);
+                actor.SetWork( _floorBox, _floorBox.GetBuilding().GetWorkingType(), true, true);
                 MainGame2DUI.Instance().UpdateActorInforBox_People(false);
             }
         }

@@ -252,7 +252,7 @@ public class FarmPet : MonoBehaviour {
         Vector3 cur = tranChild.position;
         Vector3 tar = target.position;
         float dist = Vector2.Distance(cur, tar);
-        float t = dist / 1.0f * moveTime * Time.deltaTime;
+        float tweenTime = dist / 1.0f * moveTime * Time.deltaTime;
 
         FlipY(tar.y > cur.y);
         Flip(tar.x > cur.x);
@@ -271,7 +271,7 @@ public class FarmPet : MonoBehaviour {
                 break;
         }
 
-        LeanTween.move(tranChild.gameObject, target, t)
+        LeanTween.move(tranChild.gameObject, target, tweenTime)
             .setOnComplete(
             () => {
                 NextPointAndAction();

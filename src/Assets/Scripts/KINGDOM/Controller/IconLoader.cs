@@ -111,30 +111,30 @@ public class IconLoader : MonoBehaviour
 
 	public static Sprite GetBuildingBG(FloorBox.FloorBoxType _floorBoxType)
 	{
-		int tmpValue = 0;
+		int boxIndex = 0;
 
 		switch (_floorBoxType) {
 			case FloorBox.FloorBoxType.NULL:
 			case FloorBox.FloorBoxType.MAIN:
-				tmpValue = 0;
+				boxIndex = 0;
 				break;
 			case FloorBox.FloorBoxType.TREE:
-				tmpValue = 1;
+				boxIndex = 1;
 				break;
 			case FloorBox.FloorBoxType.FOOD:
 			case FloorBox.FloorBoxType.FARM:
-				tmpValue = 2;
+				boxIndex = 2;
 				break;
 			case FloorBox.FloorBoxType.STORE:
 			case FloorBox.FloorBoxType.SHOP:
-				tmpValue = 3;
+				boxIndex = 3;
 				break;
 			case FloorBox.FloorBoxType.MONSTER:
 			case FloorBox.FloorBoxType.DEFENCE:
-				tmpValue = 4;
+				boxIndex = 4;
 				break;
 		}
-		Sprite tempSpr = Resources.Load(PATH_BUILDING_BOX + string.Format (NAME_BUILDING_BOX, tmpValue), typeof(Sprite)) as Sprite;
+		Sprite tempSpr = Resources.Load(PATH_BUILDING_BOX + string.Format (NAME_BUILDING_BOX, boxIndex), typeof(Sprite)) as Sprite;
 		if (tempSpr) {
 			return tempSpr;
 		}
@@ -177,15 +177,14 @@ public class IconLoader : MonoBehaviour
 	{
 		Sprite tmpSpr = null;
 
-		int _t = _missionType;
-		if (_t >= (int)ResourceType.Action) {
-			tmpSpr = IconLoader.GetActionType (_t - (int)ResourceType.Action);
-		} else if (_t >= (int)ResourceType.FloorBoxType) {
-			tmpSpr = IconLoader.GetFloorBoxType ((FloorBox.FloorBoxType)(_t-(int)ResourceType.FloorBoxType));
-		}else if (_t >= (int)ResourceType.Item) {
-			tmpSpr = IconLoader.GetItemIcon ((Item.ItemType)(_t - (int)ResourceType.Item));
-		}else if (_t >= (int)ResourceType.Building) {
-			tmpSpr = IconLoader.GetBuildingIcon ((Building.BuildingType)(_t - (int)ResourceType.Building));
+		if (_missionType >= (int)ResourceType.Action) {
+			tmpSpr = IconLoader.GetActionType (_missionType - (int)ResourceType.Action);
+		} else if (_missionType >= (int)ResourceType.FloorBoxType) {
+			tmpSpr = IconLoader.GetFloorBoxType ((FloorBox.FloorBoxType)(_missionType-(int)ResourceType.FloorBoxType));
+		}else if (_missionType >= (int)ResourceType.Item) {
+			tmpSpr = IconLoader.GetItemIcon ((Item.ItemType)(_missionType - (int)ResourceType.Item));
+		}else if (_missionType >= (int)ResourceType.Building) {
+			tmpSpr = IconLoader.GetBuildingIcon ((Building.BuildingType)(_missionType - (int)ResourceType.Building));
 		}else {
 			tmpSpr = GetResourceTypeIcon (_missionType);
 		}

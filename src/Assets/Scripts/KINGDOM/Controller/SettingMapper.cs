@@ -112,13 +112,13 @@ public class SettingMapper : MonoBehaviour, IReadyListener
 		CR_GO.gameObject.SetActive (true);
 		CR_Confirm1.gameObject.SetActive (true);
 		CR_Confirm2.gameObject.SetActive (false);
-		int val = UnityEngine.Random.Range(2,6);
+		int multiple = UnityEngine.Random.Range(2,6);
 
 		baseReward = _baseReward;
-		coinMFactor = (float)(val - 1);
+		coinMFactor = (float)(multiple - 1);
 
-		CR_Content.text = GameText.getInstance ().langMap [(int)GameText.Dialog.Battle_AdviceMultiReward].Replace ("<num>", val.ToString ());
-		CR_Coin.text = ((float)_baseReward * (val - 1)).ToString ();
+		CR_Content.text = GameText.getInstance ().langMap [(int)GameText.Dialog.Battle_AdviceMultiReward].Replace ("<num>", multiple.ToString ());
+		CR_Coin.text = ((float)_baseReward * (multiple - 1)).ToString ();
 	}
 
 	public void ConfirmGetBonus_CR(){
@@ -129,8 +129,8 @@ public class SettingMapper : MonoBehaviour, IReadyListener
 				CR_Confirm2.gameObject.SetActive (true);
 
 
-				float val = (float)coinMFactor * (float)baseReward;
-				StaticHelper.addUserProfileValue_Coin ((double)val, false);
+				float coins = (float)coinMFactor * (float)baseReward;
+				StaticHelper.addUserProfileValue_Coin ((double)coins, false);
 
 				StaticHelper.SaveUserProfile_Locally (true);
 
