@@ -84,14 +84,14 @@ public class CurverFont : MonoBehaviour {
 
         for(int i = 0 ; i < _msg.Length ; i++)
         {
-            string count = string.Format("{0}", _msg[i]);
-            if(count == " ")
+            string charText = string.Format("{0}", _msg[i]);
+            if(charText == " ")
             {
                 continue;
             }
 
             GameObject textCharBox = GameObject.Instantiate(textCharObj.gameObject, Vector3.zero, Quaternion.identity);
-            textCharBox.name = "_" + count;
+            textCharBox.name = "_" + charText;
             textCharBox.transform.SetParent(tranChild);
             textCharBox.transform.localPosition = Vector3.zero;
             textCharBox.transform.localEulerAngles = Vector3.zero;
@@ -99,7 +99,7 @@ public class CurverFont : MonoBehaviour {
             textCharBox.SetActive(true);
 
             TextChar textChar = textCharBox.GetComponent<TextChar>();
-            textChar.SetText(count);
+            textChar.SetText(charText);
             textChar.SetPointX( -countPoints[i].x);
             textChar.SetPointY( countPoints[i].y );
             textChar.SetRotate(90-angle*i);

@@ -23,52 +23,52 @@ namespace AssemblyCSharp
 			
 			int seconds = (int)value;
 			int secondR = seconds%60;
-			int secondString = seconds/60;
-			string minString;
-			string secString;
-			string minStringHour;
+			int minutes = seconds/60;
+			string secondText;
+			string minuteText;
+			string hourText;
 
-			if(secondString < 10){
-				secString = "0" + secondString;
+			if(minutes < 10){
+				minuteText = "0" + minutes;
 			}else{
-				secString = "" + secondString;
+				minuteText = "" + minutes;
 			}
 			if(secondR <10){
-				minString = "0" + secondR;
+				secondText = "0" + secondR;
 			}else{
-				minString = "" + secondR;
+				secondText = "" + secondR;
 			}
 			if(timeHour>24){
 				return Mathf.CeilToInt(timeHour/24f) +"a";
 			}
 			if(timeHour < 10){
-				minStringHour = "0" + timeHour;
+				hourText = "0" + timeHour;
 			}else{
-				minStringHour = "" + timeHour;
+				hourText = "" + timeHour;
 			}
-			return minStringHour + ":" + secString + ":" + minString;
+			return hourText + ":" + minuteText + ":" + secondText;
 		}
 		
 		public static string TimeInMin(double value)
 		{
 			int seconds = (int)value;
 			int secondR = seconds%60;
-			int secondString = seconds/60;
-			string minString;
-			string secString;
+			int minutes = seconds/60;
+			string secondText;
+			string minuteText;
 			
-			if(secondString < 10){
-				secString = "0" + secondString;
+			if(minutes < 10){
+				minuteText = "0" + minutes;
 			}else{
-				secString = "" + secondString;
+				minuteText = "" + minutes;
 			}
 			if(secondR <10){
-				minString = "0" + secondR;
+				secondText = "0" + secondR;
 			}else{
-				minString = "" + secondR;
+				secondText = "" + secondR;
 			}
 			
-			return secString + ":" + minString;
+			return minuteText + ":" + secondText;
 		}
 		
 		public static string FormatTimeInSSss(double time)

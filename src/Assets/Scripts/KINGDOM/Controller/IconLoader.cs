@@ -240,20 +240,20 @@ public class IconLoader : MonoBehaviour
 
 	public static Texture GetActorMaterialTexture(int _modeID = 0,string _special = "")
 	{
-		Texture tmpSpr = null;
-		tmpSpr = Resources.Load(PATH_ACTOR_MATERIAL_TEXTURE + string.Format (NAME_ACTOR_MATERIAL_TEXTURE, _modeID+_special), typeof(Texture)) as Texture;
-		if (tmpSpr) {
-			return tmpSpr;
+		Texture tmpTexture = null;
+		tmpTexture = Resources.Load(PATH_ACTOR_MATERIAL_TEXTURE + string.Format (NAME_ACTOR_MATERIAL_TEXTURE, _modeID+_special), typeof(Texture)) as Texture;
+		if (tmpTexture) {
+			return tmpTexture;
 		}
 		return null;
 	}
 
 	public static Texture GetActorMaterialAlphaTexture(int _modeID = 0,string _special = "")
 	{
-		Texture tmpSpr = null;
-		tmpSpr = Resources.Load(PATH_ACTOR_MATERIAL_ALPHA_TEXTURE + string.Format (NAME_ACTOR_MATERIAL_ALPHA_TEXTURE, _modeID+_special), typeof(Texture)) as Texture;
-		if (tmpSpr) {
-			return tmpSpr;
+		Texture tmpTexture = null;
+		tmpTexture = Resources.Load(PATH_ACTOR_MATERIAL_ALPHA_TEXTURE + string.Format (NAME_ACTOR_MATERIAL_ALPHA_TEXTURE, _modeID+_special), typeof(Texture)) as Texture;
+		if (tmpTexture) {
+			return tmpTexture;
 		}
 		return null;
 	}

@@ -27,30 +27,30 @@ public class FloorObjectLoader : MonoBehaviour
     }
     public static GameObject ResLoadBuilding(Building.BuildingType _buildingType)
     {
-        GameObject _prefabFloor = Resources.Load(PATH_BUILDING + string.Format(FloorObjectLoader.NAME_BUILDING, _buildingType.ToString()), typeof(GameObject)) as GameObject;
-        if (_prefabFloor)
+        GameObject _prefabBuilding = Resources.Load(PATH_BUILDING + string.Format(FloorObjectLoader.NAME_BUILDING, _buildingType.ToString()), typeof(GameObject)) as GameObject;
+        if (_prefabBuilding)
         {
-            return GameObject.Instantiate(_prefabFloor);
+            return GameObject.Instantiate(_prefabBuilding);
         }
         return null;
     }
 
     public static GameObject ResLoadBuildingObj( string _buildingObjName )
     {
-        GameObject _prefabFloor = Resources.Load(PATH_BUILDING_OBJ + string.Format(FloorObjectLoader.NAME_BUILDING_OBJ, _buildingObjName), typeof(GameObject)) as GameObject;
-        if (_prefabFloor)
+        GameObject _prefabBuildingObj = Resources.Load(PATH_BUILDING_OBJ + string.Format(FloorObjectLoader.NAME_BUILDING_OBJ, _buildingObjName), typeof(GameObject)) as GameObject;
+        if (_prefabBuildingObj)
         {
-            return GameObject.Instantiate(_prefabFloor);
+            return GameObject.Instantiate(_prefabBuildingObj);
         }
         return null;
     }
 
     public static GameObject ResLoadMonster( Monster.MonsterType _monsterName )
     {
-        GameObject _prefabFloor = Resources.Load(PATH_MONSTER + string.Format(FloorObjectLoader.NAME_MONSTER, _monsterName), typeof(GameObject)) as GameObject;
-        if (_prefabFloor)
+        GameObject _prefabMonster = Resources.Load(PATH_MONSTER + string.Format(FloorObjectLoader.NAME_MONSTER, _monsterName), typeof(GameObject)) as GameObject;
+        if (_prefabMonster)
         {
-            return GameObject.Instantiate(_prefabFloor);
+            return GameObject.Instantiate(_prefabMonster);
         }
         return null;
     }
@@ -58,10 +58,10 @@ public class FloorObjectLoader : MonoBehaviour
     // 건물 미리 배치 하기
     public static GameObject ResLoadBuildAnim(Building.BuildType _buildType)
     {
-        GameObject _prefabFloor = Resources.Load(PATH_BUILDING + string.Format(FloorObjectLoader.NAME_BUILDING, _buildType.ToString()), typeof(GameObject)) as GameObject;
-        if (_prefabFloor)
+        GameObject _prefabBuildAnim = Resources.Load(PATH_BUILDING + string.Format(FloorObjectLoader.NAME_BUILDING, _buildType.ToString()), typeof(GameObject)) as GameObject;
+        if (_prefabBuildAnim)
         {
-            return GameObject.Instantiate(_prefabFloor);
+            return GameObject.Instantiate(_prefabBuildAnim);
         }
         return null;
     }
@@ -69,10 +69,10 @@ public class FloorObjectLoader : MonoBehaviour
     // 집안에 배치할 건물 로드
     public static GameObject ResLoadBuildingInHouse(Building.BuildingType _buildingType)
     {
-        GameObject _prefabFloor = Resources.Load(PATH_BUILDING_INHOUSE + string.Format(FloorObjectLoader.NAME_BUILDING_INHOUSE, _buildingType.ToString()), typeof(GameObject)) as GameObject;
-        if (_prefabFloor)
+        GameObject _prefabBuildingInHouse = Resources.Load(PATH_BUILDING_INHOUSE + string.Format(FloorObjectLoader.NAME_BUILDING_INHOUSE, _buildingType.ToString()), typeof(GameObject)) as GameObject;
+        if (_prefabBuildingInHouse)
         {
-            return GameObject.Instantiate(_prefabFloor);
+            return GameObject.Instantiate(_prefabBuildingInHouse);
         }
         return null;
     }
