@@ -911,50 +911,50 @@ public class ActorMovePointer : MonoBehaviour
 	{
         prevOrderLayer = nowOrderLayer;
 		nowOrderLayer = _orderLayer;
-		int _orderLayer2 = _orderLayer + 1;
+		int _actorOrderLayer = _orderLayer + 1;
 
 		if (use3DModel)
 		{
 			for (int i = 0; i < renderActors.Count; i++)
 			{
-                    renderActors[i].sortingOrder = _orderLayer2;
+                    renderActors[i].sortingOrder = _actorOrderLayer;
 			}
 		}
 		if (use2DShadow)
 		{
-			actorShadow.sortingOrder = _orderLayer2;
+			actorShadow.sortingOrder = _actorOrderLayer;
 		}
 		if (sprActors != null)
 		{
 			for (int i = 0; i < sprActors.Count; i++)
 			{
-				sprActors[i].sortingOrder = _orderLayer2;
+				sprActors[i].sortingOrder = _actorOrderLayer;
 			}
 		}
 	}
 
-	public void SetOrderLayer(int _orderLayer1, int _orderyLayer2)
+	public void SetOrderLayer(int _orderLayer, int _currentOrderLayer)
 	{
-		if (_orderLayer1 + 1 > _orderyLayer2)
+		if (_orderLayer + 1 > _currentOrderLayer)
 		{
-			int _orderLayer2 = _orderLayer1 + 1;
+			int _actorOrderLayer = _orderLayer + 1;
 
 			if (use3DModel)
 			{
 				for (int i = 0; i < renderActors.Count; i++)
 				{
-					renderActors[i].sortingOrder = _orderLayer2;
+					renderActors[i].sortingOrder = _actorOrderLayer;
 				}
 			}
 			if (use2DShadow)
 			{
-				actorShadow.sortingOrder = _orderLayer2;
+				actorShadow.sortingOrder = _actorOrderLayer;
 			}
 			if (sprActors != null)
 			{
 				for (int i = 0; i < sprActors.Count; i++)
 				{
-					sprActors[i].sortingOrder = _orderLayer2;
+					sprActors[i].sortingOrder = _actorOrderLayer;
 				}
 			}
 		}
