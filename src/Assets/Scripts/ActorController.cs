@@ -88,7 +88,7 @@ public class ActorController : MonoBehaviour
         Dictionary<int, int> _wanted = new Dictionary<int, int>();
         foreach (DataObject.UserFloorBox _floorBox in StaticHelper.GetUserProfile().getUserFloorBox().Values)
         {
-            int _buildingID = (int)_floorBox.getBuildingID();
+            int _buildingID = _floorBox.getBuildingID();
             if (!_floorBox.getIsBuilding())
             {
                 int _count;
@@ -109,7 +109,7 @@ public class ActorController : MonoBehaviour
     private ActorObject CreateActor(int _actorID, DataObject.UserActor _user)
     {
         int _modeID = (int)_user.getModeID();
-        GameObject obj = Instantiate(GetActorModel((GameData_Actor.ActorType)_modeID), Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(GetActorModel((GameData_Actor.ActorType)_modeID), Vector3.zero, Quaternion.identity);
         obj.name = string.Format("Actor_{0}", _actorID);
         obj.transform.SetParent(tranActorLayer);
         obj.transform.localScale = Vector3.one;
@@ -151,10 +151,10 @@ public class ActorController : MonoBehaviour
         {
             DataObject.UserActor _user = StaticHelper.GetActor(actors[i].GetID());
             bool _busy = actors[i].GetWorker().HadWork() || _user == null || (int)_user.getWorkIn() != -1 || _user.getFightCoin() > 0;
-            float _d = Vector2.Distance(actors[i].GetMover().GetTransform().position, _floorBox.GetFirstPoint().position) + (_busy ? 1e6f : 0f);
-            if (_d < _distance)
+            float _actorDistance = Vector2.Distance(actors[i].GetMover().GetTransform().position, _floorBox.GetFirstPoint().position) + (_busy ? 1e6f : 0f);
+            if (_actorDistance < _distance)
             {
-                _distance = _d;
+                _distance = _actorDistance;
                 _freeActor = actors[i];
             }
         }

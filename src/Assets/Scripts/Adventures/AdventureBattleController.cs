@@ -203,7 +203,7 @@ public class AdventureBattleController : MonoBehaviour {
         GameObject actorModel = ActorController.Instance().GetActorModel(_actor);
 
         for (int i = 0; i < _count; i++) {
-            GameObject actor = Instantiate(actorModel, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject actor = Instantiate(actorModel, Vector3.zero, Quaternion.identity);
             actor.name = string.Format("Actor_{0}", selfActor.Count);
 
             actor.transform.SetParent(selfFloorBox.GetSitPoint());
@@ -278,7 +278,7 @@ public class AdventureBattleController : MonoBehaviour {
         GameObject actorModel = ActorController.Instance().GetActorModel(_actor);
 
         for (int i = 0; i < _count; i++) {
-            GameObject actor = Instantiate(actorModel, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject actor = Instantiate(actorModel, Vector3.zero, Quaternion.identity);
             actor.name = string.Format("Actor_{0}", enemyActor.Count);
 
             actor.transform.SetParent(enemyFloorBox.GetSitPoint());
@@ -418,8 +418,7 @@ public class AdventureBattleController : MonoBehaviour {
     }
 
     public void PlayActorDieAnim(int _actorIndex) {
-        ActorObject ac = selfActor[_actorIndex];
-        ac.GetActorSpriter().PlayDieAnim(-1);
+        selfActor[_actorIndex].GetActorSpriter().PlayDieAnim(-1);
     }
 
     public void PlayEnemyAttackAnim(int _actorIndex) {
@@ -427,8 +426,7 @@ public class AdventureBattleController : MonoBehaviour {
     }
 
     public void PlayEnemyDieAnim(int _actorIndex) {
-        ActorObject ac = enemyActor[_actorIndex];
-        ac.GetActorSpriter().PlayDieAnim(1);
+        enemyActor[_actorIndex].GetActorSpriter().PlayDieAnim(1);
     }
 
     public void PlayActorAttackAnim(ActorObject _actor) {

@@ -153,7 +153,7 @@ public class FarmPet : MonoBehaviour {
         int _max = _end;
         
         Transform _tran = tranChild;
-        MovePointer mp = floorBox.GetMovePointer2();
+        MovePointer mp = floorBox.GetBuildingMovePointer();
         if (mp) {
             _start = mp.GetNearPointID(_tran);
             _max = mp.GetRandomPointID(_start);
@@ -252,7 +252,7 @@ public class FarmPet : MonoBehaviour {
         Vector3 cur = tranChild.position;
         Vector3 tar = target.position;
         float dist = Vector2.Distance(cur, tar);
-        float t = dist / 1.0f * moveTime * Time.deltaTime;
+        float tweenTime = dist / 1.0f * moveTime * Time.deltaTime;
 
         FlipY(tar.y > cur.y);
         Flip(tar.x > cur.x);
@@ -271,7 +271,7 @@ public class FarmPet : MonoBehaviour {
                 break;
         }
 
-        LeanTween.move(tranChild.gameObject, target, t)
+        LeanTween.move(tranChild.gameObject, target, tweenTime)
             .setOnComplete(
             () => {
                 NextPointAndAction();
@@ -354,8 +354,7 @@ public class FarmPet : MonoBehaviour {
 
     public State GetRandomState() {
         int count = System.Enum.GetNames(typeof(State)).Length;
-        int result = Random.Range(0, count);
-        return (State)result;
+        return (State)Random.Range(0, count);
     }
     #endregion
 }

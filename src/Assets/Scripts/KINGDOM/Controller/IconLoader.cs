@@ -111,30 +111,30 @@ public class IconLoader : MonoBehaviour
 
 	public static Sprite GetBuildingBG(FloorBox.FloorBoxType _floorBoxType)
 	{
-		int tmpValue = 0;
+		int boxIndex = 0;
 
 		switch (_floorBoxType) {
 			case FloorBox.FloorBoxType.NULL:
 			case FloorBox.FloorBoxType.MAIN:
-				tmpValue = 0;
+				boxIndex = 0;
 				break;
 			case FloorBox.FloorBoxType.TREE:
-				tmpValue = 1;
+				boxIndex = 1;
 				break;
 			case FloorBox.FloorBoxType.FOOD:
 			case FloorBox.FloorBoxType.FARM:
-				tmpValue = 2;
+				boxIndex = 2;
 				break;
 			case FloorBox.FloorBoxType.STORE:
 			case FloorBox.FloorBoxType.SHOP:
-				tmpValue = 3;
+				boxIndex = 3;
 				break;
 			case FloorBox.FloorBoxType.MONSTER:
 			case FloorBox.FloorBoxType.DEFENCE:
-				tmpValue = 4;
+				boxIndex = 4;
 				break;
 		}
-		Sprite tempSpr = Resources.Load(PATH_BUILDING_BOX + string.Format (NAME_BUILDING_BOX, tmpValue), typeof(Sprite)) as Sprite;
+		Sprite tempSpr = Resources.Load(PATH_BUILDING_BOX + string.Format (NAME_BUILDING_BOX, boxIndex), typeof(Sprite)) as Sprite;
 		if (tempSpr) {
 			return tempSpr;
 		}
@@ -177,15 +177,14 @@ public class IconLoader : MonoBehaviour
 	{
 		Sprite tmpSpr = null;
 
-		int _t = (int)_missionType;
-		if (_t >= 30000) {
-			tmpSpr = IconLoader.GetActionType (_t - 30000);
-		} else if (_t >= 20000) {
-			tmpSpr = IconLoader.GetFloorBoxType ((FloorBox.FloorBoxType)(_t-20000));
-		}else if (_t >= (int)ResourceType.Item) {
-			tmpSpr = IconLoader.GetItemIcon ((Item.ItemType)(_t - (int)ResourceType.Item));
-		}else if (_t >= (int)ResourceType.Building) {
-			tmpSpr = IconLoader.GetBuildingIcon ((Building.BuildingType)(_t - (int)ResourceType.Building));
+		if (_missionType >= (int)ResourceType.Action) {
+			tmpSpr = IconLoader.GetActionType (_missionType - (int)ResourceType.Action);
+		} else if (_missionType >= (int)ResourceType.FloorBoxType) {
+			tmpSpr = IconLoader.GetFloorBoxType ((FloorBox.FloorBoxType)(_missionType-(int)ResourceType.FloorBoxType));
+		}else if (_missionType >= (int)ResourceType.Item) {
+			tmpSpr = IconLoader.GetItemIcon ((Item.ItemType)(_missionType - (int)ResourceType.Item));
+		}else if (_missionType >= (int)ResourceType.Building) {
+			tmpSpr = IconLoader.GetBuildingIcon ((Building.BuildingType)(_missionType - (int)ResourceType.Building));
 		}else {
 			tmpSpr = GetResourceTypeIcon (_missionType);
 		}
@@ -241,20 +240,20 @@ public class IconLoader : MonoBehaviour
 
 	public static Texture GetActorMaterialTexture(int _modeID = 0,string _special = "")
 	{
-		Texture tmpSpr = null;
-		tmpSpr = Resources.Load(PATH_ACTOR_MATERIAL_TEXTURE + string.Format (NAME_ACTOR_MATERIAL_TEXTURE, _modeID+_special), typeof(Texture)) as Texture;
-		if (tmpSpr) {
-			return tmpSpr;
+		Texture tmpTexture = null;
+		tmpTexture = Resources.Load(PATH_ACTOR_MATERIAL_TEXTURE + string.Format (NAME_ACTOR_MATERIAL_TEXTURE, _modeID+_special), typeof(Texture)) as Texture;
+		if (tmpTexture) {
+			return tmpTexture;
 		}
 		return null;
 	}
 
 	public static Texture GetActorMaterialAlphaTexture(int _modeID = 0,string _special = "")
 	{
-		Texture tmpSpr = null;
-		tmpSpr = Resources.Load(PATH_ACTOR_MATERIAL_ALPHA_TEXTURE + string.Format (NAME_ACTOR_MATERIAL_ALPHA_TEXTURE, _modeID+_special), typeof(Texture)) as Texture;
-		if (tmpSpr) {
-			return tmpSpr;
+		Texture tmpTexture = null;
+		tmpTexture = Resources.Load(PATH_ACTOR_MATERIAL_ALPHA_TEXTURE + string.Format (NAME_ACTOR_MATERIAL_ALPHA_TEXTURE, _modeID+_special), typeof(Texture)) as Texture;
+		if (tmpTexture) {
+			return tmpTexture;
 		}
 		return null;
 	}

@@ -21,40 +21,36 @@ public class FloorObjectLoader : MonoBehaviour
         GameObject _prefabFloor = Resources.Load(PATH_FLOOR + string.Format(FloorObjectLoader.NAME_FLOOR, (int)_floorType), typeof(GameObject)) as GameObject;
         if (_prefabFloor)
         {
-            GameObject _objectFloor = GameObject.Instantiate(_prefabFloor) as GameObject;
-            return _objectFloor;
+            return GameObject.Instantiate(_prefabFloor);
         }
         return null;
     }
     public static GameObject ResLoadBuilding(Building.BuildingType _buildingType)
     {
-        GameObject _prefabFloor = Resources.Load(PATH_BUILDING + string.Format(FloorObjectLoader.NAME_BUILDING, _buildingType.ToString()), typeof(GameObject)) as GameObject;
-        if (_prefabFloor)
+        GameObject _prefabBuilding = Resources.Load(PATH_BUILDING + string.Format(FloorObjectLoader.NAME_BUILDING, _buildingType.ToString()), typeof(GameObject)) as GameObject;
+        if (_prefabBuilding)
         {
-            GameObject _objectFloor = GameObject.Instantiate(_prefabFloor) as GameObject;
-            return _objectFloor;
+            return GameObject.Instantiate(_prefabBuilding);
         }
         return null;
     }
 
     public static GameObject ResLoadBuildingObj( string _buildingObjName )
     {
-        GameObject _prefabFloor = Resources.Load(PATH_BUILDING_OBJ + string.Format(FloorObjectLoader.NAME_BUILDING_OBJ, _buildingObjName), typeof(GameObject)) as GameObject;
-        if (_prefabFloor)
+        GameObject _prefabBuildingObj = Resources.Load(PATH_BUILDING_OBJ + string.Format(FloorObjectLoader.NAME_BUILDING_OBJ, _buildingObjName), typeof(GameObject)) as GameObject;
+        if (_prefabBuildingObj)
         {
-            GameObject _objectFloor = GameObject.Instantiate(_prefabFloor) as GameObject;
-            return _objectFloor;
+            return GameObject.Instantiate(_prefabBuildingObj);
         }
         return null;
     }
 
     public static GameObject ResLoadMonster( Monster.MonsterType _monsterName )
     {
-        GameObject _prefabFloor = Resources.Load(PATH_MONSTER + string.Format(FloorObjectLoader.NAME_MONSTER, _monsterName), typeof(GameObject)) as GameObject;
-        if (_prefabFloor)
+        GameObject _prefabMonster = Resources.Load(PATH_MONSTER + string.Format(FloorObjectLoader.NAME_MONSTER, _monsterName), typeof(GameObject)) as GameObject;
+        if (_prefabMonster)
         {
-            GameObject _objectFloor = GameObject.Instantiate(_prefabFloor) as GameObject;
-            return _objectFloor;
+            return GameObject.Instantiate(_prefabMonster);
         }
         return null;
     }
@@ -62,11 +58,10 @@ public class FloorObjectLoader : MonoBehaviour
     // 건물 미리 배치 하기
     public static GameObject ResLoadBuildAnim(Building.BuildType _buildType)
     {
-        GameObject _prefabFloor = Resources.Load(PATH_BUILDING + string.Format(FloorObjectLoader.NAME_BUILDING, _buildType.ToString()), typeof(GameObject)) as GameObject;
-        if (_prefabFloor)
+        GameObject _prefabBuildAnim = Resources.Load(PATH_BUILDING + string.Format(FloorObjectLoader.NAME_BUILDING, _buildType.ToString()), typeof(GameObject)) as GameObject;
+        if (_prefabBuildAnim)
         {
-            GameObject _objectFloor = GameObject.Instantiate(_prefabFloor) as GameObject;
-            return _objectFloor;
+            return GameObject.Instantiate(_prefabBuildAnim);
         }
         return null;
     }
@@ -74,11 +69,10 @@ public class FloorObjectLoader : MonoBehaviour
     // 집안에 배치할 건물 로드
     public static GameObject ResLoadBuildingInHouse(Building.BuildingType _buildingType)
     {
-        GameObject _prefabFloor = Resources.Load(PATH_BUILDING_INHOUSE + string.Format(FloorObjectLoader.NAME_BUILDING_INHOUSE, _buildingType.ToString()), typeof(GameObject)) as GameObject;
-        if (_prefabFloor)
+        GameObject _prefabBuildingInHouse = Resources.Load(PATH_BUILDING_INHOUSE + string.Format(FloorObjectLoader.NAME_BUILDING_INHOUSE, _buildingType.ToString()), typeof(GameObject)) as GameObject;
+        if (_prefabBuildingInHouse)
         {
-            GameObject _objectFloor = GameObject.Instantiate(_prefabFloor) as GameObject;
-            return _objectFloor;
+            return GameObject.Instantiate(_prefabBuildingInHouse);
         }
         return null;
     }
