@@ -156,7 +156,7 @@ public class LevelUpBox2DUI : MonoBehaviour {
     }
 
     public void CreateLevelTitle(int _level) {
-        GameObject  go  = Instantiate(rowItemLevel, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject  go  = Instantiate(rowItemLevel, Vector3.zero, Quaternion.identity);
         go.transform.SetParent(tranScrollView);
 
         go.transform.localPosition      = Vector3.zero;
@@ -170,7 +170,7 @@ public class LevelUpBox2DUI : MonoBehaviour {
     }
 
     public Transform CreateTechGroup() {
-        GameObject  go  = Instantiate(rowItemGroup, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject  go  = Instantiate(rowItemGroup, Vector3.zero, Quaternion.identity);
         go.transform.SetParent(tranScrollView);
 
         go.transform.localPosition      = Vector3.zero;
@@ -182,7 +182,7 @@ public class LevelUpBox2DUI : MonoBehaviour {
     }
 
     public void CreateBuilding(Transform _layer, int _buildingID, bool _overLevel, int _count) {
-        GameObject  go  = Instantiate(rowItemObj, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject  go  = Instantiate(rowItemObj, Vector3.zero, Quaternion.identity);
         go.transform.SetParent(_layer);
 
         go.transform.localPosition      = Vector3.zero;

@@ -118,7 +118,7 @@ public class Ranking2DUI : MonoBehaviour {
         string[] d      = _dataList.Split('|');
         
         for (int i = 0; i < d.Length; i++) {
-            GameObject  go  = Instantiate(rowObj, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject  go  = Instantiate(rowObj, Vector3.zero, Quaternion.identity);
             go.name         = String.Format("RankBox_{0}", i);
 
             go.transform.SetParent(tranList);

@@ -72,7 +72,7 @@ public class MissionRequireBoxObj : MonoBehaviour {
 
 		DataObject.UserFloorBox userFloorBox = StaticHelper.GetFloorBox(_fbID);
 
-		int buildingTypeID = (int)userFloorBox.getBuildingID();
+		int buildingTypeID = userFloorBox.getBuildingID();
 		Building.BuildingType buildType = (Building.BuildingType)buildingTypeID;
 		imgBuilding.sprite = IconLoader.GetBuildingIcon(buildType);
 		
@@ -122,7 +122,7 @@ public class MissionRequireBoxObj : MonoBehaviour {
 	public void AddItemRow(Transform _tranLayer, int _resType, int _count, bool _checkCount = false) {
 		if(_resType == -1) return;
 
-		GameObject obj = Instantiate(reqItemObject.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(reqItemObject.gameObject, Vector3.zero, Quaternion.identity);
 		obj.name = string.Format("{0}", "_BtnRow");
 		
 		obj.transform.SetParent(_tranLayer);

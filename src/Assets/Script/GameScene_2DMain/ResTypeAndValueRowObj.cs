@@ -68,7 +68,7 @@ public class ResTypeAndValueRowObj : MonoBehaviour {
 
 	// A new row of _layer made from _rowObj, added to _rows (the boxes that list resources make theirs with it).
 	public static ResTypeAndValueRowObj AddRow(GameObject _rowObj, Transform _layer, List<ResTypeAndValueRowObj> _rows, object _name) {
-		GameObject obj = Instantiate(_rowObj, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(_rowObj, Vector3.zero, Quaternion.identity);
 		obj.name = string.Format("{0}", _name);
 		obj.transform.SetParent(_layer);
 		obj.transform.localPosition = Vector3.zero;

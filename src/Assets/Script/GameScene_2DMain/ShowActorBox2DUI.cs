@@ -90,7 +90,7 @@ public class ShowActorBox2DUI : MonoBehaviour {
 	}
 
 	private void CreateActorBox(ActorObject _actor) {
-		GameObject obj = Instantiate(actorBoxObj, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(actorBoxObj, Vector3.zero, Quaternion.identity);
 
 		obj.name = string.Format("{0}", actorBoxObjs.Count);
 		obj.transform.SetParent(tranContent);

@@ -125,7 +125,7 @@ public class ShowBuildingBox2DUI : MonoBehaviour {
 	}
 
 	private void CreateBuildingBox(FloorBox _floorBox) {
-		GameObject obj = Instantiate(buildingBoxObj, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(buildingBoxObj, Vector3.zero, Quaternion.identity);
 		
 		obj.name = string.Format("{0}", buildingBoxObjs.Count);
 		obj.transform.SetParent(tranContent);

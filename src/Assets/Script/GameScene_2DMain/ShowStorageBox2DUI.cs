@@ -96,9 +96,9 @@ public class ShowStorageBox2DUI : MonoBehaviour {
 		GameObject obj = null;
 
 		if(_canSell) {
-			obj = Instantiate(storageBoxObj_Item, Vector3.zero, Quaternion.identity) as GameObject;
+			obj = Instantiate(storageBoxObj_Item, Vector3.zero, Quaternion.identity);
 		}else {
-			obj = Instantiate(storageBoxObj, Vector3.zero, Quaternion.identity) as GameObject;
+			obj = Instantiate(storageBoxObj, Vector3.zero, Quaternion.identity);
 		}
 
 		obj.name = string.Format("{0}", "_rowObj");

@@ -97,7 +97,7 @@ public class ShowTechnology2DUI : MonoBehaviour {
 	}
 
 	public void CreateLevelTitle(int _level) {
-		GameObject obj = Instantiate(rowItemLevel, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(rowItemLevel, Vector3.zero, Quaternion.identity);
 		obj.transform.SetParent(tranScrollView);
 
 		obj.transform.localPosition = Vector3.zero;
@@ -111,7 +111,7 @@ public class ShowTechnology2DUI : MonoBehaviour {
 	}
 
 	public Transform CreateTechGroup() {
-		GameObject obj = Instantiate(rowItemGroup, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(rowItemGroup, Vector3.zero, Quaternion.identity);
 		obj.transform.SetParent(tranScrollView);
 		
 		obj.transform.localPosition = Vector3.zero;
@@ -124,7 +124,7 @@ public class ShowTechnology2DUI : MonoBehaviour {
 	}
 
 	public void CreateBuilding(Transform _layer, int _buildingID, bool _overLevel, int _count) {
-		GameObject obj = Instantiate(rowItemObj, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(rowItemObj, Vector3.zero, Quaternion.identity);
 		obj.transform.SetParent(_layer);
 		
 		obj.transform.localPosition = Vector3.zero;

@@ -120,7 +120,7 @@ public class IconEmitter2DUI : MonoBehaviour
 
         for (int i = 0; i < count; i++)
         {
-            GameObject go = Instantiate(iconObj, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(iconObj, Vector3.zero, Quaternion.identity);
             go.name = string.Format("_Icon{0}", _resType);
             go.transform.SetParent(tranLayer);
             go.transform.localScale = Vector3.one;

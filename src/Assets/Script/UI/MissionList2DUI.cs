@@ -139,7 +139,7 @@ public class MissionList2DUI : MonoBehaviour
             }
 
             int missionID = (int)item.Key;
-            GameObject obj = Instantiate(missionRowObj, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(missionRowObj, Vector3.zero, Quaternion.identity);
             obj.name = string.Format("{0}", missionID);
             obj.transform.SetParent(tranContent);
             obj.transform.localPosition = Vector3.zero;

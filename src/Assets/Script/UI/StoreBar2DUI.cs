@@ -89,7 +89,7 @@ public class StoreBar2DUI : MonoBehaviour
                 continue;
             }
 
-            GameObject obj = Instantiate(storeRowObj, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(storeRowObj, Vector3.zero, Quaternion.identity);
             obj.name = string.Format("{0}", resID);
             obj.transform.SetParent(tranContent);
             obj.transform.localPosition = Vector3.zero;

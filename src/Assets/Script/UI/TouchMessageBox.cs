@@ -77,7 +77,7 @@ public class TouchMessageBox : MonoBehaviour
     {
         SoundController.Instance().PlaySoundWithClip(SoundController.ClipIndex.Error);
 
-        GameObject newTilpBox = Instantiate(tilpObj, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject newTilpBox = Instantiate(tilpObj, Vector3.zero, Quaternion.identity);
         newTilpBox.transform.name = string.Format("{0}", "_Tilp");
         
         newTilpBox.transform.SetParent(tranTilpLayer);
@@ -94,7 +94,7 @@ public class TouchMessageBox : MonoBehaviour
     {
         SoundController.Instance().PlaySoundWithClip(SoundController.ClipIndex.Error);
 
-        GameObject newTilpBox = Instantiate(tilpItemObj, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject newTilpBox = Instantiate(tilpItemObj, Vector3.zero, Quaternion.identity);
         newTilpBox.transform.name = string.Format("{0}", "_TilpItem");
 
         newTilpBox.transform.SetParent(tranTilpLayer);

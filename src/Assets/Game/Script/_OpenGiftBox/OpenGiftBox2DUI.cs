@@ -73,7 +73,7 @@ public class OpenGiftBox2DUI : MonoBehaviour {
 
         getItemRowObjs = new List<ResTypeAndValueRowObj>();
         for (int i = 0; i < gifts.Count; i++) {
-            GameObject _go = Instantiate(rowItemObj, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject _go = Instantiate(rowItemObj, Vector3.zero, Quaternion.identity);
             _go.name = string.Format("{0}", "_Item");
             _go.transform.SetParent(tranGetItemLayer);
             _go.transform.localPosition = Vector3.zero;
