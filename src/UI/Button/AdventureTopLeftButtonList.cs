@@ -87,10 +87,10 @@ public class AdventureTopLeftButtonList : MonoBehaviour {
 
     public bool GetFreeItem() {
         if (CanGetFreeAdventureItem()) {
-            int item1 = 6000 + GameData_Default.GetRandomAdventureItem();
-            int item2 = 6000 + GameData_Default.GetRandomAdventureItem();
-            int item3 = 6000 + GameData_Default.GetRandomAdventureItem();
-            int item4 = 6000 + GameData_Default.GetRandomAdventureItem();
+            int item1 = (int)ResourceType.Item + GameData_Default.GetRandomAdventureItem();
+            int item2 = (int)ResourceType.Item + GameData_Default.GetRandomAdventureItem();
+            int item3 = (int)ResourceType.Item + GameData_Default.GetRandomAdventureItem();
+            int item4 = (int)ResourceType.Item + GameData_Default.GetRandomAdventureItem();
 
 
             StaticHelper.addUserProfileValue_Item(item1, 1);

@@ -193,9 +193,9 @@ public class PopupFuncationBox : MonoBehaviour {
                 break;
         }
 
-        if (level < 10)
+        if (level < GameData_Building.MAX_BUILDING_LEVEL)
         {
-            int nextLevel = Mathf.Min(10, level + 1);
+            int nextLevel = Mathf.Min(GameData_Building.MAX_BUILDING_LEVEL, level + 1);
             StringBuilder sbNext = new StringBuilder(string.Empty);
             sbNext.Append(string.Format("<color=yellow>{0} {1}</color>", GameText.getInstance().GetOther(4), nextLevel));
             sbNext.Append("\r\n");

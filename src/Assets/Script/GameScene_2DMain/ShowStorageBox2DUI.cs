@@ -61,10 +61,10 @@ public class ShowStorageBox2DUI : MonoBehaviour {
 	private void CreateStoreListObj(bool _reSetScrollPoint = true, bool _needSlot = true) {
 		CleanStoreList();
 
-		long coin = (long)StaticHelper.GetResourceTypeCount(1);
-		CreateRowObj(1, coin, false);
-		long gem = (long)StaticHelper.GetResourceTypeCount(2);
-		CreateRowObj(2, gem, false);
+		long coin = (long)StaticHelper.GetResourceTypeCount((int)ResourceType.Coins);
+		CreateRowObj((int)ResourceType.Coins, coin, false);
+		long gem = (long)StaticHelper.GetResourceTypeCount((int)ResourceType.Gems);
+		CreateRowObj((int)ResourceType.Gems, gem, false);
 		
 		int type = Enum.GetNames(typeof(Item.ItemType)).Length;
 		
@@ -73,7 +73,7 @@ public class ShowStorageBox2DUI : MonoBehaviour {
 		List<ItemCountData> all = new List<ItemCountData>();
 
 		for(int i = 0; i < type; i++) {
-			int resID = 6000 + i;
+			int resID = (int)ResourceType.Item + i;
 			long storeCount = (long)StaticHelper.GetResourceTypeCount(resID);
 			if(showAllItem || storeCount > 0) {
 				CreateRowObj(resID, storeCount, true);

@@ -591,7 +591,7 @@ public class MainGame2DUI : MonoBehaviour
         ResourceType _resourceType = (ResourceType)StaticHelper.GetResourceType(_resType);
         if (_resourceType == ResourceType.Item)
         {
-            int itemID = _resType - 6000;
+            int itemID = _resType - (int)ResourceType.Item;
             GameData_Item.ItemType itemType = (GameData_Item.ItemType)GameData_Item.GetItemValue(itemID, GameData_Item.ItemDataEnum.ItemSubType);
             if (itemType == GameData_Item.ItemType.AdvGiftBox)
             {

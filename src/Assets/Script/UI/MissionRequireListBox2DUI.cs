@@ -469,7 +469,7 @@ public class MissionRequireListBox2DUI : MonoBehaviour
                     resCount = GameData_Building.GetResCountByLevel((int)userFloorBoxObject.getLevel(), resCount);
 
                     // For Exp
-                    if (resType == 102)
+                    if (resType == (int)ResourceType.BuildingExp)
                     {
                         isAddBuildingExp = true;
 
