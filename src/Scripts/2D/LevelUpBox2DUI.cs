@@ -98,17 +98,17 @@ public class LevelUpBox2DUI : MonoBehaviour {
         ClearTable();
 
         scrollRect.verticalNormalizedPosition   = 0.0f;
-        int il                                  = StaticHelper.GetIslandLevel();
+        int islandLevel                         = StaticHelper.GetIslandLevel();
 
         txtTitle.SetText(GameText.getInstance().GetStringNewLineFormat(GameText.getInstance().GetOther(22)));
-        txtLevel.SetText(String.Format("{0} {1}", GameText.getInstance().GetOther(3), il));
+        txtLevel.SetText(String.Format("{0} {1}", GameText.getInstance().GetOther(3), islandLevel));
         txtButton.SetText(GameText.getInstance().GetButton(11));
 
         Transform           rGroup                  = CreateTechGroup();
         List<ItemTempData>  rBuildingList           = new List<ItemTempData>();
 
         for (int i = 0; i < GameData_Building.BuildingData.GetLength(0); i++){
-            if (il >= GameData_Building.GetBuildingValue(i, GameData_Building.BuildingDataEnum.BuildResLevel  )) {
+            if (islandLevel >= GameData_Building.GetBuildingValue(i, GameData_Building.BuildingDataEnum.BuildResLevel  )) {
                 int maxCount = GameData_Building.GetBuildingValue(i, GameData_Building.BuildingDataEnum.BuildMaxCount);
                 if (maxCount > 0) {
                     int startIndex      = 0;
@@ -119,7 +119,7 @@ public class LevelUpBox2DUI : MonoBehaviour {
                         int sLevel      = GameData_Building.GetBuildingResLevelCountValue(i, (GameData_Building.BuildingResLevelCountDataEnum)j  );
                         int sCount      = GameData_Building.GetBuildingResLevelCountValue(i, (GameData_Building.BuildingResLevelCountDataEnum)(j+1));
 
-                        if (sLevel == il) {
+                        if (sLevel == islandLevel) {
                             count       += sCount;
                         }
 
@@ -152,7 +152,7 @@ public class LevelUpBox2DUI : MonoBehaviour {
 
         MainGame2DUI.Instance().UpdateNewBuildingIcon();
         UnityAnalyticsManager.UserOtherDataEvent(UnityAnalyticsOtherDataType.UserLevelUp);
-        UnityAnalyticsManager.UserLevelUpIslandDataEvent(String.Format("LEVEL_{0}", il));
+        UnityAnalyticsManager.UserLevelUpIslandDataEvent(String.Format("LEVEL_{0}", islandLevel));
     }
 
     public void CreateLevelTitle(int _level) {

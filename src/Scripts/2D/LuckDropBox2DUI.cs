@@ -56,12 +56,12 @@ public class LuckDropBox2DUI : MonoBehaviour {
 
         string[] dropDataList   = GameData_LuckDrop.GetDropList().Split('|');
         for (int i = 0; i < dropDataList.Length; i++) {
-            string[] sTamp      = dropDataList[i].Split(',');
+            string[] dropParts  = dropDataList[i].Split(',');
 
-            tableObjs[i].Init(int.Parse(sTamp[0]), int.Parse(sTamp[1]), -1);
+            tableObjs[i].Init(int.Parse(dropParts[0]), int.Parse(dropParts[1]), -1);
 
             DropData dropData   = new DropData();
-            if (dropData.Init(i, int.Parse(sTamp[0]), int.Parse(sTamp[1]))){
+            if (dropData.Init(i, int.Parse(dropParts[0]), int.Parse(dropParts[1]))){
                 dropDatas.Add(dropData);
             }
         }
@@ -105,9 +105,9 @@ public class LuckDropBox2DUI : MonoBehaviour {
             }
             ShowAllTableObj();
 
-            long iNetxTime  = StaticHelper.GetLuckDropTime();
+            long iLastDropTime = StaticHelper.GetLuckDropTime();
 
-            if (MonkeyTimer.SubTimeYMDHms(iNetxTime) >= GameData_Default.LUCK_DROP_TIME) {
+            if (MonkeyTimer.SubTimeYMDHms(iLastDropTime) >= GameData_Default.LUCK_DROP_TIME) {
                 StopTimer();
 
                 animBtnStart.PlayAction();

@@ -17,10 +17,10 @@ public class RankBoxObj : MonoBehaviour {
     public string       uid;
 
     public void Init(int _index, string _data) {
-        string[] d          = _data.Split(',');
+        string[] fields     = _data.Split(',');
         tranSelfMark.gameObject.SetActive(false);
 
-        if (d.Length < 5) {
+        if (fields.Length < 5) {
             uid             = string.Empty;
             txtRank.SetText("-");
             txtName.SetText(string.Empty);
@@ -29,11 +29,11 @@ public class RankBoxObj : MonoBehaviour {
             return;
         }
 
-        uid                 = d[1];
-        txtRank.SetText(d[0]);
-        txtName.SetText(d[2]);
-        txtLevel.SetText(String.Format("{0}{1}", GameText.getInstance().GetOther(0), d[3]));
-        txtScore.SetText(FormatUtils.FormatCoinsForRank(double.Parse(d[4], CultureInfo.InvariantCulture)));
+        uid                 = fields[1];
+        txtRank.SetText(fields[0]);
+        txtName.SetText(fields[2]);
+        txtLevel.SetText(String.Format("{0}{1}", GameText.getInstance().GetOther(0), fields[3]));
+        txtScore.SetText(FormatUtils.FormatCoinsForRank(double.Parse(fields[4], CultureInfo.InvariantCulture)));
     }
 
     public void SetSelfBoxState() {

@@ -115,9 +115,9 @@ public class Ranking2DUI : MonoBehaviour {
         bool selfInList = false;
         int selfIndex   = 0;
 
-        string[] d      = _dataList.Split('|');
+        string[] rows   = _dataList.Split('|');
         
-        for (int i = 0; i < d.Length; i++) {
+        for (int i = 0; i < rows.Length; i++) {
             GameObject  go  = Instantiate(rowObj, Vector3.zero, Quaternion.identity);
             go.name         = String.Format("RankBox_{0}", i);
 
@@ -125,7 +125,7 @@ public class Ranking2DUI : MonoBehaviour {
             go.transform.localScale         = Vector3.one;
 
             RankBoxObj obj  = go.GetComponent<RankBoxObj>();
-            obj.Init(i, d[i]);
+            obj.Init(i, rows[i]);
 
             if (obj.uid == uid) {
                 selfInList      = true;

@@ -90,9 +90,9 @@ public class PopupFuncationBox : MonoBehaviour {
             GameManager GM = GameManager.Instance();
             if (GM.IsPrevSelectedActiveFloorBox())
             {
-                FloorBox f = GM.prevSelectActiveFloorBox;
+                FloorBox prevFloorBox = GM.prevSelectActiveFloorBox;
                 GM.SetPrevSelectionActiveFloorBox(null);
-                CameraMove.Instance().SetMoveToBuilding(f);
+                CameraMove.Instance().SetMoveToBuilding(prevFloorBox);
             }
             else
             {

@@ -66,13 +66,13 @@ public class ShowStorageBox2DUI : MonoBehaviour {
 		long gem = (long)StaticHelper.GetResourceTypeCount((int)ResourceType.Gems);
 		CreateRowObj((int)ResourceType.Gems, gem, false);
 		
-		int type = Enum.GetNames(typeof(Item.ItemType)).Length;
+		int itemCount = Enum.GetNames(typeof(Item.ItemType)).Length;
 		
 		nowCount = 0;
 
 		List<ItemCountData> all = new List<ItemCountData>();
 
-		for(int i = 0; i < type; i++) {
+		for(int i = 0; i < itemCount; i++) {
 			int resID = (int)ResourceType.Item + i;
 			long storeCount = (long)StaticHelper.GetResourceTypeCount(resID);
 			if(showAllItem || storeCount > 0) {

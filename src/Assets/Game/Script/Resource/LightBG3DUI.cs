@@ -37,15 +37,15 @@ public class LightBG3DUI : MonoBehaviour {
 
     IEnumerator IEnumScale()
     {
-        float fps = 0.03f;
+        float frameTime = 0.03f;
         float scaleValue = minVal;
         float subValue = Mathf.Abs(maxVal - minVal);
         while (true)
         {
             scaleValue = minVal + Mathf.PingPong(Time.time * scaleSpeed, subValue);
             tranChild.localScale = new Vector3(scaleValue, scaleValue, scaleValue);
-            tranChild.localEulerAngles = new Vector3(0, 0, tranChild.localEulerAngles.z - fps * 10);
-            yield return new WaitForSeconds(fps);
+            tranChild.localEulerAngles = new Vector3(0, 0, tranChild.localEulerAngles.z - frameTime * 10);
+            yield return new WaitForSeconds(frameTime);
         }
     }
 
