@@ -163,8 +163,7 @@ public class LevelUpBox2DUI : MonoBehaviour {
         go.transform.localEulerAngles   = Vector3.zero;
         go.transform.localScale         = Vector3.one;
 
-        TechnologyLevelRowObj techLevel = go.GetComponent<TechnologyLevelRowObj>();
-        techLevel.Init(_level);
+        go.GetComponent<TechnologyLevelRowObj>().Init(_level);
 
         rowObjs.Add(go.transform);
     }
@@ -189,8 +188,7 @@ public class LevelUpBox2DUI : MonoBehaviour {
         go.transform.localEulerAngles   = Vector3.zero;
         go.transform.localScale         = Vector3.one;
 
-        TechnologyBuildingRowObj techBuilding = go.GetComponent<TechnologyBuildingRowObj>();
-        techBuilding.Init(_buildingID, _overLevel, _count, false);
+        go.GetComponent<TechnologyBuildingRowObj>().Init(_buildingID, _overLevel, _count, false);
 
         rowObjs.Add(go.transform);
     }

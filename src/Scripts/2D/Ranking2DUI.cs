@@ -284,8 +284,7 @@ public class Ranking2DUI : MonoBehaviour {
         }
 
         if (wwwLoadSelfScore.isDone) {
-            string replyText        = wwwLoadSelfScore.text.Trim();
-            InitSelfScore(true, replyText);
+            InitSelfScore(true, wwwLoadSelfScore.text.Trim());
         }
         yield return null;
     }
@@ -318,8 +317,7 @@ public class Ranking2DUI : MonoBehaviour {
 
         if (wwwLoadWorldScore.isDone) { 
             StaticHelper.DebugLog("SUCCESS LOAD SCORE...");
-            string replyText                    = wwwLoadWorldScore.text.Trim();
-            InitRankTable(replyText);
+            InitRankTable(wwwLoadWorldScore.text.Trim());
 
         }
         yield return null;

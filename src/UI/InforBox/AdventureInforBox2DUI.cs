@@ -62,8 +62,7 @@ public class AdventureInforBox2DUI : MonoBehaviour {
         infor = GameText.getInstance().GetStringNewLineFormat(infor);
         txtInfor.SetText(infor);
 
-        DataObject.UserAdventure adv = StaticHelper.GetAdventure(adventureID);
-        int star = (int)adv.getStar();
+        int star = (int)StaticHelper.GetAdventure(adventureID).getStar();
         SetStar(star);
 
         inforList[0].Init(3, GameData_AdventureBattleData.GetAdventureBattleValue(adventureID, GameData_AdventureBattleData.AdventureBattleDataEnum.Win3), GameData_AdventureBattleData.GetAdventureBattleValue(adventureID, GameData_AdventureBattleData.AdventureBattleDataEnum.GetType3),

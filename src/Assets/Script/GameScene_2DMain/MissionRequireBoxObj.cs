@@ -72,9 +72,7 @@ public class MissionRequireBoxObj : MonoBehaviour {
 
 		DataObject.UserFloorBox userFloorBox = StaticHelper.GetFloorBox(_fbID);
 
-		int buildingTypeID = userFloorBox.getBuildingID();
-		Building.BuildingType buildType = (Building.BuildingType)buildingTypeID;
-		imgBuilding.sprite = IconLoader.GetBuildingIcon(buildType);
+		imgBuilding.sprite = IconLoader.GetBuildingIcon((Building.BuildingType)userFloorBox.getBuildingID());
 		
 		imgBuilding.SetNativeSize();
 		

@@ -85,8 +85,7 @@ public class ShowActorBox2DUI : MonoBehaviour {
 			CreateActorBox(allActor[i]);
 		}
 
-		string titleActor = GameText.getInstance().GetOther(1);
-		txtActorCount.SetText(string.Format("{0} : {1}", titleActor, allActor.Count));
+		txtActorCount.SetText(string.Format("{0} : {1}", GameText.getInstance().GetOther(1), allActor.Count));
 	}
 
 	private void CreateActorBox(ActorObject _actor) {

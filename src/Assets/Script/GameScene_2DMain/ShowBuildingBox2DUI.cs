@@ -120,8 +120,7 @@ public class ShowBuildingBox2DUI : MonoBehaviour {
 		}
 		
 
-		string titleBuilding = GameText.getInstance().GetOther(15);
-		txtBuldingCount.SetText(string.Format("{0} : {1}", titleBuilding, allFloorBox.Count));
+		txtBuldingCount.SetText(string.Format("{0} : {1}", GameText.getInstance().GetOther(15), allFloorBox.Count));
 	}
 
 	private void CreateBuildingBox(FloorBox _floorBox) {

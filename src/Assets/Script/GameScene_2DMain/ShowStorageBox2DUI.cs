@@ -61,10 +61,8 @@ public class ShowStorageBox2DUI : MonoBehaviour {
 	private void CreateStoreListObj(bool _reSetScrollPoint = true, bool _needSlot = true) {
 		CleanStoreList();
 
-		long coin = (long)StaticHelper.GetResourceTypeCount((int)ResourceType.Coins);
-		CreateRowObj((int)ResourceType.Coins, coin, false);
-		long gem = (long)StaticHelper.GetResourceTypeCount((int)ResourceType.Gems);
-		CreateRowObj((int)ResourceType.Gems, gem, false);
+		CreateRowObj((int)ResourceType.Coins, (long)StaticHelper.GetResourceTypeCount((int)ResourceType.Coins), false);
+		CreateRowObj((int)ResourceType.Gems, (long)StaticHelper.GetResourceTypeCount((int)ResourceType.Gems), false);
 		
 		int itemCount = Enum.GetNames(typeof(Item.ItemType)).Length;
 		
@@ -88,8 +86,7 @@ public class ShowStorageBox2DUI : MonoBehaviour {
 
 		maxCount = StaticHelper.GetStorageSize();
 		
-		string titleStore = GameText.getInstance().GetOther(16);
-		txtCount.SetText(string.Format("{0} : {1}/{2}", titleStore, nowCount, maxCount));
+		txtCount.SetText(string.Format("{0} : {1}/{2}", GameText.getInstance().GetOther(16), nowCount, maxCount));
 	}
 
 	public void CreateRowObj(int _resType, long _count, bool _canSell) {

@@ -104,8 +104,7 @@ public class ShowTechnology2DUI : MonoBehaviour {
 		obj.transform.localEulerAngles = Vector3.zero;
 		obj.transform.localScale = Vector3.one;
 		
-		TechnologyLevelRowObj techLevelRowObj = obj.GetComponent<TechnologyLevelRowObj>();
-		techLevelRowObj.Init(_level);
+		obj.GetComponent<TechnologyLevelRowObj>().Init(_level);
 		
 		rowObjs.Add(obj.transform);
 	}
@@ -131,8 +130,7 @@ public class ShowTechnology2DUI : MonoBehaviour {
 		obj.transform.localEulerAngles = Vector3.zero;
 		obj.transform.localScale = Vector3.one;
 		
-		TechnologyBuildingRowObj techBuildRowObj = obj.GetComponent<TechnologyBuildingRowObj>();
-		techBuildRowObj.Init(_buildingID, _overLevel, _count, false);
+		obj.GetComponent<TechnologyBuildingRowObj>().Init(_buildingID, _overLevel, _count, false);
 		
 		rowObjs.Add(obj.transform);
 	}

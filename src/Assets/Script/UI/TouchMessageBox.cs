@@ -86,8 +86,7 @@ public class TouchMessageBox : MonoBehaviour
         newTilpBox.transform.localScale = Vector3.one;
         newTilpBox.SetActive(true);
 
-        TilpObj tilpBoxScript = newTilpBox.GetComponent<TilpObj>();
-        tilpBoxScript.Init(_point, _msg);
+        newTilpBox.GetComponent<TilpObj>().Init(_point, _msg);
     }
 
     public void AddTilpItemBox(Transform _point, string _msg, int _resType)
@@ -103,8 +102,7 @@ public class TouchMessageBox : MonoBehaviour
         newTilpBox.transform.localScale = Vector3.one;
         newTilpBox.SetActive(true);
 
-        TilpObj tilpBoxScript = newTilpBox.GetComponent<TilpObj>();
-        tilpBoxScript.Init(_point, _msg, _resType);
+        newTilpBox.GetComponent<TilpObj>().Init(_point, _msg, _resType);
     }
 
 
