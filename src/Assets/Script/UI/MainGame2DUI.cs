@@ -737,7 +737,7 @@ public class MainGame2DUI : MonoBehaviour
     }
     public void HoldMissionRequireListBox()
     {
-        missionRequireBox.CallHoldMainInforBox();
+        missionRequireBox.CallHoldMissionRequireListBox();
     }
     public void UpdateMissionRequireList(bool _updateUI = false)
     {

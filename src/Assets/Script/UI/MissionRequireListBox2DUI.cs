@@ -167,7 +167,7 @@ public class MissionRequireListBox2DUI : MonoBehaviour
         tranSelf.gameObject.SetActive(false);
     }
 
-    public void CallHoldMainInforBox()
+    public void CallHoldMissionRequireListBox()
     {
         if (IsShow())
         {
