@@ -115,17 +115,17 @@ public class Ranking2DUI : MonoBehaviour {
         bool selfInList = false;
         int selfIndex   = 0;
 
-        string[] d      = _dataList.Split('|');
+        string[] rows   = _dataList.Split('|');
         
-        for (int i = 0; i < d.Length; i++) {
-            GameObject  go  = Instantiate(rowObj, Vector3.zero, Quaternion.identity) as GameObject;
+        for (int i = 0; i < rows.Length; i++) {
+            GameObject  go  = Instantiate(rowObj, Vector3.zero, Quaternion.identity);
             go.name         = String.Format("RankBox_{0}", i);
 
             go.transform.SetParent(tranList);
             go.transform.localScale         = Vector3.one;
 
             RankBoxObj obj  = go.GetComponent<RankBoxObj>();
-            obj.Init(i, d[i]);
+            obj.Init(i, rows[i]);
 
             if (obj.uid == uid) {
                 selfInList      = true;
@@ -284,8 +284,7 @@ public class Ranking2DUI : MonoBehaviour {
         }
 
         if (wwwLoadSelfScore.isDone) {
-            string replyText        = wwwLoadSelfScore.text.Trim();
-            InitSelfScore(true, replyText);
+            InitSelfScore(true, wwwLoadSelfScore.text.Trim());
         }
         yield return null;
     }
@@ -318,8 +317,7 @@ public class Ranking2DUI : MonoBehaviour {
 
         if (wwwLoadWorldScore.isDone) { 
             StaticHelper.DebugLog("SUCCESS LOAD SCORE...");
-            string replyText                    = wwwLoadWorldScore.text.Trim();
-            InitRankTable(replyText);
+            InitRankTable(wwwLoadWorldScore.text.Trim());
 
         }
         yield return null;

@@ -85,12 +85,11 @@ public class ShowActorBox2DUI : MonoBehaviour {
 			CreateActorBox(allActor[i]);
 		}
 
-		string titleActor = GameText.getInstance().GetOther(1);
-		txtActorCount.SetText(string.Format("{0} : {1}", titleActor, allActor.Count));
+		txtActorCount.SetText(string.Format("{0} : {1}", GameText.getInstance().GetOther(1), allActor.Count));
 	}
 
 	private void CreateActorBox(ActorObject _actor) {
-		GameObject obj = Instantiate(actorBoxObj, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(actorBoxObj, Vector3.zero, Quaternion.identity);
 
 		obj.name = string.Format("{0}", actorBoxObjs.Count);
 		obj.transform.SetParent(tranContent);

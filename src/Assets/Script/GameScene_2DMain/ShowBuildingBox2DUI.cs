@@ -120,12 +120,11 @@ public class ShowBuildingBox2DUI : MonoBehaviour {
 		}
 		
 
-		string titleBuilding = GameText.getInstance().GetOther(15);
-		txtBuldingCount.SetText(string.Format("{0} : {1}", titleBuilding, allFloorBox.Count));
+		txtBuldingCount.SetText(string.Format("{0} : {1}", GameText.getInstance().GetOther(15), allFloorBox.Count));
 	}
 
 	private void CreateBuildingBox(FloorBox _floorBox) {
-		GameObject obj = Instantiate(buildingBoxObj, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(buildingBoxObj, Vector3.zero, Quaternion.identity);
 		
 		obj.name = string.Format("{0}", buildingBoxObjs.Count);
 		obj.transform.SetParent(tranContent);

@@ -61,19 +61,17 @@ public class ShowStorageBox2DUI : MonoBehaviour {
 	private void CreateStoreListObj(bool _reSetScrollPoint = true, bool _needSlot = true) {
 		CleanStoreList();
 
-		long coin = (long)StaticHelper.GetResourceTypeCount(1);
-		CreateRowObj(1, coin, false);
-		long gem = (long)StaticHelper.GetResourceTypeCount(2);
-		CreateRowObj(2, gem, false);
+		CreateRowObj((int)ResourceType.Coins, (long)StaticHelper.GetResourceTypeCount((int)ResourceType.Coins), false);
+		CreateRowObj((int)ResourceType.Gems, (long)StaticHelper.GetResourceTypeCount((int)ResourceType.Gems), false);
 		
-		int type = Enum.GetNames(typeof(Item.ItemType)).Length;
+		int itemCount = Enum.GetNames(typeof(Item.ItemType)).Length;
 		
 		nowCount = 0;
 
 		List<ItemCountData> all = new List<ItemCountData>();
 
-		for(int i = 0; i < type; i++) {
-			int resID = 6000 + i;
+		for(int i = 0; i < itemCount; i++) {
+			int resID = (int)ResourceType.Item + i;
 			long storeCount = (long)StaticHelper.GetResourceTypeCount(resID);
 			if(showAllItem || storeCount > 0) {
 				CreateRowObj(resID, storeCount, true);
@@ -88,17 +86,16 @@ public class ShowStorageBox2DUI : MonoBehaviour {
 
 		maxCount = StaticHelper.GetStorageSize();
 		
-		string titleStore = GameText.getInstance().GetOther(16);
-		txtCount.SetText(string.Format("{0} : {1}/{2}", titleStore, nowCount, maxCount));
+		txtCount.SetText(string.Format("{0} : {1}/{2}", GameText.getInstance().GetOther(16), nowCount, maxCount));
 	}
 
 	public void CreateRowObj(int _resType, long _count, bool _canSell) {
 		GameObject obj = null;
 
 		if(_canSell) {
-			obj = Instantiate(storageBoxObj_Item, Vector3.zero, Quaternion.identity) as GameObject;
+			obj = Instantiate(storageBoxObj_Item, Vector3.zero, Quaternion.identity);
 		}else {
-			obj = Instantiate(storageBoxObj, Vector3.zero, Quaternion.identity) as GameObject;
+			obj = Instantiate(storageBoxObj, Vector3.zero, Quaternion.identity);
 		}
 
 		obj.name = string.Format("{0}", "_rowObj");

@@ -97,21 +97,20 @@ public class ShowTechnology2DUI : MonoBehaviour {
 	}
 
 	public void CreateLevelTitle(int _level) {
-		GameObject obj = Instantiate(rowItemLevel, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(rowItemLevel, Vector3.zero, Quaternion.identity);
 		obj.transform.SetParent(tranScrollView);
 
 		obj.transform.localPosition = Vector3.zero;
 		obj.transform.localEulerAngles = Vector3.zero;
 		obj.transform.localScale = Vector3.one;
 		
-		TechnologyLevelRowObj techLevelRowObj = obj.GetComponent<TechnologyLevelRowObj>();
-		techLevelRowObj.Init(_level);
+		obj.GetComponent<TechnologyLevelRowObj>().Init(_level);
 		
 		rowObjs.Add(obj.transform);
 	}
 
 	public Transform CreateTechGroup() {
-		GameObject obj = Instantiate(rowItemGroup, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(rowItemGroup, Vector3.zero, Quaternion.identity);
 		obj.transform.SetParent(tranScrollView);
 		
 		obj.transform.localPosition = Vector3.zero;
@@ -124,15 +123,14 @@ public class ShowTechnology2DUI : MonoBehaviour {
 	}
 
 	public void CreateBuilding(Transform _layer, int _buildingID, bool _overLevel, int _count) {
-		GameObject obj = Instantiate(rowItemObj, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(rowItemObj, Vector3.zero, Quaternion.identity);
 		obj.transform.SetParent(_layer);
 		
 		obj.transform.localPosition = Vector3.zero;
 		obj.transform.localEulerAngles = Vector3.zero;
 		obj.transform.localScale = Vector3.one;
 		
-		TechnologyBuildingRowObj techBuildRowObj = obj.GetComponent<TechnologyBuildingRowObj>();
-		techBuildRowObj.Init(_buildingID, _overLevel, _count, false);
+		obj.GetComponent<TechnologyBuildingRowObj>().Init(_buildingID, _overLevel, _count, false);
 		
 		rowObjs.Add(obj.transform);
 	}

@@ -77,7 +77,7 @@ public class TouchMessageBox : MonoBehaviour
     {
         SoundController.Instance().PlaySoundWithClip(SoundController.ClipIndex.Error);
 
-        GameObject newTilpBox = Instantiate(tilpObj, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject newTilpBox = Instantiate(tilpObj, Vector3.zero, Quaternion.identity);
         newTilpBox.transform.name = string.Format("{0}", "_Tilp");
         
         newTilpBox.transform.SetParent(tranTilpLayer);
@@ -86,15 +86,14 @@ public class TouchMessageBox : MonoBehaviour
         newTilpBox.transform.localScale = Vector3.one;
         newTilpBox.SetActive(true);
 
-        TilpObj tilpBoxScript = newTilpBox.GetComponent<TilpObj>();
-        tilpBoxScript.Init(_point, _msg);
+        newTilpBox.GetComponent<TilpObj>().Init(_point, _msg);
     }
 
     public void AddTilpItemBox(Transform _point, string _msg, int _resType)
     {
         SoundController.Instance().PlaySoundWithClip(SoundController.ClipIndex.Error);
 
-        GameObject newTilpBox = Instantiate(tilpItemObj, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject newTilpBox = Instantiate(tilpItemObj, Vector3.zero, Quaternion.identity);
         newTilpBox.transform.name = string.Format("{0}", "_TilpItem");
 
         newTilpBox.transform.SetParent(tranTilpLayer);
@@ -103,8 +102,7 @@ public class TouchMessageBox : MonoBehaviour
         newTilpBox.transform.localScale = Vector3.one;
         newTilpBox.SetActive(true);
 
-        TilpObj tilpBoxScript = newTilpBox.GetComponent<TilpObj>();
-        tilpBoxScript.Init(_point, _msg, _resType);
+        newTilpBox.GetComponent<TilpObj>().Init(_point, _msg, _resType);
     }
 
 
