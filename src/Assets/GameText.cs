@@ -164,8 +164,8 @@ public class GameText
 
     private string langPath()
     {
-        string @string = PlayerPrefs.GetString("DISPLAY_LANGUAGE");
-        switch (@string)
+        string language = PlayerPrefs.GetString("DISPLAY_LANGUAGE");
+        switch (language)
         {
             case "Chinese":
                 {
@@ -221,34 +221,34 @@ public class GameText
 
     private void intTextList()
     {
-        TextAsset s = Resources.Load(this.langPath()) as TextAsset;
-        string text = s.text;
-        string[] array = text.Split(new char[]
+        TextAsset textAsset = Resources.Load(this.langPath()) as TextAsset;
+        string text = textAsset.text;
+        string[] lines = text.Split(new char[]
         { '\n'});
-        string text2 = string.Empty;
-        for (int i = 0; i < array.Length; i++)
+        string existingText = string.Empty;
+        for (int i = 0; i < lines.Length; i++)
         {
-            string text3 = array[i];
-            if (!text3.StartsWith("#"))
+            string line = lines[i];
+            if (!line.StartsWith("#"))
             {
-                string[] array2 = text3.Split(new char[]
+                string[] fields = line.Split(new char[]
                 {'#'});
-                if (!(array2[0] == string.Empty) && !(array2[0].Trim() == string.Empty))
+                if (!(fields[0] == string.Empty) && !(fields[0].Trim() == string.Empty))
                 {
                     try
                     {
-                        if (this.langMap.TryGetValue(int.Parse(array2[0]), out text2))
+                        if (this.langMap.TryGetValue(int.Parse(fields[0]), out existingText))
                         {
-                            this.langMap[int.Parse(array2[0])] = array2[1];
+                            this.langMap[int.Parse(fields[0])] = fields[1];
                         }
                         else
                         {
-                            this.langMap.Add(int.Parse(array2[0]), array2[1]);
+                            this.langMap.Add(int.Parse(fields[0]), fields[1]);
                         }
                     }
                     catch (Exception ex)
                     {
-                        UnityEngine.Debug.LogError("error = " + array2[0] + " " + ex.ToString());
+                        UnityEngine.Debug.LogError("error = " + fields[0] + " " + ex.ToString());
                     }
                 }
             }
@@ -497,10 +497,10 @@ public class GameText
 
     public string GetMonthlyComment(RankGradeEnum _rge)
     {
-        int num = (int)_rge;
-        num = (int)((float)num / 3f);
-        int num2 = UnityEngine.Random.Range(1, 3);
-        return this.langMap[this.MONTHLY_COMMENT_PREFIX + num * 10 + num2];
+        int grade = (int)_rge;
+        grade = (int)((float)grade / 3f);
+        int variant = UnityEngine.Random.Range(1, 3);
+        return this.langMap[this.MONTHLY_COMMENT_PREFIX + grade * 10 + variant];
     }
 
     public string GetSkillDes(int id, string replaceWord)
