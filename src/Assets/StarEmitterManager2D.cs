@@ -72,16 +72,16 @@ namespace AssemblyCSharp
                 diamond.addValue.text = "+" + FormatUtils.FormatNoDecimal(val);
 
 
-				Vector3 end = new Vector3((2f * pos.transform.position.x + 1f * this.targetPosition.transform.position.x) / 3f, (2f * pos.transform.position.y + 1f * this.targetPosition.transform.position.y) / 3f, (2f * pos.transform.position.z + 1f * this.targetPosition.transform.position.z) / 3f);
+				Vector3 oneThird = new Vector3((2f * pos.transform.position.x + 1f * this.targetPosition.transform.position.x) / 3f, (2f * pos.transform.position.y + 1f * this.targetPosition.transform.position.y) / 3f, (2f * pos.transform.position.z + 1f * this.targetPosition.transform.position.z) / 3f);
 
-				Vector3 end2 = new Vector3((1f * pos.transform.position.x + 2f * this.targetPosition.transform.position.x) / 3f, (1f * pos.transform.position.y + 2f * this.targetPosition.transform.position.y) / 3f, (1f * pos.transform.position.z + 2f * this.targetPosition.transform.position.z) / 3f);
-				Vector3 end3 =  new Vector3(this.targetPosition.transform.position.x + this.targetPosition.transform.position.x * -1.1f / 1f * UnityEngine.Random.Range(0f, 0.2f) / 1f, this.targetPosition.transform.position.y * UnityEngine.Random.Range(0.95f, 1.05f) / 1f, this.targetPosition.transform.position.z);
+				Vector3 twoThirds = new Vector3((1f * pos.transform.position.x + 2f * this.targetPosition.transform.position.x) / 3f, (1f * pos.transform.position.y + 2f * this.targetPosition.transform.position.y) / 3f, (1f * pos.transform.position.z + 2f * this.targetPosition.transform.position.z) / 3f);
+				Vector3 nearTarget =  new Vector3(this.targetPosition.transform.position.x + this.targetPosition.transform.position.x * -1.1f / 1f * UnityEngine.Random.Range(0f, 0.2f) / 1f, this.targetPosition.transform.position.y * UnityEngine.Random.Range(0.95f, 1.05f) / 1f, this.targetPosition.transform.position.z);
 				Vector3[] path = new Vector3[]
 				{
 					pos.transform.position,
-					end2,
-					end,
-					end3
+					twoThirds,
+					oneThird,
+					nearTarget
 				};
 				diamond.transform.position = new Vector3(pos.transform.position.x * UnityEngine.Random.Range(0.85f, 1.15f), pos.transform.position.y * UnityEngine.Random.Range(0.85f, 1.15f), pos.transform.position.z);
 				diamond.GetComponent<Image>().color = alpha0;
