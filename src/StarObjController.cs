@@ -53,13 +53,13 @@ public class StarObjController : MonoBehaviour
     [ContextMenu("SetTextOrderInLayer")]
     public void SetTextOrderInLayer()
     {
-        Renderer temp1 = txtLevelUp.GetComponent<Renderer>();
-        temp1.sortingLayerName = GameLayer.SortingLayers.Object2D_UI.ToString();
-        temp1.sortingOrder = 2;
+        Renderer levelUpRenderer = txtLevelUp.GetComponent<Renderer>();
+        levelUpRenderer.sortingLayerName = GameLayer.SortingLayers.Object2D_UI.ToString();
+        levelUpRenderer.sortingOrder = 2;
 
-        Renderer temp2 = txtLevel.GetComponent<Renderer>();
-        temp2.sortingLayerName = GameLayer.SortingLayers.Object2D_UI.ToString();
-        temp2.sortingOrder = 2;
+        Renderer levelRenderer = txtLevel.GetComponent<Renderer>();
+        levelRenderer.sortingLayerName = GameLayer.SortingLayers.Object2D_UI.ToString();
+        levelRenderer.sortingOrder = 2;
     }
 
     #endregion
