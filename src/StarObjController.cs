@@ -160,7 +160,7 @@ public class StarObjController : MonoBehaviour
         {
             int num = int.Parse(string.Empty + levelString[i]);
 
-            GameObject temp = Instantiate(levelObj.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject temp = Instantiate(levelObj.gameObject, Vector3.zero, Quaternion.identity);
             temp.transform.SetParent(tranLevelLayer);
             temp.name = string.Empty + num;
             temp.transform.localPosition = new Vector3(fontSize * i, 0, 0);

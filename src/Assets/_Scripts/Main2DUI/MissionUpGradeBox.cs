@@ -385,7 +385,7 @@ public class MissionUpGradeBox : MonoBehaviour
             return;
         }
 
-        GameObject _obj = Instantiate( resRowObject , Vector3.zero , Quaternion.identity ) as GameObject;
+        GameObject _obj = Instantiate( resRowObject , Vector3.zero , Quaternion.identity );
         _obj.name = string.Format( "{0}" , "_BtnRow" );
 
         _obj.transform.SetParent( _tranLayer );
