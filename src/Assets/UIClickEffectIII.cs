@@ -52,20 +52,18 @@ namespace AssemblyCSharp
                 }
                 EventTrigger.Entry entry = new EventTrigger.Entry();
                 entry.eventID = EventTriggerType.PointerDown;
-                EventTrigger.Entry entry2 = entry;
-                entry2.callback.AddListener(delegate(BaseEventData data)
+                entry.callback.AddListener(delegate(BaseEventData data)
                     {
                         this.SelectEffect();
                     });
-                eventTrigger.triggers.Add(entry2);
+                eventTrigger.triggers.Add(entry);
                 entry = new EventTrigger.Entry();
                 entry.eventID = EventTriggerType.PointerExit;
-                EventTrigger.Entry entry3 = entry;
-                entry3.callback.AddListener(delegate(BaseEventData data)
+                entry.callback.AddListener(delegate(BaseEventData data)
                     {
                         this.OnExitSuddenly();
                     });
-                eventTrigger.triggers.Add(entry3);
+                eventTrigger.triggers.Add(entry);
             }
         }
 
