@@ -85,8 +85,8 @@ public class GameObjAdvGiftBox : GameObjClick
         {
             giftBox = GameData_Default.GetRandomGiftBoxID(currentLV);
 
-            int typeIndex = 1;
-            int maxLoop = 5;
+            int typeIndex = (int)GameData_Default.GiftBoxEnum.Type1;
+            int maxLoop = (int)GameData_Default.GiftBoxEnum.Type3;
             for (int i = typeIndex; i <= maxLoop; i += 2)
             {
                 var typeValue = GameData_Default.GetGiftBoxValue(giftBox, (GameData_Default.GiftBoxEnum)(i));
@@ -187,7 +187,7 @@ public class GameObjAdvGiftBox : GameObjClick
 
     public void GetFreeCoin()
     {
-        MainGame2DUI.Instance().PlayResourceTypeEmitter(2, GameData_Default.ADVERTISING_GIFTBOX_GET_GEM_COUNT, tranSelf);
+        MainGame2DUI.Instance().PlayResourceTypeEmitter((int)ResourceType.Gems, GameData_Default.ADVERTISING_GIFTBOX_GET_GEM_COUNT, tranSelf);
 
         StaticHelper.SaveUserProfile_Locally();
 

@@ -52,8 +52,8 @@ public class GameObjGiftBox : GameObjClick
         int currentLV = StaticHelper.GetIslandLevel();
         int giftBox = GameData_Default.GetRandomGiftBoxID(currentLV);
 
-        int typeIndex = 1;
-        int maxLoop = 5;
+        int typeIndex = (int)GameData_Default.GiftBoxEnum.Type1;
+        int maxLoop = (int)GameData_Default.GiftBoxEnum.Type3;
         for (int i = typeIndex; i <= maxLoop; i += 2)
         {
             var typeValue = GameData_Default.GetGiftBoxValue(giftBox, (GameData_Default.GiftBoxEnum)(i));

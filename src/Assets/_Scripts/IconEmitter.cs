@@ -43,22 +43,22 @@ public class IconEmitter : MonoBehaviour
 		float _y = (rootPos.y / Screen.height) * 1334 - 667;
 		Marker.anchoredPosition3D = new Vector3(_x,_y,0);
 
-		Edmit_CurveFly(Marker, val, numberOfStar, 0, duration, delayFactor, countPunch);
+		Edmit_CurveFly(Marker, val, numberOfStar, (int)ResourceType.Star, duration, delayFactor, countPunch);
 	}
 
 	public void Edmit_Star_2D(GameObject theObject, ObscuredDouble val, ObscuredInt numberOfStar,float duration =0.4f ,float delayFactor = 1, bool countPunch = false)
 	{
-		Edmit_CurveFly(theObject.GetComponent<RectTransform>(), val, numberOfStar, 0, duration, delayFactor, countPunch);
+		Edmit_CurveFly(theObject.GetComponent<RectTransform>(), val, numberOfStar, (int)ResourceType.Star, duration, delayFactor, countPunch);
 	}
 
 	public void Edmit_Star_2D(RectTransform theObject, ObscuredDouble val, ObscuredInt numberOfStar, float duration =0.4f ,float delayFactor = 1, bool countPunch = false)
 	{
-		Edmit_CurveFly(theObject, val, numberOfStar, 0, duration, delayFactor, countPunch);
+		Edmit_CurveFly(theObject, val, numberOfStar, (int)ResourceType.Star, duration, delayFactor, countPunch);
 	}
 
 	public void Edmit_Star_A_TO_B(RectTransform FromAPos, RectTransform ToBPos, ObscuredDouble val, ObscuredInt numberOfStar,float duration =0.4f ,float delayFactor = 1, bool countPunch = false)
 	{
-		Edmit_CurveFly(FromAPos.gameObject, val, numberOfStar, ToBPos.gameObject, 0, duration, delayFactor, countPunch);
+		Edmit_CurveFly(FromAPos.gameObject, val, numberOfStar, ToBPos.gameObject, (int)ResourceType.Star, duration, delayFactor, countPunch);
 	}
 
 	public void Edmit_Coin(GameObject theObject, ObscuredDouble val, ObscuredInt numberOfCoin,float duration =0.4f ,float delayFactor = 1, bool countPunch = false)
@@ -68,23 +68,23 @@ public class IconEmitter : MonoBehaviour
 		float _y = (rootPos.y / Screen.height) * 1334 - 667;
 		Marker.anchoredPosition3D = new Vector3(_x,_y,0);
 
-		Edmit_CurveFly(Marker, val, numberOfCoin, 1, duration, delayFactor, countPunch);
+		Edmit_CurveFly(Marker, val, numberOfCoin, (int)ResourceType.Coins, duration, delayFactor, countPunch);
 	}
 
 	public void Edmit_Coin_2D(GameObject theObject, ObscuredDouble val, ObscuredInt numberOfCoin,float duration =0.4f ,float delayFactor = 1, bool countPunch = false)
 	{
-		Edmit_CurveFly(theObject.GetComponent<RectTransform>(), val, numberOfCoin, 1, duration, delayFactor, countPunch);
+		Edmit_CurveFly(theObject.GetComponent<RectTransform>(), val, numberOfCoin, (int)ResourceType.Coins, duration, delayFactor, countPunch);
 	}
 
 	public void Edmit_Coin_2D(RectTransform theObject,ObscuredDouble val, ObscuredInt numberOfCoin,float duration =0.4f ,float delayFactor = 1, bool countPunch = false)
 	{
-		Edmit_CurveFly(theObject, val, numberOfCoin, 1, duration, delayFactor, countPunch);
+		Edmit_CurveFly(theObject, val, numberOfCoin, (int)ResourceType.Coins, duration, delayFactor, countPunch);
 	}
 
 	public void Edmit_Coin_ToObj(GameObject theObject,ObscuredDouble val, ObscuredInt numberOfCoin,float duration =0.4f ,float delayFactor = 0, bool countPunch = false)
 	{
-		GameObject target = Target[1];
-		Edmit_CurveFly(target, val, numberOfCoin, theObject, 1, duration, 0, countPunch);
+		GameObject target = Target[(int)ResourceType.Coins];
+		Edmit_CurveFly(target, val, numberOfCoin, theObject, (int)ResourceType.Coins, duration, 0, countPunch);
 	}
 
 	public void Edmit_Diamond(GameObject fromeTheObject, ObscuredDouble val, ObscuredInt numberOfDiamond,float duration =0.4f ,float delayFactor = 1, bool countPunch = false)
@@ -93,19 +93,19 @@ public class IconEmitter : MonoBehaviour
 		float _x = (rootPos.x / Screen.width) * 750 - 375;
 		float _y = (rootPos.y / Screen.height) * 1334 - 667;
 		Marker.anchoredPosition3D = new Vector3(_x,_y,0);
-        Edmit_CurveFly(Marker, val, numberOfDiamond, 2, duration, delayFactor, countPunch);
+        Edmit_CurveFly(Marker, val, numberOfDiamond, (int)ResourceType.Gems, duration, delayFactor, countPunch);
 
         SoundFXManager.GetInstance().PlayCollectDiamond();
     }
 
     public void Edmit_Diamond_2D(GameObject theObject, ObscuredDouble val, ObscuredInt numberOfDiamond,float duration =0.4f ,float delayFactor = 1, bool countPunch = false)
 	{
-		Edmit_CurveFly(theObject.GetComponent<RectTransform>(), val, numberOfDiamond, 2, duration, delayFactor, countPunch);
+		Edmit_CurveFly(theObject.GetComponent<RectTransform>(), val, numberOfDiamond, (int)ResourceType.Gems, duration, delayFactor, countPunch);
 	}
 
 	public void Edmit_Diamond_2D(RectTransform theObject,ObscuredDouble val, ObscuredInt numberOfDiamond,float duration =0.4f ,float delayFactor = 1, bool countPunch = false)
 	{
-		Edmit_CurveFly(theObject, val, numberOfDiamond, 2, duration, delayFactor, countPunch);
+		Edmit_CurveFly(theObject, val, numberOfDiamond, (int)ResourceType.Gems, duration, delayFactor, countPunch);
 	}
 
 	public void Edmit_FdPoint(GameObject fromeTheObject, ObscuredDouble val, ObscuredInt numberOfFriendPt, float duration =0.4f ,float delayFactor = 1, bool countPunch = false)

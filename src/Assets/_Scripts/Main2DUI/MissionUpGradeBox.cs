@@ -238,8 +238,8 @@ public class MissionUpGradeBox : MonoBehaviour
 
 
         //Mission
-        int _minRes = 0;
-        int _maxRes = 8;
+        int _minRes = ( int ) GameData_MissionData.MissionSetDataEnum.Require1Type;
+        int _maxRes = ( int ) GameData_MissionData.MissionSetDataEnum.Require5Type;
 
         int _missionNowSetCount = 0; //目前是第幾個Row (超過3個才換行)
 
@@ -281,8 +281,8 @@ public class MissionUpGradeBox : MonoBehaviour
             msg = new StringBuilder( string.Format( "{0} \r\n" , GameText.getInstance().GetMessage( 14 ) ) );
         }
 
-        int _minRes2 = 10;
-        int _maxRes2 = 14;
+        int _minRes2 = ( int ) GameData_MissionData.MissionSetDataEnum.Reward1Type;
+        int _maxRes2 = ( int ) GameData_MissionData.MissionSetDataEnum.Reward3Type;
 
         _missionNowSetCount = 0; //目前是第幾個Row (超過3個才換行)
 
@@ -300,7 +300,7 @@ public class MissionUpGradeBox : MonoBehaviour
                 continue; //沒有資料 略過
             }
 
-            if( _restype == 102 ) //Exp
+            if( _restype == ( int ) ResourceType.BuildingExp ) //Exp
             {
                 _getMissionExp += _count;
             }
@@ -447,8 +447,8 @@ public class MissionUpGradeBox : MonoBehaviour
 
             if( StaticHelper.SaveFloorBox_Mission( floorBox.GetID() , 0 , -1 , true ) ) //Remove Mission
             {
-                int _minRes = 0;
-                int _maxRes = 8;
+                int _minRes = ( int ) GameData_MissionData.MissionSetDataEnum.Require1Type;
+                int _maxRes = ( int ) GameData_MissionData.MissionSetDataEnum.Require5Type;
 
                 int _missionSetCount = 0;
 
@@ -473,8 +473,8 @@ public class MissionUpGradeBox : MonoBehaviour
                 bool _isgetexp = false;
 
 
-                int _minRes2 = 10;
-                int _maxRes2 = 14;
+                int _minRes2 = ( int ) GameData_MissionData.MissionSetDataEnum.Reward1Type;
+                int _maxRes2 = ( int ) GameData_MissionData.MissionSetDataEnum.Reward3Type;
 
                 for( int i = _minRes2 ; i <= _maxRes2 ; i += 2 )
                 {
@@ -482,7 +482,7 @@ public class MissionUpGradeBox : MonoBehaviour
                     int _count = GameData_MissionData.GetMissionSetData( _missionID , ( GameData_MissionData.MissionSetDataEnum ) ( i + 1 ) );
                     _count = GameData_Building.GetResCountByLevel( ( int ) fb.getLevel() , _count );
 
-                    if( _restype == 102 ) //Exp
+                    if( _restype == ( int ) ResourceType.BuildingExp ) //Exp
                     {
                         _isgetexp = true;
 
@@ -504,7 +504,7 @@ public class MissionUpGradeBox : MonoBehaviour
                         StaticHelper.Building_AddItem( floorBox.GetID() , _restype , _count );
                         MainGame2DUI.Instance().AddItemObjInScreen( floorBox , _restype , _count , true );
 
-                        if( _restype == 1 ) //Coins
+                        if( _restype == ( int ) ResourceType.Coins ) //Coins
                         {
                             //SettingMapper
 
@@ -560,8 +560,8 @@ public class MissionUpGradeBox : MonoBehaviour
 
         if( StaticHelper.SaveFloorBox_Mission( floorBox.GetID() , 0 , -1 , true ) ) //Remove Mission
         {
-            int _minRes2 = 10;
-            int _maxRes2 = 14;
+            int _minRes2 = ( int ) GameData_MissionData.MissionSetDataEnum.Reward1Type;
+            int _maxRes2 = ( int ) GameData_MissionData.MissionSetDataEnum.Reward3Type;
 
             for( int i = _minRes2 ; i <= _maxRes2 ; i += 2 )
             {
@@ -569,7 +569,7 @@ public class MissionUpGradeBox : MonoBehaviour
                 int _count = GameData_MissionData.GetMissionSetData( _missionID , ( GameData_MissionData.MissionSetDataEnum ) ( i + 1 ) );
                 _count = GameData_Building.GetResCountByLevel( ( int ) fb.getLevel() , _count );
 
-                if( _restype == 102 ) //Exp
+                if( _restype == ( int ) ResourceType.BuildingExp ) //Exp
                 {
                     //Exp獲取 必須先手動增加Exp (獲取後 那個level的大小有變 會因為判斷不一致 導致沒有升
                     //若是Exp 必須調用更新LevelUp (內部有嚴格限制不可連續連升兩級)
