@@ -165,7 +165,7 @@ public class GameObjAdvGiftBox : GameObjClick
     {
         if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor)
         {
-            GetFreeCoin();
+            GetFreeGem();
         }
         else // IOS || Android
         {
@@ -173,7 +173,7 @@ public class GameObjAdvGiftBox : GameObjClick
             {
                 AdsManager.GetInstance().ShowAds_Reward_Video(() =>
                 {
-                    GetFreeCoin();
+                    GetFreeGem();
                 });
 
                 UnityAnalyticsManager.UserGameDataEvent(UserGameDataEventType.UserCreatedVideoCount);
@@ -185,7 +185,7 @@ public class GameObjAdvGiftBox : GameObjClick
         }
     }
 
-    public void GetFreeCoin()
+    public void GetFreeGem()
     {
         MainGame2DUI.Instance().PlayResourceTypeEmitter((int)ResourceType.Gems, GameData_Default.ADVERTISING_GIFTBOX_GET_GEM_COUNT, tranSelf);
 
