@@ -85,8 +85,8 @@ public class GameObjAdvGiftBox : GameObjClick
         {
             giftBox = GameData_Default.GetRandomGiftBoxID(currentLV);
 
-            int typeIndex = 1;
-            int maxLoop = 5;
+            int typeIndex = (int)GameData_Default.GiftBoxEnum.Type1;
+            int maxLoop = (int)GameData_Default.GiftBoxEnum.Type3;
             for (int i = typeIndex; i <= maxLoop; i += 2)
             {
                 var typeValue = GameData_Default.GetGiftBoxValue(giftBox, (GameData_Default.GiftBoxEnum)(i));
@@ -165,7 +165,7 @@ public class GameObjAdvGiftBox : GameObjClick
     {
         if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor)
         {
-            GetFreeCoin();
+            GetFreeGem();
         }
         else // IOS || Android
         {
@@ -173,7 +173,7 @@ public class GameObjAdvGiftBox : GameObjClick
             {
                 AdsManager.GetInstance().ShowAds_Reward_Video(() =>
                 {
-                    GetFreeCoin();
+                    GetFreeGem();
                 });
 
                 UnityAnalyticsManager.UserGameDataEvent(UserGameDataEventType.UserCreatedVideoCount);
@@ -185,9 +185,9 @@ public class GameObjAdvGiftBox : GameObjClick
         }
     }
 
-    public void GetFreeCoin()
+    public void GetFreeGem()
     {
-        MainGame2DUI.Instance().PlayResourceTypeEmitter(2, GameData_Default.ADVERTISING_GIFTBOX_GET_GEM_COUNT, tranSelf);
+        MainGame2DUI.Instance().PlayResourceTypeEmitter((int)ResourceType.Gems, GameData_Default.ADVERTISING_GIFTBOX_GET_GEM_COUNT, tranSelf);
 
         StaticHelper.SaveUserProfile_Locally();
 

@@ -53,13 +53,13 @@ public class StarObjController : MonoBehaviour
     [ContextMenu("SetTextOrderInLayer")]
     public void SetTextOrderInLayer()
     {
-        Renderer temp1 = txtLevelUp.GetComponent<Renderer>();
-        temp1.sortingLayerName = GameLayer.SortingLayers.Object2D_UI.ToString();
-        temp1.sortingOrder = 2;
+        Renderer levelUpRenderer = txtLevelUp.GetComponent<Renderer>();
+        levelUpRenderer.sortingLayerName = GameLayer.SortingLayers.Object2D_UI.ToString();
+        levelUpRenderer.sortingOrder = 2;
 
-        Renderer temp2 = txtLevel.GetComponent<Renderer>();
-        temp2.sortingLayerName = GameLayer.SortingLayers.Object2D_UI.ToString();
-        temp2.sortingOrder = 2;
+        Renderer levelRenderer = txtLevel.GetComponent<Renderer>();
+        levelRenderer.sortingLayerName = GameLayer.SortingLayers.Object2D_UI.ToString();
+        levelRenderer.sortingOrder = 2;
     }
 
     #endregion
@@ -160,7 +160,7 @@ public class StarObjController : MonoBehaviour
         {
             int num = int.Parse(string.Empty + levelString[i]);
 
-            GameObject temp = Instantiate(levelObj.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject temp = Instantiate(levelObj.gameObject, Vector3.zero, Quaternion.identity);
             temp.transform.SetParent(tranLevelLayer);
             temp.name = string.Empty + num;
             temp.transform.localPosition = new Vector3(fontSize * i, 0, 0);
