@@ -148,8 +148,8 @@ public class BuildingTests
         Scene.Run("wait 30");
         Touch(Box(0).GetBuilding());
         Assert.False(Box(0).IsWorking());
-        Assert.Contains(StaticHelper.GetBuildingItem(0).Values, i => (int)i.getItemID() == 6011 && (long)i.getCount() == 2);
-        Assert.Contains(StaticHelper.GetBuildingItem(0).Values, i => (int)i.getItemID() == 1 && (long)i.getCount() == income);
+        Assert.Contains(StaticHelper.GetBuildingItem(0).Values, i => (int)i.getItemID() == 6011 && i.getCount() == 2);
+        Assert.Contains(StaticHelper.GetBuildingItem(0).Values, i => (int)i.getItemID() == 1 && i.getCount() == income);
         Assert.Equal(income, (double)Box(0).GetData().getTotalInCome());
         Assert.Equal(-1, (int)StaticHelper.GetActor(worker.GetID()).getWorkIn());
         Scene.Run("wait 0.5");

@@ -46,7 +46,7 @@ public class MissionTests
         Scene.Run("call StaticHelper addUserProfileValue_Item 11 2", "call MissionUpGradeBox UpdateUIValue -1", "click MissionUpGradeBox.btnSubmit", "wait 1");
         Assert.Equal(0, StaticHelper.GetUserItem(11));
         Assert.Equal(2, (int)House.getLevel());
-        Assert.Contains(House.getUserItem().Values, item => (int)item.getItemID() == 1 && (long)item.getCount() == 50);
+        Assert.Contains(House.getUserItem().Values, item => (int)item.getItemID() == 1 && item.getCount() == 50);
         Assert.Single(FloorController.Instance().GetFloorBox(2).GetComponentsInChildren<GameObjItem>());
         OpenHouse();
         Assert.False(box.inMissionTime);
@@ -65,7 +65,7 @@ public class MissionTests
         MissionUpGradeBox box = OpenHouse();
         Scene.Run("click MissionUpGradeBox.btnSubmit", "wait 1");
         Assert.Equal(0, (int)House.getMissionID());
-        Assert.Equal(0, (long)House.getExp());
+        Assert.Equal(0, House.getExp());
         Assert.True(box.IsShow());
     }
 
@@ -101,7 +101,7 @@ public class MissionTests
         OpenHouse();
         Scene.Run("click MissionUpGradeBox." + button, "wait 1");
         Assert.Equal(mission, (int)House.getMissionID());
-        Assert.Equal(next, (long)House.getNextMissionTime());
+        Assert.Equal(next, House.getNextMissionTime());
         Assert.True(NoGemsShown());
     }
 
@@ -174,7 +174,7 @@ public class MissionTests
     {
         Scene.Open();
         MissionListController.Instance().LogAction(6011, 10L);
-        Assert.Equal(0, (long)StaticHelper.GetMission(1).getCount1());
+        Assert.Equal(0, StaticHelper.GetMission(1).getCount1());
         BuildSecondHouse();
         // the second house finishes the house quest: the badge counts it at once
         MissionList2DUI bar = MainGame2DUI.Instance().GetMissionBar();
