@@ -9,7 +9,7 @@ public class AdventureTests
     private static Adventure2DUI Ui() { return Adventure2DUI.Instance(); }
     private static AdventureBattleController Battle() { return AdventureBattleController.Instance(); }
 
-    private static long Arms() { return Enumerable.Range(25, 4).Sum(a => StaticHelper.GetUserItem(a)); }
+    private static long Arms() { return Enumerable.Range((int)Item.ItemType._ARMS_SWORD_25, 4).Sum(a => StaticHelper.GetUserItem(a)); }
     private static string[] Tips() { return Object.FindObjectsOfType<TilpObj>().Select(t => t.txtMsg.GetText()).ToArray(); }
     private static void Tutor(int presses, string wait) { Scene.Run(Enumerable.Repeat("click MelsatixTutorScript.TheBtn", presses).Append(wait).ToArray()); }
 

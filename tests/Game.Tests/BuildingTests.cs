@@ -149,7 +149,7 @@ public class BuildingTests
         Touch(Box(0).GetBuilding());
         Assert.False(Box(0).IsWorking());
         Assert.Contains(StaticHelper.GetBuildingItem(0).Values, i => (int)i.getItemID() == 6011 && i.getCount() == 2);
-        Assert.Contains(StaticHelper.GetBuildingItem(0).Values, i => (int)i.getItemID() == 1 && i.getCount() == income);
+        Assert.Contains(StaticHelper.GetBuildingItem(0).Values, i => (int)i.getItemID() == (int)ResourceType.Coins && i.getCount() == income);
         Assert.Equal(income, (double)Box(0).GetData().getTotalInCome());
         Assert.Equal(-1, (int)StaticHelper.GetActor(worker.GetID()).getWorkIn());
         Scene.Run("wait 0.5");

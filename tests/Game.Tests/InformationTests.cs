@@ -41,7 +41,7 @@ public class InformationTests
         Assert.Equal(Mathf.Min(4, ActorController.Instance().GetActorCount()), infor.actorList.actorBoxObjs.Count);
 
         Scene.Run("click MainInforBox2DUI.btnStore", "wait 1");
-        Assert.Equal(new[] { StaticHelper.GetResTypeName(1), StaticHelper.GetResTypeName(2) }, infor.storeList.itemObjs.Select(r => r.txtName.GetText()));
+        Assert.Equal(new[] { StaticHelper.GetResTypeName((int)ResourceType.Coins), StaticHelper.GetResTypeName((int)ResourceType.Gems) }, infor.storeList.itemObjs.Select(r => r.txtName.GetText()));
         Assert.Equal((GameData_Default.NEWPLAYER_COIN - 100).ToString(), infor.storeList.itemObjs[0].txtCount.GetText());
 
         Scene.Run("click MainInforBox2DUI.btnTech", "wait 1");

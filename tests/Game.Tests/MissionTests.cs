@@ -46,7 +46,7 @@ public class MissionTests
         Scene.Run("call StaticHelper addUserProfileValue_Item 11 2", "call MissionUpGradeBox UpdateUIValue -1", "click MissionUpGradeBox.btnSubmit", "wait 1");
         Assert.Equal(0, StaticHelper.GetUserItem(11));
         Assert.Equal(2, (int)House.getLevel());
-        Assert.Contains(House.getUserItem().Values, item => (int)item.getItemID() == 1 && item.getCount() == 50);
+        Assert.Contains(House.getUserItem().Values, item => (int)item.getItemID() == (int)ResourceType.Coins && item.getCount() == 50);
         Assert.Single(FloorController.Instance().GetFloorBox(2).GetComponentsInChildren<GameObjItem>());
         OpenHouse();
         Assert.False(box.inMissionTime);

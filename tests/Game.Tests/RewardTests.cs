@@ -46,10 +46,10 @@ public class RewardTests
         Scene.Run("click OpenGiftBox2DUI.btnGet", "wait 2");
         Assert.False(Shown(Main.openGiftBox.tranSelf));
         Assert.True(Profile.getGiftGeted());
-        Assert.Equal(coins + Gift(box, 1), Coins);
-        Assert.Equal(gems + Gift(box, 2), Gems);
+        Assert.Equal(coins + Gift(box, (int)ResourceType.Coins), Coins);
+        Assert.Equal(gems + Gift(box, (int)ResourceType.Gems), Gems);
         Assert.Equal(Gift(box, 6011), Profile.getUserMission()[1].getCount1());
-        Assert.Equal(Gift(box, 1), Profile.getUserMission()[3].getCount1());
+        Assert.Equal(Gift(box, (int)ResourceType.Coins), Profile.getUserMission()[3].getCount1());
         // gone until the gift time (10 s left here) has passed
         Profile.setGiftCreateTime(MonkeyTimer.NextTimeYMDHMSLong(10 - FloorController.Instance().giftBoxTime));
         Scene.Run("wait 5");
@@ -263,7 +263,7 @@ public class RewardTests
         Scene.Run("wait 1", "call StaticHelper addUserProfileValue_Item 11 2", "call MissionUpGradeBox UpdateUIValue -1", "click MissionUpGradeBox.btnSubmit", "wait 1");
         Assert.True(mapper.CR_GO.activeSelf);
         int times = int.Parse(Regex.Match(mapper.CR_Content.text, @"[2-5]").Value);
-        long collected = StaticHelper.GetBuildingItem(2).Values.Where(item => item.getItemID() == 1).Sum(item => item.getCount());
+        long collected = StaticHelper.GetBuildingItem(2).Values.Where(item => item.getItemID() == (int)ResourceType.Coins).Sum(item => item.getCount());
         Assert.Equal((collected * (times - 1)).ToString(), mapper.CR_Coin.text);
         double coins = Coins;
         Scene.Run("click SettingMapper.CR_Confirm1", "wait 0.5");
