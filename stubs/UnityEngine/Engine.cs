@@ -96,13 +96,13 @@ namespace UnityEngine
             RunStarts();
             if (frameCount == 1)
                 foreach (MonoBehaviour b in behaviours.ToList())
-                    if (!b.destroyed && b.isActiveAndEnabled) Call(b, L(b).OnApplicationFocus, true);
+                    if (!b.destroyed && b.isActiveAndEnabled) Call(b, LifeOf(b).OnApplicationFocus, true);
             foreach (MonoBehaviour b in behaviours.ToList())
-                if (b.started && !b.destroyed && b.isActiveAndEnabled) Call(b, L(b).Update);
+                if (b.started && !b.destroyed && b.isActiveAndEnabled) Call(b, LifeOf(b).Update);
             RunInvokes();
             RunCoroutines(false);
             foreach (MonoBehaviour b in behaviours.ToList())
-                if (b.started && !b.destroyed && b.isActiveAndEnabled) Call(b, L(b).LateUpdate);
+                if (b.started && !b.destroyed && b.isActiveAndEnabled) Call(b, LifeOf(b).LateUpdate);
             RunCoroutines(true);
             DestroyDue();
             if (FrameEnd != null)
@@ -115,7 +115,7 @@ namespace UnityEngine
         public static void Quit()
         {
             foreach (MonoBehaviour b in behaviours.ToList())
-                if (!b.destroyed) Call(b, L(b).OnApplicationQuit);
+                if (!b.destroyed) Call(b, LifeOf(b).OnApplicationQuit);
             PlayerPrefs.Save();
         }
 
@@ -147,7 +147,7 @@ namespace UnityEngine
             Console.Out.WriteLine("Exception: " + string.Join("\n", lines.Where(l => !l.TrimStart().StartsWith("at System.Reflection.") && !l.TrimStart().StartsWith("at InvokeStub_"))));
         }
 
-        static Life L(Component c)
+        static Life LifeOf(Component c)
         {
             Type t = c.GetType();
             Life l;
@@ -241,13 +241,13 @@ namespace UnityEngine
             {
                 FillPending(c);
                 c.awoken = true;
-                Call(c, L(c).Awake);
+                Call(c, LifeOf(c).Awake);
             }
             Behaviour b = c as Behaviour;
             if (b != null && b.enabled && !b.enabledCalled && !b.destroyed && b.gameObject.activeInHierarchy)
             {
                 b.enabledCalled = true;
-                Call(b, L(b).OnEnable);
+                Call(b, LifeOf(b).OnEnable);
             }
         }
 
@@ -255,7 +255,7 @@ namespace UnityEngine
         {
             if (!c.enabledCalled) return;
             c.enabledCalled = false;
-            Call(c, L(c).OnDisable);
+            Call(c, LifeOf(c).OnDisable);
         }
 
         internal static void ActivationChanged(GameObject g, bool active)
@@ -293,7 +293,7 @@ namespace UnityEngine
                     unstarted.Remove(b);
                     if (b.destroyed || !b.isActiveAndEnabled) continue;
                     b.started = true;
-                    IEnumerator r = Call(b, L(b).Start) as IEnumerator;
+                    IEnumerator r = Call(b, LifeOf(b).Start) as IEnumerator;
                     if (r != null) StartCoroutine(b, r);
                 }
             }
@@ -316,7 +316,7 @@ namespace UnityEngine
                     foreach (Component c in x.components.ToList()) Disable(c);
                 foreach (GameObject x in tree)
                     foreach (Component c in x.components.ToList())
-                        if (c.awoken && !c.destroyed) Call(c, L(c).OnDestroy);
+                        if (c.awoken && !c.destroyed) Call(c, LifeOf(c).OnDestroy);
                 foreach (GameObject x in tree)
                 {
                     foreach (Component c in x.components) Kill(c);
@@ -329,7 +329,7 @@ namespace UnityEngine
             else if (comp != null && !(comp is Transform))
             {
                 if (comp.gameObject.activeInHierarchy) Disable(comp);
-                if (comp.awoken) Call(comp, L(comp).OnDestroy);
+                if (comp.awoken) Call(comp, LifeOf(comp).OnDestroy);
                 Kill(comp);
                 comp.gameObject.components.Remove(comp);
             }
@@ -417,20 +417,20 @@ namespace UnityEngine
                 return NewPlaceholder(owner, name).AddComponent(ft);
             }
             if (ft.GetConstructor(AnyInstance, null, Type.EmptyTypes, null) == null) return null;
-            Object a = (Object)Activator.CreateInstance(ft, true);
-            a.name = name;
-            return a;
+            Object asset = (Object)Activator.CreateInstance(ft, true);
+            asset.name = name;
+            return asset;
         }
 
         static bool IsSingleton(Type t)
         {
-            bool s;
-            if (singletonCache.TryGetValue(t, out s)) return s;
-            const BindingFlags st = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-            for (Type x = t; x != null && !IsStub(x) && !s; x = x.BaseType)
-                s = x.GetFields(st).Any(f => f.FieldType == t || f.FieldType == x) || x.GetProperties(st).Any(p => p.PropertyType == t || p.PropertyType == x);
-            singletonCache[t] = s;
-            return s;
+            bool singleton;
+            if (singletonCache.TryGetValue(t, out singleton)) return singleton;
+            const BindingFlags AnyStatic = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+            for (Type x = t; x != null && !IsStub(x) && !singleton; x = x.BaseType)
+                singleton = x.GetFields(AnyStatic).Any(f => f.FieldType == t || f.FieldType == x) || x.GetProperties(AnyStatic).Any(p => p.PropertyType == t || p.PropertyType == x);
+            singletonCache[t] = singleton;
+            return singleton;
         }
 
         static GameObject NewPlaceholder(Component owner, string name)
@@ -460,11 +460,11 @@ namespace UnityEngine
 
         internal static void RewireClone(Button src, Button clone, Dictionary<Object, Object> map)
         {
-            KeyValuePair<Component, MethodInfo> w;
-            if (!wiredButtons.TryGetValue(src, out w)) return;
+            KeyValuePair<Component, MethodInfo> wiring;
+            if (!wiredButtons.TryGetValue(src, out wiring)) return;
             Object target;
-            if (!map.TryGetValue(w.Key, out target)) target = w.Key;
-            WireButton(clone, (Component)target, w.Value);
+            if (!map.TryGetValue(wiring.Key, out target)) target = wiring.Key;
+            WireButton(clone, (Component)target, wiring.Value);
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -512,14 +512,14 @@ namespace UnityEngine
                         if (!waiter.done && waiter.waitingFor == co) Advance(waiter);
                     return;
                 }
-                object y = top.Current;
-                if (y is IEnumerator)
+                object yielded = top.Current;
+                if (yielded is IEnumerator)
                 {
-                    co.stack.Push((IEnumerator)y);
+                    co.stack.Push((IEnumerator)yielded);
                     continue;
                 }
-                co.waitingFor = y;
-                WaitForSeconds w = y as WaitForSeconds;
+                co.waitingFor = yielded;
+                WaitForSeconds w = yielded as WaitForSeconds;
                 if (w != null) co.resumeAt = time + w.seconds;
                 return;
             }
@@ -527,12 +527,12 @@ namespace UnityEngine
 
         static bool Ready(Coroutine co, bool endOfFrame)
         {
-            object y = co.waitingFor;
-            if (y is WaitForEndOfFrame) return endOfFrame;
+            object yielded = co.waitingFor;
+            if (yielded is WaitForEndOfFrame) return endOfFrame;
             if (endOfFrame || co.lastFrame == frameCount) return false;
-            if (y is WaitForSeconds) return time >= co.resumeAt - Eps;
-            if (y is Coroutine) return ((Coroutine)y).done;
-            if (y is WWW) { ((WWW)y).WaitDone(); return true; }
+            if (yielded is WaitForSeconds) return time >= co.resumeAt - Eps;
+            if (yielded is Coroutine) return ((Coroutine)yielded).done;
+            if (yielded is WWW) { ((WWW)yielded).WaitDone(); return true; }
             return true;
         }
 
