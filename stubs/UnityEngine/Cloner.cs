@@ -24,9 +24,9 @@ namespace UnityEngine
             GameObject src = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
             if (src == null)
             {
-                Object a = original.ShallowCopy();
-                a.name = original.name + "(Clone)";
-                return a;
+                Object copy = original.ShallowCopy();
+                copy.name = original.name + "(Clone)";
+                return copy;
             }
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             List<Component> made = new List<Component>();
@@ -79,12 +79,12 @@ namespace UnityEngine
             foreach (Component c in src.components)
             {
                 if (c is Transform || c.destroyed) continue;
-                Component n = Engine.IsStub(c.GetType()) ? (Component)c.ShallowCopy() : (Component)Activator.CreateInstance(c.GetType(), true);
-                n.awoken = n.started = n.enabledCalled = false;
-                n.gameObject = g;
-                if (c is Behaviour) ((Behaviour)n).enabledFlag = ((Behaviour)c).enabledFlag;
-                g.components.Add(n);
-                map[c] = n;
+                Component copy = Engine.IsStub(c.GetType()) ? (Component)c.ShallowCopy() : (Component)Activator.CreateInstance(c.GetType(), true);
+                copy.awoken = copy.started = copy.enabledCalled = false;
+                copy.gameObject = g;
+                if (c is Behaviour) ((Behaviour)copy).enabledFlag = ((Behaviour)c).enabledFlag;
+                g.components.Add(copy);
+                map[c] = copy;
                 made.Add(c);
             }
             foreach (Transform ch in src.transform.children)
@@ -97,7 +97,7 @@ namespace UnityEngine
             return g;
         }
 
-        static void CopyFields(Component c, Component n, Dictionary<Object, Object> map)
+        static void CopyFields(Component c, Component copy, Dictionary<Object, Object> map)
         {
             bool stub = Engine.IsStub(c.GetType());
             for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
@@ -107,7 +107,7 @@ namespace UnityEngine
                     if (f.IsStatic || f.IsLiteral) continue;
                     if (!stub && !IsSerialized(f)) continue;
                     object v = Copy(f.GetValue(c), map, stub);
-                    if (v != Skip) f.SetValue(n, v);
+                    if (v != Skip) f.SetValue(copy, v);
                 }
             }
         }
@@ -125,17 +125,17 @@ namespace UnityEngine
             if (t.IsValueType || v is string) return v;
             for (Type x = t; x != null; x = x.BaseType)
                 if (x.Namespace == "UnityEngine.Events") return Activator.CreateInstance(t);
-            Array a = v as Array;
-            if (a != null)
+            Array array = v as Array;
+            if (array != null)
             {
-                Array n = Array.CreateInstance(t.GetElementType(), a.Length);
-                for (int i = 0; i < a.Length; i++)
+                Array copy = Array.CreateInstance(t.GetElementType(), array.Length);
+                for (int i = 0; i < array.Length; i++)
                 {
-                    object x = Copy(a.GetValue(i), map, stub);
+                    object x = Copy(array.GetValue(i), map, stub);
                     if (x == Skip) return Skip;
-                    n.SetValue(x, i);
+                    copy.SetValue(x, i);
                 }
-                return n;
+                return copy;
             }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {

@@ -61,9 +61,9 @@ namespace UnityEngine
                 return g;
             }
             if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
-            Object a = (Object)Activator.CreateInstance(type);
-            a.name = path;
-            return a;
+            Object asset = (Object)Activator.CreateInstance(type);
+            asset.name = path;
+            return asset;
         }
     }
 }
