@@ -192,23 +192,23 @@ public class Commands
 
     // A typed argument: enums by name, objects by the name of a live one, a list of them split by commas, an asset
     // by its Resources path, the game's obscured values through their conversion from a plain value.
-    private static object Value(string arg, Type p)
+    private static object Value(string arg, Type type)
     {
-        if (p.IsEnum) return Enum.Parse(p, arg);
-        if (p.IsGenericType && p.GetGenericTypeDefinition() == typeof(List<>))
+        if (type.IsEnum) return Enum.Parse(type, arg);
+        if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
         {
-            System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(p);
-            foreach (string one in arg.Split(',')) list.Add(Value(one, p.GetGenericArguments()[0]));
+            System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
+            foreach (string one in arg.Split(',')) list.Add(Value(one, type.GetGenericArguments()[0]));
             return list;
         }
-        if (p == typeof(GameObject)) return Live(arg).gameObject;
-        if (typeof(Transform).IsAssignableFrom(p)) return Live(arg).transform;
-        if (typeof(Component).IsAssignableFrom(p)) return Live(arg).gameObject.GetComponent(p);
-        if (typeof(UnityEngine.Object).IsAssignableFrom(p)) return Resources.Load(arg, p);
-        MethodInfo cast = p.GetMethods(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(m => m.Name == "op_Implicit" && m.ReturnType == p
+        if (type == typeof(GameObject)) return Live(arg).gameObject;
+        if (typeof(Transform).IsAssignableFrom(type)) return Live(arg).transform;
+        if (typeof(Component).IsAssignableFrom(type)) return Live(arg).gameObject.GetComponent(type);
+        if (typeof(UnityEngine.Object).IsAssignableFrom(type)) return Resources.Load(arg, type);
+        MethodInfo cast = type.GetMethods(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(m => m.Name == "op_Implicit" && m.ReturnType == type
             && (m.GetParameters()[0].ParameterType.IsPrimitive || m.GetParameters()[0].ParameterType == typeof(string)));
         if (cast != null) return cast.Invoke(null, new[] { Value(arg, cast.GetParameters()[0].ParameterType) });
-        return Convert.ChangeType(arg, p, System.Globalization.CultureInfo.InvariantCulture);
+        return Convert.ChangeType(arg, type, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     private void Menu(Component live, string item)
