@@ -65,8 +65,7 @@ namespace UnityEngine
         {
             get
             {
-                Camera c = FindObjectOfType<Camera>();
-                return c ?? new GameObject("Main Camera").AddComponent<Camera>();
+                return FindObjectOfType<Camera>() ?? new GameObject("Main Camera").AddComponent<Camera>();
             }
         }
 
